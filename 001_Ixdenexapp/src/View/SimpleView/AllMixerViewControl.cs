@@ -1,0 +1,1680 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Ixdenex.app.Configuration;
+using Ixdenex.app.Lib;
+using Ixdenex.app.Properties;
+using Ixdenex.app.Service;
+using Ixdenex.bas;
+using Ixdenex.bas.Configuration;
+using Ixdenex.bas.Manager;
+using Ixdenex.bas.NetData;
+using Ixdenex.gui;
+using Ixdenex.gui.Lib;
+using Ixdenex.gui.UserControls;
+
+namespace Ixdenex.app.View.SimpleView
+{
+	public class AllMixerViewControl : BaseView
+	{
+		public static MatrixParm CurMatrixParm;
+
+		public static List<int> CurViList = new List<int>();
+
+		private readonly List<MixerButton> _listInTitle = new List<MixerButton>();
+
+		private readonly List<List<MixerButton>> _listMixerButtons = new List<List<MixerButton>>();
+
+		private readonly List<MixerButton> _listOutTitle = new List<MixerButton>();
+
+		private readonly List<List<VirtualButton>> _listVirtualButtons = new List<List<VirtualButton>>();
+
+		private MatrixViewData _allMixerData;
+
+		private int _btnHight = 16;
+
+		private int _hdistance = 16;
+
+		private int _btnWidth = 45;
+
+		private int _wdistance = 45;
+
+		private const int alpha = 120;
+
+		private int _curOutIndex;
+
+		private Point _curPoint = default(Point);
+
+		private bool _isInSelChange;
+
+		private bool _isOutSelChange;
+
+		private int _lastOutIndex;
+		private readonly Font _formattedText = DevManager.GlobalFont;
+
+		private readonly uint _inNum = 19u;
+
+		private readonly uint _outNum = 19u;
+
+		private List<MyLabel> _lblIn;
+
+		private List<MyLabel> _lblOut;
+
+		private LevelTrackBar[] _levelTrackBars;
+
+		private MyTextBox[] _myTextBoxs;
+
+		private int _mixInNum = 19;
+
+		private int _mixOutNum = 19;
+
+		private int _lblWidth = 80;
+
+		private int _lvHeight = 138;
+
+		private int _startX = 60;
+
+		private int _startY = 20;
+
+		private bool[,] _saveStatus;
+
+		private Rectangle disPlayRec;
+
+		private int addWidth;
+
+		private Label lbl_reset;
+
+		private int aecIndex = 18;
+
+		private int afcIndex = 16;
+
+		private int amIndex = 19;
+
+		private int ansIndex = 17;
+
+		private Image Track_VerticalBtn = Properties.Resources.Track_VerticalBtn;
+		private bool isign;
+
+		private IContainer components;
+
+		private Ixdenex.gui.UserControls.ToolBar _inSel;
+
+		private Ixdenex.gui.UserControls.ToolBar _outSel;
+
+		private Label labelOutput;
+
+		private Label labelInput;
+
+		public AllMixerViewControl()
+			: base(EViewType.AllMixerView, true)
+		{
+			InitializeComponent();
+			RegistEvent();
+			InitData();
+		}
+
+		public override IViewData ViewData
+		{
+			get
+			{
+				return _allMixerData;
+			}
+			set
+			{
+				// All channel counts and processing row indices are read before the null check
+				// below, so assigning a value that is not MatrixViewData fails here.
+				_allMixerData = value as MatrixViewData;
+				_mixInNum = _allMixerData.InputNum.Value;
+				_mixOutNum = _allMixerData.OutputNum.Value;
+				afcIndex = _allMixerData.AfcIndex.Value;
+				ansIndex = _allMixerData.AnsIndex.Value;
+				aecIndex = _allMixerData.AecIndex.Value;
+				amIndex = _allMixerData.AmIndex.Value;
+				if (_allMixerData != null)
+				{
+					// Handlers are detached before UpdateData and reattached afterwards, so a
+					// repeated assignment never stacks duplicate subscriptions.
+					for (uint i = 0u; i < _inNum; i++)
+					{
+						for (uint j = 0u; j < _outNum; j++)
+						{
+							_allMixerData.MixerValues[i][j].PropertyChanged -= MixerValues_Changed;
+							_allMixerData.Gain[i][j].PropertyChanged -= GainValue_Changed;
+						}
+					}
+					for (uint num = 0u; num < _inNum; num++)
+					{
+						_allMixerData.InputChanName[num].PropertyChanged -= InputNameChanged;
+					}
+					for (uint num2 = 0u; num2 < _outNum; num2++)
+					{
+						_allMixerData.OutputChanName[num2].PropertyChanged -= OutputNameChanged;
+					}
+				}
+				// The four processing rows are taken to sit consecutively from afcIndex upward,
+				// covering afc, ans, aec and am.
+				for (int k = 0; k < 4; k++)
+				{
+					for (uint num3 = 0u; num3 < _outNum; num3++)
+					{
+						if (_allMixerData.MixMatrixValues[afcIndex + k, (int)num3] != null)
+						{
+							_allMixerData.MixMatrixValues[afcIndex + k, (int)num3].PropertyChanged -= Mixer_PropertyChanged;
+						}
+					}
+				}
+				UpdateData();
+				if (_allMixerData != null)
+				{
+					CurMatrixParm.TotalOutnum = _allMixerData.OutputNum.Value;
+					CurMatrixParm.TotalInNum = _allMixerData.InputNum.Value;
+					afcIndex = _allMixerData.AfcIndex.Value;
+					ansIndex = _allMixerData.AnsIndex.Value;
+					aecIndex = _allMixerData.AecIndex.Value;
+					amIndex = _allMixerData.AmIndex.Value;
+					for (uint num4 = 0u; num4 < _inNum; num4++)
+					{
+						for (uint j2 = 0u; j2 < _outNum; j2++)
+						{
+							_allMixerData.MixerValues[num4][j2].PropertyChanged += MixerValues_Changed;
+							// Each handler is called once right after subscribing so the buttons
+							// reflect the current values without waiting for a change.
+							MixerValues_Changed(_allMixerData.MixerValues[num4][j2], null);
+						}
+						for (uint j3 = 0u; j3 < _outNum; j3++)
+						{
+							_allMixerData.Gain[num4][j3].PropertyChanged += GainValue_Changed;
+							GainValue_Changed(_allMixerData.Gain[num4][j3], null);
+						}
+					}
+					for (uint j4 = 0u; j4 < _inNum; j4++)
+					{
+						_lblIn[(int)j4].Value = _allMixerData.InputChanName[j4];
+						_allMixerData.InputChanName[j4].PropertyChanged += InputNameChanged;
+					}
+					for (uint j5 = 0u; j5 < _outNum; j5++)
+					{
+						_lblOut[(int)j5].Value = _allMixerData.OutputChanName[j5];
+						_allMixerData.OutputChanName[j5].PropertyChanged += OutputNameChanged;
+					}
+					// This loop uses the output count to index the input labels as well; that only
+					// works while both counts are equal (19).
+					for (uint j6 = 0u; j6 < _outNum; j6++)
+					{
+						if (DeviceConfig.SysConfig.IsChangeMixerSize)
+						{
+							((INotifyPropertyChanged)_lblIn[(int)j6].Value).PropertyChanged -= LblIn_Changed;
+							((INotifyPropertyChanged)_lblOut[(int)j6].Value).PropertyChanged -= LblOut_Changed;
+							((INotifyPropertyChanged)_lblIn[(int)j6].Value).PropertyChanged += LblIn_Changed;
+							((INotifyPropertyChanged)_lblOut[(int)j6].Value).PropertyChanged += LblOut_Changed;
+						}
+					}
+					foreach (NotifyValue<bool> item in _allMixerData.ExtBypass)
+					{
+						if (item != null)
+						{
+							item.PropertyChanged += Ext_PropertyChanged;
+						}
+					}
+					foreach (NotifyValue<bool>[] item2 in _allMixerData.ExtMixer)
+					{
+						foreach (NotifyValue<bool> item3 in item2)
+						{
+							if (item3 != null)
+							{
+								item3.PropertyChanged += Ext_PropertyChanged;
+							}
+						}
+					}
+					for (int k2 = 0; k2 < 4; k2++)
+					{
+						for (int k3 = 0; k3 < _allMixerData.MixMatrixValues.GetLength(1); k3++)
+						{
+							if (_allMixerData.MixMatrixValues[afcIndex + k2, k3] != null)
+							{
+								_allMixerData.MixMatrixValues[afcIndex + k2, k3].PropertyChanged += Mixer_PropertyChanged;
+							}
+						}
+					}
+				}
+				Invalidate();
+			}
+		}
+
+		private void LblOut_Changed(object sender, PropertyChangedEventArgs e)
+		{
+			MyLabel myLabel = null;
+			NotifyValue<string> mystring = sender as NotifyValue<string>;
+			// Labels are matched by reference to their NotifyValue, so the sender has to be the
+			// same instance assigned in ViewData.
+			int num = _lblOut.FindIndex((MyLabel d) => (object)d.Value == mystring);
+			if (num >= 0)
+			{
+				myLabel = _lblOut[num];
+			}
+			if (myLabel == null)
+			{
+				return;
+			}
+			int num2 = (int)myLabel.Tag;
+			Size size = TextRenderer.MeasureText(myLabel.MyText, myLabel.Font);
+			int num3 = size.Width;
+			// All output labels share one width, so the widest text decides it. Text no wider than
+			// _lblWidth falls back to _lblWidth.
+			for (int i = 0; i < _lblOut.Count; i++)
+			{
+				Size size2 = TextRenderer.MeasureText(_lblOut[i].MyText, myLabel.Font);
+				if (size2.Width > num3)
+				{
+					num3 = size2.Width;
+				}
+			}
+			if (num3 > _lblWidth)
+			{
+				UpdateUibyOutText(num2, num3);
+			}
+			else if (num3 != _btnWidth)
+			{
+				UpdateUibyOutText(num2, _lblWidth);
+			}
+		}
+
+		private void UpdateUibyOutText(int startCol, int width)
+		{
+			// The width change is computed against the current width before the labels are
+			// resized; this delta then shifts the input labels and every button to the right.
+			int num = width - _lblOut[startCol].Width;
+			for (uint num2 = 0u; num2 < _outNum; num2++)
+			{
+				_lblOut[(int)num2].Width = width;
+			}
+			lbl_reset.Width = width;
+			for (uint num3 = 0u; num3 < _inNum; num3++)
+			{
+				_lblIn[(int)num3].Left = _lblIn[(int)num3].Left + num;
+			}
+			for (uint num4 = 0u; num4 < _outNum; num4++)
+			{
+				for (uint num5 = 0u; num5 < _inNum; num5++)
+				{
+					_listMixerButtons[(int)num5][(int)num4].MixRect = new Rectangle(_listMixerButtons[(int)num5][(int)num4].MixRect.X + num, _listMixerButtons[(int)num5][(int)num4].MixRect.Y, _listMixerButtons[(int)num5][(int)num4].MixRect.Width, _listMixerButtons[(int)num5][(int)num4].MixRect.Height);
+				}
+			}
+			// addWidth is remembered so that UpdateData can widen disPlayRec by the same amount
+			// after a re-layout.
+			addWidth = num;
+			Width += num;
+			disPlayRec = new Rectangle(disPlayRec.X, disPlayRec.Y, disPlayRec.Width + num, disPlayRec.Height);
+			if (Parent != null)
+			{
+				Parent.Width = Width;
+				Invalidate();
+			}
+		}
+
+		private void LblIn_Changed(object sender, PropertyChangedEventArgs e)
+		{
+			MyLabel myLabel = null;
+			NotifyValue<string> mystring = sender as NotifyValue<string>;
+			int num = _lblIn.FindIndex((MyLabel d) => (object)d.Value == mystring);
+			if (num >= 0)
+			{
+				myLabel = _lblIn[num];
+			}
+			if (myLabel == null)
+			{
+				return;
+			}
+			int num2 = (int)myLabel.Tag;
+			Size size = TextRenderer.MeasureText(myLabel.MyText, myLabel.Font);
+			if (size.Width > _btnWidth)
+			{
+				UpdateUibyText(num2, size.Width);
+			}
+			else if (myLabel.Width != _btnWidth)
+			{
+				UpdateUibyText(num2, _btnWidth);
+			}
+		}
+
+		private void UpdateUibyText(int startCol, int width)
+		{
+			// Only the edited input column grows. Labels and buttons to its right shift by the
+			// difference, for example 45 to 60 moves them 15 pixels.
+			int num = width - _lblIn[startCol].Width;
+			_lblIn[startCol].Width = width;
+			for (uint num2 = (uint)(startCol + 1); num2 < _inNum; num2++)
+			{
+				_lblIn[(int)num2].Left = _lblIn[(int)num2].Left + num;
+			}
+			for (uint num3 = 0u; num3 < _outNum; num3++)
+			{
+				int num4 = width - _listMixerButtons[startCol][(int)num3].MixRect.Width;
+				_listMixerButtons[startCol][(int)num3].MixRect.Width = width;
+				_levelTrackBars[startCol].Width = width;
+				_myTextBoxs[startCol].Width = width;
+				for (uint num5 = (uint)(startCol + 1); num5 < _outNum; num5++)
+				{
+					_listMixerButtons[(int)num5][(int)num3].MixRect = new Rectangle(_listMixerButtons[(int)num5][(int)num3].MixRect.X + num4, _listMixerButtons[(int)num5][(int)num3].MixRect.Y, _listMixerButtons[(int)num5][(int)num3].MixRect.Width, _listMixerButtons[(int)num5][(int)num3].MixRect.Height);
+				}
+			}
+			addWidth = num;
+			Width += num;
+			disPlayRec = new Rectangle(disPlayRec.X, disPlayRec.Y, disPlayRec.Width + num, disPlayRec.Height);
+			if (Parent != null)
+			{
+				Parent.Width = Width;
+				Invalidate();
+			}
+		}
+
+		private void PresetManager_TopoDownLoaded(object sender, NetEventArgs e)
+		{
+			_isInSelChange = true;
+		}
+
+		public override void ChangeLanguage()
+		{
+			SuspendLayout();
+			// Indices 16 to 18 are the fixed playback, recording and telephone channels; their
+			// names come from resources, not from the device.
+			if (_lblOut != null && _lblIn != null && _lblOut.Count > 18 && _lblIn.Count > 18)
+			{
+				_lblOut[16].MyText = Properties.Resources.RECTitle;
+				_lblOut[17].MyText = Properties.Resources.RECTitle;
+				_lblOut[18].MyText = Properties.Resources.TEL_Title;
+				_lblIn[16].MyText = Properties.Resources.PLAYTitle;
+				_lblIn[17].MyText = Properties.Resources.PLAYTitle;
+				_lblIn[18].MyText = Properties.Resources.TEL_Title;
+			}
+			Title = Properties.Resources.AllMixerView_Text;
+			_inSel.Items[0].Text = Properties.Resources.Analog_Text;
+			_inSel.Items[1].Text = Properties.Resources.Dante_Text;
+			_inSel.Invalidate();
+			_outSel.Items[0].Text = Properties.Resources.Analog_Text;
+			_outSel.Items[1].Text = Properties.Resources.Dante_Text;
+			labelOutput.Text = Properties.Resources.MainView_Output;
+			labelInput.Text = Properties.Resources.MainView_Input;
+			_outSel.Invalidate();
+			if (lbl_reset != null)
+			{
+				lbl_reset.Text = Resources.AllMixerView_Clear;
+			}
+			base.ChangeLanguage();
+			FormCommons.ChangeFontSize(Controls);
+			Invalidate();
+		}
+		/// <summary>
+		/// The slider and text box for input i show the gain of crosspoint i to the chosen output,
+		/// so one output column is edited at a time.
+		/// </summary>
+		private void UpdateGain(int outIndex)
+		{
+			if (_allMixerData != null)
+			{
+				for (int i = 0; i < _levelTrackBars.Length; i++)
+				{
+					_levelTrackBars[i].Value = _allMixerData.Gain[i][outIndex];
+					_myTextBoxs[i].Value = _allMixerData.Gain[i][outIndex];
+				}
+			}
+		}
+
+		private void Mixer_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			UpdateMixerStatus();
+		}
+
+		private void Ext_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			UpdateMixerStatus();
+		}
+
+		private void OutputNameChanged(object sender, PropertyChangedEventArgs e)
+		{
+			UpdateMixerStatus();
+		}
+
+		/// <summary>
+		/// Lookup is by reference in InputName; a sender not in that array is ignored.
+		/// </summary>
+		private void InputNameChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (_allMixerData != null)
+			{
+				int num = Array.IndexOf(_allMixerData.InputName, sender);
+				if (num >= 0)
+				{
+					_listInTitle[num].Content = _allMixerData.InputName[num].Value;
+					Invalidate();
+				}
+			}
+		}
+
+		public override void Init()
+		{
+			base.Init();
+			_lblIn = new List<MyLabel>();
+			// One slider and one entry box are made per input. They start hidden and are shown by
+			// clicking an output label.
+			_levelTrackBars = new LevelTrackBar[_inNum];
+			_myTextBoxs = new MyTextBox[_inNum];
+			for (int i = 0; i < _inNum; i++)
+			{
+				_levelTrackBars[i] = new LevelTrackBar
+				{
+					Visible = false,
+					ButtonImage = Track_VerticalBtn,
+					Size = new Size(_btnWidth, _lvHeight),
+					BackColor = BackColor
+				};
+				Controls.Add(_levelTrackBars[i]);
+				_levelTrackBars[i].BringToFront();
+				_myTextBoxs[i] = new MyTextBox
+				{
+					DecimalOffset = 1,
+					MaxLength = 4,
+					Visible = false,
+					Size = new Size(_btnWidth, _btnHight),
+					BackColor = Color.Black
+				};
+				Controls.Add(_myTextBoxs[i]);
+				_myTextBoxs[i].BringToFront();
+				var val = new MyLabel();
+				val.Value=new NotifyValue<string>();
+				val.ForeColor = Color.White;
+				val.BackColor = Color.Gray;
+				val.labelDis.Tag = i;
+				val.Padding=new Padding(0);
+				val.Size = new Size(_btnWidth, _btnHight);
+				val.Tag = i;
+				val.Font = _formattedText;
+				var item =val;
+				// Inputs and outputs from 16 on are the special channels and are shown in blue
+				// instead of gray.
+				if (i>=16)
+				{
+					item.BackColor = Color.FromArgb(77, 156, 228);
+				}
+				_lblIn.Add(item);
+				Controls.Add(item);
+			}
+			_lblOut = new List<MyLabel>();
+			for (int j = 0; j < _outNum; j++)
+			{
+				var val2 = new MyLabel();
+				val2.Size = new Size(_lblWidth, _btnHight);
+				val2.BackColor = Color.Gray;
+				val2.ForeColor = Color.White;
+				val2.Value=new NotifyValue<string>();
+				val2.Font = _formattedText;
+				val2.Tag = j;
+				val2.labelDis.Tag = j;
+				var item2 =val2;
+				item2.labelDis.MouseDown += Lbl_MouseDown;
+				item2.labelDis.MouseEnter += Lbl_MouseEnter;
+				item2.labelDis.MouseLeave += lbl_MouseLeave;
+				_lblOut.Add(item2);
+				Controls.Add(item2);
+				if (j>=16)
+				{
+					item2.BackColor = Color.FromArgb(77, 156, 228);
+				}
+			}
+			lbl_reset = new Label
+			{
+				Size = new Size(_lblWidth, _btnHight),
+				BackColor = Color.Gray,
+				ForeColor = Color.White,
+				TextAlign = ContentAlignment.MiddleCenter,
+				Text = "Reset"
+			};
+			lbl_reset.Click += NormalButton_ResetAll_Click;
+			lbl_reset.Visible = true;
+			Controls.Add(lbl_reset);
+		}
+
+		private void NormalButton_ResetAll_Click(object sender, EventArgs e)
+		{
+			if (_allMixerData != null)
+			{
+				for (int i = 0; i < _allMixerData.MixMatrixValues.GetLength(0); i++)
+				{
+					for (int j = 0; j < _allMixerData.MixMatrixValues.GetLength(1); j++)
+					{
+						_allMixerData.MixMatrixValues[i, j].Value = false;
+					}
+				}
+			}
+			Invalidate();
+		}
+
+		private void lbl_MouseLeave(object sender, EventArgs e)
+		{
+			((Label)sender).Cursor = Cursors.Hand;
+		}
+
+		private void Lbl_MouseEnter(object sender, EventArgs e)
+		{
+			((Label)sender).Cursor = Cursors.Default;
+		}
+
+		private void Lbl_MouseDown(object sender, MouseEventArgs e)
+		{
+			Label label = sender as Label;
+			// A click that matches no label leaves num equal to the label count, which is one past
+			// the last valid index.
+			int num = _lblOut.Count;
+			if (label != null)
+			{
+				for (int i = 0; i < _lblOut.Count; i++)
+				{
+					if (label.Parent.Equals(_lblOut[i]))
+					{
+						num = i;
+						break;
+					}
+				}
+			}
+			_curOutIndex = num;
+			UpdateGain(num);
+			// The special outputs 16 to 18 are placed right after the device's analog outputs, so
+			// the sliders line up with where those rows are drawn.
+			_curOutIndex = ((_curOutIndex == 16) ? (int)BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
+			_curOutIndex = ((_curOutIndex == 17) ? (int)BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
+			_curOutIndex = ((_curOutIndex == 18) ? (int)BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
+			// Sliders go just above the entry box under the clicked row. If that would fall off
+			// the bottom, the box moves onto the row itself.
+			int y = _startY + (_curOutIndex + 1) * (_hdistance + 1) + _lvHeight;
+			if (y >= Height - 20)
+			{
+				y = _startY + (_curOutIndex + 1) * (_hdistance + 1);
+			}
+			int num2 = 0;
+			for (int j = 0; j < _inNum; j++)
+			{
+				bool visible = _levelTrackBars[j].Visible;
+				bool flag = IsInView(j);
+				_levelTrackBars[j].Location = new Point(_listMixerButtons[j][0].MixRect.X, y - _lvHeight);
+				_myTextBoxs[j].Location = new Point(_listMixerButtons[j][0].MixRect.X, y);
+				if (IsInView(j))
+				{
+					num2++;
+				}
+				// Clicking the same output label again toggles the sliders; clicking a different
+				// one shows them.
+				if (_lastOutIndex == num)
+				{
+					_levelTrackBars[j].Visible = (!visible & flag);
+					_myTextBoxs[j].Visible = (!visible & flag);
+				}
+				else
+				{
+					_levelTrackBars[j].Visible = flag;
+					_myTextBoxs[j].Visible = flag;
+				}
+				_levelTrackBars[j].Enabled = _listMixerButtons[j][num].IsEnabled;
+				_myTextBoxs[j].Enabled = _listMixerButtons[j][num].IsEnabled;
+			}
+			for (int k = 0; k < _outNum; k++)
+			{
+				if (k == num)
+				{
+					if (k < 16)
+					{
+						_lblOut[k].BackColor = ((!_levelTrackBars[0].Visible) ? Color.Gray : Color.FromArgb(231, 217, 144));
+					}
+					else
+					{
+						_lblOut[k].BackColor = ((!_levelTrackBars[0].Visible) ? Color.FromArgb(77, 156, 228) : Color.FromArgb(231, 217, 144));
+					}
+				}
+				else if (k < 16)
+				{
+					_lblOut[k].BackColor = Color.Gray;
+				}
+				else
+				{
+					_lblOut[k].BackColor = Color.FromArgb(77, 156, 228);
+				}
+			}
+			_lastOutIndex = num;
+		}
+
+		/// <summary>
+		/// Channels 0 to 15 depend on the analog or network selection. In the unnormal layout,
+		/// channels 4 to 7 are hidden. Channels 16 to 18 depend on USB, USB stereo and telephone
+		/// support.
+		/// </summary>
+		private bool IsOutView(int j)
+		{
+			if (j < 16)
+			{
+				if (_outSel.SelectedIndex == 0)
+				{
+					if (BasicConfig.ModuleConfig.ModuleInfo.IsUnNormal)
+					{
+						if (j < 4 || j >= 8)
+						{
+							return true;
+						}
+						return false;
+					}
+					if (j < BasicConfig.ModuleInfo.OutChnnNum)
+					{
+						return true;
+					}
+					return false;
+				}
+				if (j < BasicConfig.ModuleInfo.OutDigitChnNum)
+				{
+					return true;
+				}
+				return false;
+			}
+			if (j == 16)
+			{
+				if (BasicConfig.ModuleConfig.ModuleInfo.IsHaveUSB)
+				{
+					return true;
+				}
+				return false;
+			}
+			if (j == 17)
+			{
+				if (BasicConfig.ModuleConfig.ModuleInfo.IsHaveUsbStereo)
+				{
+					return true;
+				}
+				return false;
+			}
+			if (j == 18)
+			{
+				if (BasicConfig.ModuleConfig.ModuleInfo.IsHaveTEL)
+				{
+					return true;
+				}
+				return false;
+			}
+			return false;
+		}
+
+		private bool IsInView(int i)
+		{
+			if (i < 16)
+			{
+				if (_inSel.SelectedIndex == 0)
+				{
+					if (BasicConfig.ModuleConfig.ModuleInfo.IsUnNormal)
+					{
+						if (i < 4 || i >= 8)
+						{
+							return true;
+						}
+						return false;
+					}
+					if (i < BasicConfig.ModuleInfo.InChnnNum)
+					{
+						return true;
+					}
+					return false;
+				}
+				if (i < BasicConfig.ModuleInfo.InDigitChnNum)
+				{
+					return true;
+				}
+				return false;
+			}
+			if (i == 16)
+			{
+				if (BasicConfig.ModuleConfig.ModuleInfo.IsHaveUSB)
+				{
+					return true;
+				}
+				return false;
+			}
+			if (i == 17)
+			{
+				if (BasicConfig.ModuleConfig.ModuleInfo.IsHaveUsbStereo)
+				{
+					return true;
+				}
+				return false;
+			}
+			if (i == 18)
+			{
+				if (BasicConfig.ModuleConfig.ModuleInfo.IsHaveTEL)
+				{
+					return true;
+				}
+				return false;
+			}
+			return false;
+		}
+
+		private void InitData()
+		{
+			_listVirtualButtons.Clear();
+			// The virtual grid has spare room beyond the 32 by 32 used by UpdateMixerStatus.
+			for (int i = 0; i < 34; i++)
+			{
+				List<VirtualButton> list = new List<VirtualButton>();
+				for (int j = 0; j < 34; j++)
+				{
+					VirtualButton item = new VirtualButton();
+					list.Add(item);
+				}
+				_listVirtualButtons.Add(list);
+			}
+			int num = (int)(_outSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.OutChnnNum : BasicConfig.ModuleInfo.OutDigitChnNum);
+			int num2 = (int)(_inSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.InChnnNum : BasicConfig.ModuleInfo.InDigitChnNum);
+			Width = num2 * _wdistance + 250;
+			if (Parent != null)
+			{
+				Parent.Width = Width;
+			}
+			_startY = (Height - num * _hdistance) / 2 - 20;
+			_listMixerButtons.Clear();
+			_listInTitle.Clear();
+			_listOutTitle.Clear();
+			// Visible columns are counted separately from channel indices, so hidden channels
+			// leave no gaps. The +1 pixel spacing separates the cells.
+			int num3 = 1;
+			int num4 = 1;
+			int num5 = -1;
+			for (int k = 0; k < _inNum; k++)
+			{
+				MixerButton item2 = new MixerButton();
+				if (IsInView(k))
+				{
+					item2.Visible = true;
+					num5++;
+				}
+				else
+				{
+					item2.Visible = false;
+				}
+				_listInTitle.Add(item2);
+			}
+			num5 = -1;
+			for (int l = 0; l < _outNum; l++)
+			{
+				MixerButton item3 = new MixerButton();
+				if (IsOutView(l))
+				{
+					item3.Visible = true;
+					num5++;
+				}
+				else
+				{
+					item3.Visible = false;
+				}
+				_listOutTitle.Add(item3);
+			}
+			int num6 = -1;
+			int num7 = 0;
+			bool flag = true;
+			bool flag2 = true;
+			for (int m = 0; m < _inNum; m++)
+			{
+				if (IsInView(m))
+				{
+					flag = true;
+					num6++;
+				}
+				else
+				{
+					flag = false;
+				}
+				List<MixerButton> list2 = new List<MixerButton>();
+				num7 = 0;
+				for (int n = 0; n < _outNum; n++)
+				{
+					MixerButton item4 = new MixerButton
+					{
+						MixRect = new Rectangle(_startX + (num6 + 1) * (_wdistance + num3), _startY + (num7 + 1) * (_hdistance + num4), _wdistance, _hdistance),
+						InIndex = m,
+						OutIndex = n
+					};
+					if (IsOutView(n))
+					{
+						flag2 = true;
+						num7++;
+					}
+					else
+					{
+						flag2 = false;
+					}
+					item4.Visible = (flag & flag2);
+					list2.Add(item4);
+				}
+				_listMixerButtons.Add(list2);
+			}
+		}
+
+		private void UpdateData()
+		{
+			int num = (int)(_outSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.OutChnnNum : BasicConfig.ModuleInfo.OutDigitChnNum);
+			int num2 = (int)(_inSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.InChnnNum : BasicConfig.ModuleInfo.InDigitChnNum);
+			if (BasicConfig.ModuleConfig.ModuleInfo.IsDante1616)
+			{
+				Width = num2 * _wdistance + 250 + 50;
+				if (Parent != null)
+				{
+					Parent.Width = Width;
+				}
+				_startX = 90;
+				int num3 = Height - 22;
+				_inSel.Location = new Point(128, num3);
+				_outSel.Location = new Point(26, 117);
+				labelInput.Location = new Point(28, num3);
+				labelOutput.Location = new Point(26, 30);
+			}
+			else
+			{
+				_inSel.Location = new Point(-20, -20);
+				_outSel.Location = new Point(-20, -20);
+				labelInput.Location = new Point(-100, -100);
+				labelOutput.Location = new Point(-100, -100);
+				Width = num2 * _wdistance + 250;
+				if (Parent != null)
+				{
+					Parent.Width = Width;
+				}
+			}
+			_startY = (Height - num * _hdistance) / 2 - 30;
+			if (lbl_reset != null)
+			{
+				lbl_reset.Location = new Point(_startX - (_lblWidth - _wdistance), _startY);
+				lbl_reset.Size = new Size(_lblWidth, _hdistance);
+			}
+			if (_allMixerData != null)
+			{
+				int num4 = 1;
+				int num5 = 1;
+				int num6 = -1;
+				for (int i = 0; i < _inNum; i++)
+				{
+					MixerButton mixerButton = _listInTitle[i];
+					mixerButton.Content = _allMixerData.InputName[i].Value;
+					// The rectangle is set before the visible counter advances, so a hidden
+					// channel shares its position with the next visible one.
+					mixerButton.MixRect = new Rectangle(_startX + (num6 + 1) * (_wdistance + num4), _startY, _wdistance, _hdistance);
+					if (IsInView(i))
+					{
+						mixerButton.Visible = true;
+						num6++;
+					}
+					else
+					{
+						mixerButton.Visible = false;
+					}
+					_lblIn[i].Size = new Size(_wdistance, _hdistance);
+					_myTextBoxs[i].Size = new Size(_btnWidth, _btnHight);
+					_levelTrackBars[i].Size = new Size(_btnWidth, _lvHeight);
+					_lblIn[i].Location = new Point(_startX + (num6 + 1) * (_wdistance + num4), _startY);
+					int y = _startY + (_curOutIndex + 1) * (_hdistance + 1) + _lvHeight;
+					// The limit here is the grid bottom, whereas the mouse handler uses the
+					// control height; the two can place the sliders differently.
+					if (y >= _startY + (int)_inNum * (_hdistance + 1))
+					{
+						y = _startY + (_curOutIndex + 1) * (_hdistance + 1);
+					}
+					_levelTrackBars[i].Location = new Point(_startX + (num6 + 1) * (_wdistance + num4), y - _lvHeight);
+					_myTextBoxs[i].Location = new Point(_startX + (num6 + 1) * (_wdistance + num4), y);
+				}
+				num6 = -1;
+				for (int j = 0; j < _outNum; j++)
+				{
+					MixerButton mixerButton2 = _listOutTitle[j];
+					mixerButton2.Content = _allMixerData.OutputName[j].Value;
+					mixerButton2.MixRect = new Rectangle(_startX, _startY + (num6 + 1) * (_hdistance + num5), _wdistance, _hdistance);
+					if (IsOutView(j))
+					{
+						mixerButton2.Visible = true;
+						num6++;
+					}
+					else
+					{
+						mixerButton2.Visible = false;
+					}
+					_lblOut[j].Size = new Size(_lblWidth, _hdistance);
+					_lblOut[j].Location = new Point(_startX - (_lblWidth - _wdistance), _startY + (num6 + 1) * (_hdistance + num5));
+				}
+				int num7 = -1;
+				int num8 = 0;
+				bool flag = true;
+				bool flag2 = true;
+				for (int k = 0; k < _inNum; k++)
+				{
+					if (IsInView(k))
+					{
+						flag = true;
+						num7++;
+					}
+					else
+					{
+						flag = false;
+					}
+					num8 = 0;
+					for (int l = 0; l < _outNum; l++)
+					{
+						MixerButton mixerButton3 = _listMixerButtons[k][l];
+						// Gains are stored in hundredths, so 1250 shows as 12.5.
+						mixerButton3.Content = (_allMixerData.Gain[k][l].Value / 100f).ToString("F1");
+						mixerButton3.IsChecked = _allMixerData.MixerValues[k][l].Value;
+						mixerButton3.MixRect = new Rectangle(_startX + (num7 + 1) * (_wdistance + num4), _startY + (num8 + 1) * (_hdistance + num5), _wdistance, _hdistance);
+						mixerButton3.InIndex = k;
+						mixerButton3.OutIndex = l;
+						if (IsOutView(l))
+						{
+							flag2 = true;
+							num8++;
+						}
+						else
+						{
+							flag2 = false;
+						}
+						mixerButton3.Visible = (flag & flag2);
+					}
+				}
+				disPlayRec = new Rectangle(_startX, _startY, _startX + (num7 + 1) * (_wdistance + num4) + addWidth, _startY + (num8 - 1) * (_hdistance + num5));
+			}
+			// The save buffer is recreated on each layout, which drops any stored states.
+			_saveStatus = new bool[_inNum, _outNum];
+			UpdateMixerStatus();
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			DrawMixerButton(e.Graphics);
+			e.Dispose();
+		}
+
+		private void UpdateMixerStatus()
+		{
+			bool isDante1616 = BasicConfig.ModuleConfig.ModuleInfo.IsDante1616;
+			// The virtual grid is 32 wide when the device carries 16 network channels alongside 16
+			// analog ones, and 16 otherwise. The grid must never be smaller than the button index
+			// range used below.
+			int num = 16;
+			int maxOutNum = 16;
+			if (isDante1616)
+			{
+				num = 32;
+				maxOutNum = 32;
+			}
+			else
+			{
+				num = 16;
+				maxOutNum = 16;
+			}
+			// The sizes above are chosen first, but nothing is evaluated without view data; an
+			// absent data set leaves every lock state as it was.
+			if (_allMixerData == null)
+			{
+				return;
+			}
+			int value = _allMixerData.AlgIndex.Value;
+			for (int i = 0; i < num; i++)
+			{
+				for (int j = 0; j < maxOutNum; j++)
+				{
+					List<Color> list = new List<Color>();
+					int num2 = j;
+					int num3 = i;
+					int num4 = num2;
+					int num5 = num4;
+					int num6 = num3;
+					// Yellow marks a point locked because a processing block (feedback, noise or
+					// echo) is active on the algorithm row given by AlgIndex and routed on this
+					// column, while automixing is also on for this row.
+					if (((_allMixerData.ExtMixer[0][value].Value && _allMixerData.MixMatrixValues[afcIndex, num6].Value) || (_allMixerData.ExtMixer[1][value].Value && _allMixerData.MixMatrixValues[ansIndex, num6].Value) || (_allMixerData.ExtMixer[2][value].Value && _allMixerData.MixMatrixValues[aecIndex, num6].Value)) && _allMixerData.ExtMixer[3][num4].Value)
+					{
+						list.Add(Color.FromArgb(231, 217, 144));
+					}
+					if (_allMixerData.ExtMixer[3][num4] != null && _allMixerData.MixMatrixValues[amIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					{
+						list.Add(Color.FromArgb(231, 217, 144));
+					}
+					if (_allMixerData.MixMatrixValues[afcIndex, num6].Value && _allMixerData.ExtMixer[0][num5].Value)
+					{
+						list.Add(Color.FromArgb(11, 234, 206));
+					}
+					if (_allMixerData.MixMatrixValues[aecIndex, num6].Value && _allMixerData.ExtMixer[2][num5].Value)
+					{
+						list.Add(Color.FromArgb(255, 128, 128));
+					}
+					if (_allMixerData.MixMatrixValues[ansIndex, num6].Value && _allMixerData.ExtMixer[1][num5].Value)
+					{
+						list.Add(Color.FromArgb(162, 239, 125));
+					}
+					bool enabled = _listVirtualButtons[j][i].Enabled;
+
+					// The crosspoint is locked when any one of the processing or automix
+					// conditions holds; v collects that and is then inverted, so Enabled ends up
+					// true only when none of the conditions match.
+					var v =false;
+					if(_allMixerData.MixMatrixValues[amIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					    v = true;
+					if(_allMixerData.MixMatrixValues[afcIndex, num6].Value && _allMixerData.ExtMixer[0][num5].Value)
+					    v = true;
+					if(_allMixerData.MixMatrixValues[ansIndex, num6].Value && _allMixerData.ExtMixer[1][num5].Value)
+					    v = true;
+					if(_allMixerData.MixMatrixValues[aecIndex, num6].Value && _allMixerData.ExtMixer[2][num5].Value)
+					    v = true;
+					if(_allMixerData.ExtMixer[0][value].Value && _allMixerData.MixMatrixValues[afcIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					    v = true;
+					if(_allMixerData.ExtMixer[1][value].Value && _allMixerData.MixMatrixValues[ansIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					    v = true;
+					if(_allMixerData.ExtMixer[2][value].Value && _allMixerData.MixMatrixValues[aecIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					    v = true;
+
+					if(!v)
+					    v = true;
+					else
+					    v = false;
+
+					var this1 = _listVirtualButtons[j][i];
+					this1.Enabled = v;
+					_listVirtualButtons[j][i].UnEnabledColors = list;
+					// The virtual grid runs up to 32 by 32 when network channels exist. Each
+					// quadrant maps onto the 16 by 16 visible button grid through modulo 16, and
+					// only the quadrant that matches the current analog or network selection on
+					// both axes is copied. For example, j=20, i=3 lands on button [4][3] only when
+					// the network input and the analog output are selected.
+					if (j < 16 && i < 16)
+					{
+						if (_inSel.SelectedIndex == 0 && _outSel.SelectedIndex == 0)
+						{
+							_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
+							_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+						}
+					}
+					else if (j < 16 && i >= 16)
+					{
+						if (_inSel.SelectedIndex == 0 && _outSel.SelectedIndex == 1)
+						{
+							_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
+							_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+						}
+					}
+					else if (j >= 16 && i < 16)
+					{
+						if (_inSel.SelectedIndex == 1 && _outSel.SelectedIndex == 0)
+						{
+							_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
+							_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+						}
+					}
+					else if (j >= 16 && i >= 16 && _inSel.SelectedIndex == 1 && _outSel.SelectedIndex == 1)
+					{
+						_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
+						_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+					}
+					// When a crosspoint goes from enabled to locked, its routing value is stashed
+					// and cleared; when it unlocks, the stash is restored. Both steps are skipped
+					// while an input or output selector change is in progress, so swapping between
+					// analog and network data never saves or restores values that belong to the
+					// other side.
+					if (enabled && !_listVirtualButtons[j][i].Enabled && !_isInSelChange && !_isOutSelChange)
+					{
+						_listVirtualButtons[num2][num3].SaveValue = _allMixerData.MixMatrixValues[num2, num3].Value;
+						_allMixerData.MixMatrixValues[num2, num3].Value = false;
+					}
+					if (!enabled && _listVirtualButtons[j][i].Enabled && !_isInSelChange && !_isOutSelChange)
+					{
+						_allMixerData.MixMatrixValues[num2, num3].Value = _listVirtualButtons[num2][num3].SaveValue;
+					}
+				}
+			}
+			Invalidate();
+		}
+
+		private void UpdateButton(Graphics drawingContext, MixerButton mbt, Point cp)
+		{
+			if (mbt.IsEnabled)
+			{
+				// A button is highlighted when the mouse sits in its column or in its row, so the
+				// whole cross through the cursor is tinted. The hover only counts while the cursor
+				// is inside the grid area disPlayRec.
+				if (((mbt.MixRect.X < cp.X && cp.X - mbt.MixRect.X < mbt.MixRect.Width && mbt.MixRect.X + mbt.MixRect.Width > cp.X) || (mbt.MixRect.Y < cp.Y && cp.Y - mbt.MixRect.Y < mbt.MixRect.Height && mbt.MixRect.Y + mbt.MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
+				{
+					if (!mbt.IsChecked)
+					{
+						drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 255, 255, 255)), mbt.MixRect);
+					}
+					else
+					{
+						drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 51, 202, 111)), mbt.MixRect);
+					}
+				}
+				else if (!mbt.IsChecked)
+				{
+					drawingContext.FillRectangle(new SolidBrush(Color.White), mbt.MixRect);
+				}
+				else
+				{
+					drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(255, 51, 202, 111)), mbt.MixRect);
+				}
+			}
+			else if (mbt.UnEnabledColors != null)
+			{
+				if (mbt.UnEnabledColors.Count > 0)
+				{
+					// Locked points are split into equal vertical stripes, one per cause. Because
+					// the division is integer, a 45-pixel button with 2 colours gets 22-pixel
+					// stripes and leaves 1 pixel unpainted.
+					int num = mbt.MixRect.Width / mbt.UnEnabledColors.Count;
+					for (int i = 0; i < mbt.UnEnabledColors.Count; i++)
+					{
+						Rectangle rect = new Rectangle(mbt.MixRect.X + i * num, mbt.MixRect.Y, num, mbt.MixRect.Height);
+						if (((mbt.MixRect.X < cp.X && cp.X - mbt.MixRect.X < mbt.MixRect.Width && mbt.MixRect.X + mbt.MixRect.Width > cp.X) || (mbt.MixRect.Y < cp.Y && cp.Y - mbt.MixRect.Y < mbt.MixRect.Height && mbt.MixRect.Y + mbt.MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
+						{
+							using (Brush brush = new SolidBrush(Color.FromArgb(120, mbt.UnEnabledColors[i])))
+							{
+								drawingContext.FillRectangle(brush, rect);
+							}
+							continue;
+						}
+						using (Brush brush2 = new SolidBrush(mbt.UnEnabledColors[i]))
+						{
+							drawingContext.FillRectangle(brush2, rect);
+						}
+					}
+				}
+				else if (((mbt.MixRect.X < cp.X && cp.X - mbt.MixRect.X < mbt.MixRect.Width && mbt.MixRect.X + mbt.MixRect.Width > cp.X) || (mbt.MixRect.Y < cp.Y && cp.Y - mbt.MixRect.Y < mbt.MixRect.Height && mbt.MixRect.Y + mbt.MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
+				{
+					drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 169, 169, 169)), mbt.MixRect);
+				}
+				else
+				{
+					drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), mbt.MixRect);
+				}
+			}
+			else if (((mbt.MixRect.X < cp.X && cp.X - mbt.MixRect.X < mbt.MixRect.Width && mbt.MixRect.X + mbt.MixRect.Width > cp.X) || (mbt.MixRect.Y < cp.Y && cp.Y - mbt.MixRect.Y < mbt.MixRect.Height && mbt.MixRect.Y + mbt.MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
+			{
+				drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 169, 169, 169)), mbt.MixRect);
+			}
+			else
+			{
+				drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), mbt.MixRect);
+			}
+		}
+
+		/// <summary>
+		/// Painting is a single pass over all crosspoints; the hover tint is derived from the live
+		/// mouse position.
+		/// </summary>
+		private void DrawMixerButton(Graphics drawingContext)
+		{
+			if (drawingContext == null)
+			{
+				return;
+			}
+			Point cp = PointToClient(MousePosition);
+			if (_allMixerData != null)
+			{
+				for (int i = 0; i < _listMixerButtons.Count; i++)
+				{
+					for (int j = 0; j < _listMixerButtons[i].Count; j++)
+					{
+						// Hidden channels and buttons with a zero-size rectangle are not painted,
+						// so columns that were compacted away leave no trace.
+						if (!_listMixerButtons[i][j].Visible || _listMixerButtons[i][j].MixRect.Width <= 0 || _listMixerButtons[i][j].MixRect.Height <= 0)
+						{
+							continue;
+						}
+						if (_listMixerButtons[i][j].IsEnabled)
+						{
+							if (((_listMixerButtons[i][j].MixRect.X < cp.X && cp.X - _listMixerButtons[i][j].MixRect.X < _listMixerButtons[i][j].MixRect.Width && _listMixerButtons[i][j].MixRect.X + _listMixerButtons[i][j].MixRect.Width > cp.X) || (_listMixerButtons[i][j].MixRect.Y < cp.Y && cp.Y - _listMixerButtons[i][j].MixRect.Y < _listMixerButtons[i][j].MixRect.Height && _listMixerButtons[i][j].MixRect.Y + _listMixerButtons[i][j].MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
+							{
+								if (!_listMixerButtons[i][j].IsChecked)
+								{
+									drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 255, 255, 255)), _listMixerButtons[i][j].MixRect);
+								}
+								else
+								{
+									drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 51, 202, 111)), _listMixerButtons[i][j].MixRect);
+								}
+							}
+							else if (!_listMixerButtons[i][j].IsChecked)
+							{
+								using (Brush brush3 = new SolidBrush(Color.White))
+								{
+									drawingContext.FillRectangle(brush3, _listMixerButtons[i][j].MixRect);
+								}
+							}
+							else
+							{
+								using (Brush brush4 = new SolidBrush(Color.FromArgb(51, 202, 111)))
+								{
+									drawingContext.FillRectangle(brush4, _listMixerButtons[i][j].MixRect);
+								}
+							}
+						}
+						else if (_listMixerButtons[i][j].UnEnabledColors != null)
+						{
+							if (_listMixerButtons[i][j].UnEnabledColors.Count > 0)
+							{
+								int num = _listMixerButtons[i][j].MixRect.Width / _listMixerButtons[i][j].UnEnabledColors.Count;
+								for (int k = 0; k < _listMixerButtons[i][j].UnEnabledColors.Count; k++)
+								{
+									Rectangle rect = new Rectangle(_listMixerButtons[i][j].MixRect.X + k * num, _listMixerButtons[i][j].MixRect.Y, num, _listMixerButtons[i][j].MixRect.Height);
+									if (((_listMixerButtons[i][j].MixRect.X < cp.X && cp.X - _listMixerButtons[i][j].MixRect.X < _listMixerButtons[i][j].MixRect.Width && _listMixerButtons[i][j].MixRect.X + _listMixerButtons[i][j].MixRect.Width > cp.X) || (_listMixerButtons[i][j].MixRect.Y < cp.Y && cp.Y - _listMixerButtons[i][j].MixRect.Y < _listMixerButtons[i][j].MixRect.Height && _listMixerButtons[i][j].MixRect.Y + _listMixerButtons[i][j].MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
+									{
+										using (Brush brush = new SolidBrush(Color.FromArgb(120, _listMixerButtons[i][j].UnEnabledColors[k])))
+										{
+											drawingContext.FillRectangle(brush, rect);
+										}
+										continue;
+									}
+									using (Brush brush2 = new SolidBrush(_listMixerButtons[i][j].UnEnabledColors[k]))
+									{
+										drawingContext.FillRectangle(brush2, rect);
+									}
+								}
+							}
+							else
+							{
+								drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), _listMixerButtons[i][j].MixRect);
+							}
+						}
+						else
+						{
+							drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), _listMixerButtons[i][j].MixRect);
+						}
+						if (_listMixerButtons[i][j].Content != null)
+						{
+							UpdateContent(drawingContext, _listMixerButtons[i][j].Content, _listMixerButtons[i][j].MixRect);
+						}
+					}
+				}
+			}
+		}
+
+		private void UpdateContent(Graphics g, string ct, Rectangle rec)
+		{
+			StringFormat stringFormat = new StringFormat
+			{
+				Alignment = StringAlignment.Center,
+				LineAlignment = StringAlignment.Center
+			};
+			g.DrawString(ct, _formattedText, new SolidBrush(Color.Black), rec, stringFormat);
+		}
+
+		private void RegistEvent()
+		{
+			DevManager.TopoDownLoaded += PresetManager_TopoDownLoaded;
+			DevManager.TopoAnalysised += DevManager_TopoAnalysised;
+			MouseDown += MixerView_MouseDown;
+			MouseMove += MixerView_move;
+			Resize += MixerViewControl_Resize;
+			_outSel.SelectedIndexChanged += OutSelChanged;
+			_inSel.SelectedIndexChanged += InSelChanged;
+			DevManager.DeviceLogined += DevManager_DeviceLogined;
+			Resize += AllMixerViewControl_Resize;
+			// Ratio presumably sets the sizing of the base view.
+			Ratio = 2.605f;
+		}
+
+		private void AllMixerViewControl_Resize(object sender, EventArgs e)
+		{
+			int num = 30;
+			int num2 = 16;
+			_wdistance = 55;
+			_hdistance = 20;
+			_btnHight = 20;
+			_btnWidth = 55;
+			_lblWidth = 80;
+			_lvHeight = 138;
+			_startX = 30;
+			_startY = 20;
+			// The row pitch fills the control height across the output rows plus two header rows,
+			// with a minimum of 16. For example, a height of 365 gives (365-30)/21 = 15, which is
+			// below 16, so 16 is used.
+			_hdistance = (((Height - num) / (int)(_outNum + 2u) > num2) ? ((Height - num) / (int)(_outNum + 2u)) : num2);
+			_btnHight = (((Height - num) / (int)(_outNum + 2u) > num2) ? ((Height - num) / (int)(_outNum + 2u)) : num2);
+			UpdateData();
+			Invalidate();
+		}
+
+		private void DevManager_TopoAnalysised(object sender, NetEventArgs e)
+		{
+			_isInSelChange = false;
+		}
+
+		private void DevManager_DeviceLogined(object sender, NetEventArgs e)
+		{
+			for (int i = 0; i < _levelTrackBars.Length; i++)
+			{
+				_levelTrackBars[i].Visible = false;
+				_myTextBoxs[i].Visible = false;
+			}
+			for (int j = 0; j < _outNum; j++)
+			{
+				if (j == _curOutIndex)
+				{
+					if (j < 16)
+					{
+						_lblOut[j].BackColor = ((!_levelTrackBars[0].Visible) ? Color.Gray : Color.FromArgb(231, 217, 144));
+					}
+					else
+					{
+						_lblOut[j].BackColor = ((!_levelTrackBars[0].Visible) ? Color.FromArgb(77, 156, 228) : Color.FromArgb(231, 217, 144));
+					}
+				}
+				else if (j < 16)
+				{
+					_lblOut[j].BackColor = Color.Gray;
+				}
+				else
+				{
+					_lblOut[j].BackColor = Color.FromArgb(77, 156, 228);
+				}
+			}
+		}
+
+		private void DevManager_ChangeDevEvent(object sender, NetEventArgs e)
+		{
+			ChangeIndex();
+		}
+
+		/// <summary>
+		/// isign suppresses the data reload on the input side while both selectors are reset to
+		/// analog.
+		/// </summary>
+		public void ChangeIndex()
+		{
+			isign = true;
+			_inSel.ChangeSelectIndex(0);
+			_outSel.ChangeSelectIndex(0);
+			isign = false;
+		}
+
+		private void InSelChanged(object sender, EventArgs e)
+		{
+			_isInSelChange = true;
+			if (_inSel.SelectedIndex == 0)
+			{
+				CurMatrixParm.CurInIndex = 0;
+			}
+			else
+			{
+				CurMatrixParm.CurInIndex = 1;
+			}
+			// While isign is set, _isInSelChange stays true until the topology analysis event
+			// clears it.
+			if (!isign)
+			{
+				ViewCollection.UpdateViewData(typeof(AllMixerViewControl), CurMatrixParm ,CurViList);
+				UpdateGain(_curOutIndex);
+				UpdateMixerStatus();
+				_isInSelChange = false;
+			}
+		}
+
+		private void OutSelChanged(object sender, EventArgs e)
+		{
+			_isOutSelChange = true;
+			if (_outSel.SelectedIndex == 0)
+			{
+				CurMatrixParm.CurOutIndex = 0;
+			}
+			else
+			{
+				CurMatrixParm.CurOutIndex = 1;
+			}
+			ViewCollection.UpdateViewData(typeof(AllMixerViewControl), CurMatrixParm ,CurViList);
+			UpdateGain(_curOutIndex);
+			UpdateMixerStatus();
+			_isOutSelChange = false;
+		}
+
+		private void MixerViewControl_Resize(object sender, EventArgs e)
+		{
+		}
+
+		private void MixerView_move(object sender, MouseEventArgs e)
+		{
+			Invalidate();
+		}
+
+		/// <summary>
+		/// The sender is found by scanning every cell, and each gain change paints directly, then
+		/// the whole control is invalidated.
+		/// </summary>
+		private void GainValue_Changed(object sender, PropertyChangedEventArgs e)
+		{
+			if (_allMixerData != null)
+			{
+				for (int i = 0; i < _inNum; i++)
+				{
+					for (int j = 0; j < _outNum; j++)
+					{
+						if (_allMixerData.Gain[i][j].Equals(sender))
+						{
+							_listMixerButtons[i][j].Content = (_allMixerData.Gain[i][j].Value / 100f).ToString("F1");
+							UpdateContent(CreateGraphics(), _listMixerButtons[i][j].Content, _listMixerButtons[i][j].MixRect);
+						}
+					}
+				}
+				Invalidate();
+			}
+		}
+
+		private void MixerValues_Changed(object sender, PropertyChangedEventArgs e)
+		{
+			if (_allMixerData != null)
+			{
+				Point cp = PointToClient(MousePosition);
+				for (int i = 0; i < _inNum; i++)
+				{
+					for (int j = 0; j < _outNum; j++)
+					{
+						if (_allMixerData.MixerValues[i][j].Equals(sender))
+						{
+							_listMixerButtons[i][j].IsChecked = _allMixerData.MixerValues[i][j].Value;
+							UpdateButton(CreateGraphics(), _listMixerButtons[i][j], cp);
+						}
+					}
+				}
+				Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// The column is found by the click's X against the input labels, and the row by its Y
+		/// against the output labels.
+		/// </summary>
+		private MixerButton GetMixButton()
+		{
+			int num = -1;
+			int num2 = -1;
+			for (int i = 0; i < _lblIn.Count; i++)
+			{
+				Rectangle bounds = _lblIn[i].Bounds;
+				if (bounds.Contains(new Point(_curPoint.X, _lblIn[i].Bounds.Y)))
+				{
+					num = i;
+					break;
+				}
+			}
+			for (int j = 0; j < _lblOut.Count; j++)
+			{
+				Rectangle bounds = _lblOut[j].Bounds;
+				if (bounds.Contains(new Point(_lblOut[j].Bounds.X, _curPoint.Y)))
+				{
+					num2 = j;
+					break;
+				}
+			}
+			if (num > -1 && num2 > -1)
+			{
+				return _listMixerButtons[num][num2];
+			}
+			return null;
+		}
+
+		private void MixerView_MouseDown(object sender, MouseEventArgs e)
+		{
+			// Routing only toggles when the control is unlocked and the user is an administrator.
+			// Locked crosspoints ignore clicks.
+			if (!Win32.LockControl && Win32.IsAdmin)
+			{
+				_curPoint = new Point(e.X, e.Y);
+				MixerButton mixButton = GetMixButton();
+				if (mixButton != null)
+				{
+					if (!mixButton.IsEnabled)
+					{
+						return;
+					}
+					if (_allMixerData != null)
+					{
+						_allMixerData.MixerValues[mixButton.InIndex][mixButton.OutIndex].Value = !_allMixerData.MixerValues[mixButton.InIndex][mixButton.OutIndex].Value;
+					}
+				}
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			ToolItem toolItem1 = new ToolItem();
+			ToolItem toolItem2 = new ToolItem();
+			ToolItem toolItem3 = new ToolItem();
+			ToolItem toolItem4 = new ToolItem();
+			_inSel = new Ixdenex.gui.UserControls.ToolBar();
+			_outSel = new Ixdenex.gui.UserControls.ToolBar();
+			labelOutput = new Label();
+			labelInput = new Label();
+			SuspendLayout();
+			_inSel.BackColor = Color.FromArgb(0, 13, 26);
+			_inSel.IsNormal = true;
+			toolItem1.Image = null;
+			toolItem1.Tag = null;
+			toolItem1.Text = "本地输入";
+			toolItem2.Image = null;
+			toolItem2.Tag = null;
+			toolItem2.Text = "Dante输入";
+			_inSel.Items.Add(toolItem1);
+			_inSel.Items.Add(toolItem2);
+			_inSel.ItemSize = new Size(80, 20);
+			_inSel.ItemSpace = 5;
+			_inSel.Location = new Point(-20, -20);
+			_inSel.Name = "_inSel";
+			_inSel.SelColor = Color.FromArgb(51, 202, 111);
+			_inSel.Size = new Size(168, 20);
+			_inSel.StringAngle = 0f;
+			_inSel.TabIndex = 79;
+			_inSel.Text = "toolBar1";
+			_outSel.BackColor = Color.FromArgb(0, 13, 26);
+			_outSel.IsNormal = false;
+			toolItem3.Image = null;
+			toolItem3.Tag = null;
+			toolItem3.Text = "本地输出";
+			toolItem4.Image = null;
+			toolItem4.Tag = null;
+			toolItem4.Text = "Dante输出";
+			_outSel.Items.Add(toolItem3);
+			_outSel.Items.Add(toolItem4);
+			_outSel.ItemSize = new Size(20, 100);
+			_outSel.ItemSpace = 5;
+			_outSel.Location = new Point(-20, -20);
+			_outSel.Name = "_outSel";
+			_outSel.SelColor = Color.FromArgb(51, 202, 111);
+			_outSel.Size = new Size(20, 208);
+			_outSel.StringAngle = 270f;
+			_outSel.TabIndex = 80;
+			_outSel.Text = "toolBar1";
+			labelOutput.Location = new Point(19, 66);
+			labelOutput.Name = "labelOutput";
+			labelOutput.Size = new Size(16, 86);
+			labelOutput.TabIndex = 81;
+			labelOutput.Text = "Output";
+			labelOutput.TextAlign = ContentAlignment.MiddleCenter;
+			labelInput.Location = new Point(50, 345);
+			labelInput.Name = "labelInput";
+			labelInput.Size = new Size(85, 20);
+			labelInput.TabIndex = 81;
+			labelInput.Text = "Input";
+			labelInput.TextAlign = ContentAlignment.MiddleCenter;
+			Controls.Add(labelInput);
+			Controls.Add(labelOutput);
+			Controls.Add(_inSel);
+			Controls.Add(_outSel);
+			IsShowTitle = true;
+			Name = "AllMixerViewControl";
+			Size = new Size(951, 365);
+			ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// Describes one drawn cell; MixRect is in control coordinates and UnEnabledColors lists
+		/// the stripe colours used when locked.
+		/// </summary>
+		public class MixerButton
+		{
+			private bool _isChecked;
+
+			public string Content;
+
+			public int InIndex;
+
+			public bool IsEnabled = true;
+
+			public Rectangle MixRect;
+
+			public int OutIndex;
+
+			public List<Color> UnEnabledColors { get; set; }
+
+			public bool IsChecked
+			{
+				get
+				{
+					return _isChecked;
+				}
+				set
+				{
+					if (_isChecked != value)
+					{
+						_isChecked = value;
+					}
+				}
+			}
+
+			public bool Visible = true;
+		}
+
+		/// <summary>
+		/// Holds the lock state of one crosspoint across all analog and network combinations, along
+		/// with the routing value saved while it is locked.
+		/// </summary>
+		public class VirtualButton
+		{
+			public bool Enabled = true;
+
+			public bool LastEnabled;
+
+			public bool Value;
+
+			public bool SaveValue;
+
+			public List<Color> UnEnabledColors = new List<Color>();
+		}
+	}
+}

@@ -1,0 +1,95 @@
+using Ixdenex.bas.NetData;
+using Ixdenex.gui;
+
+namespace Ixdenex.app.View.SimpleView
+{
+    /// <summary>
+    /// 矩阵
+    /// </summary>
+    public class AllMixerViewData : ViewData<AllMixerViewData>
+    {
+        /// <summary>
+        /// 输出通道混合信号
+        /// </summary>
+        public NotifyValue<bool>[][] ExtMixer;
+
+        /// <summary>
+        /// 输入增益
+        /// </summary>
+        public NotifyValue<short>[][] Gain;
+
+        /// <summary>
+        /// 输入通道的名字
+        /// </summary>
+        public NotifyValue<string>[] InputChanName;
+
+        /// <summary>
+        /// 输出通道混合信号
+        /// </summary>
+        public NotifyValue<bool>[][] MixerValues;
+
+        /// <summary>
+        /// 输出通道的名字
+        /// </summary>
+        public NotifyValue<string>[] OutputChanName;
+
+        /// <summary>
+        /// 判断是否可以粘贴
+        /// </summary>
+        /// <param name="viewData"></param>
+        /// <returns></returns>
+        public override bool CanPaste(IViewData viewData)
+        {
+            // Accepts only another AllMixerViewData, and null gives false.
+            var vd = viewData as AllMixerViewData;
+            return vd != null;
+        }
+
+        /// <summary>
+        /// 粘贴
+        /// </summary>
+        /// <param name="viewData"></param>
+        public override void Paste(IViewData viewData)
+        {
+            var vd = viewData as AllMixerViewData;
+            if (vd != null)
+            {
+                // Loops run over the source's sizes, so each target row must be at least as long
+                // and every target element non-null. Otherwise the copy throws partway, keeping
+                // the cells already written. Only Gain and MixerValues are copied, while names,
+                // ExtMixer and ExtBypass stay unchanged.
+                for (int row = 0; row < vd.Gain.Length; row++)
+                {
+                    for (int col = 0; col < vd.Gain[row].Length; col++)
+                    {
+                        this.Gain[row][col].Value = vd.Gain[row][col].Value;
+                    }
+                }
+
+                for (int row = 0; row < vd.MixerValues.Length; row++)
+                {
+                    for (int col = 0; col < vd.MixerValues[row].Length; col++)
+                    {
+                        this.MixerValues[row][col].Value = vd.MixerValues[row][col].Value;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Clone
+        /// </summary>
+        /// <returns></returns>
+        public override object Clone()
+        {
+            // The clone has every array unset, so it holds no matrix values.
+            var vd = new AllMixerViewData();
+            return vd;
+        }
+
+        /// <summary>
+        /// 输出通道的bypass
+        /// </summary>
+        public NotifyValue<bool>[] ExtBypass = new NotifyValue<bool>[4];
+    }
+}

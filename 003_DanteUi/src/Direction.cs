@@ -1,0 +1,7 @@
+namespace DanteUi
+{
+    /// <summary>
+    /// Horizontal or vertical orientation.
+    /// </summary>
+    public enum Direction { H, V }
+}

@@ -1,0 +1,12 @@
+namespace DanteUi.ViewModel
+{
+    /// <summary>
+    /// Empty view-model type with only a default constructor.
+    /// </summary>
+    public class DeviceModel
+    {
+        public DeviceModel()
+        {
+        }
+    }
+}
