@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 using System.Management;
+using static Ixdenex.bas.Core.ParmControl;
 
 namespace Ixdenex.bas.Core
 {

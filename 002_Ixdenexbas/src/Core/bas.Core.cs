@@ -7,17 +7,6 @@ using System.Xml;
 using System.Xml.Linq;
 using System.IO;
 using System.Management;
-using Ixdenex.bas.Core.Properties;
-using Ixdenex.CommCtrl;
-using Ixdenex.bas.Platform.Base;
-using Ixdenex.bas.typeImgMgr;
-using Ixdenex.bas.fileMgr;
-using Ixdenex.bs.Operator;
-using Ixdenex.bas.Core.Lang;
-using Ixdenex.bas.Core.Log;
-using Ixdenex.bas.Core.Common;
-using Ixdenex.bs.NetMgr;
-using Ixdenex.bun.Lib;
 
 namespace Ixdenex.bas.Core
 {
