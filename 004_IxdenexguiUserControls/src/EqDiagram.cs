@@ -150,7 +150,7 @@ public class EqDiagram : EqDiagramBase
 
 	protected bool BypassAll;
 
-	protected NetData.NotifyValue<bool> ParamByPassAll;
+	protected bas.NetData.NotifyValue<bool> ParamByPassAll;
 
 	protected int TickCount;
 

@@ -5,6 +5,7 @@ namespace Ixdenex.gui.UserControls
     using System.Drawing;
     using System.Windows.Forms;
     using Ixdenex.gui.Lib;
+    using Ixdenex.bas.NetData;
     using Ixdenex.gui.Properties;
 
     /// <summary>

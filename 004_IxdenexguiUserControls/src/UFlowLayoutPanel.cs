@@ -48,8 +48,9 @@ namespace Ixdenex.gui.UserControls
         {
             // Runs before every message this control receives, so scroll bars are hidden again
             // each time Windows would show them. Bar code 3 covers both the horizontal and the
-            // vertical bar.
-            ShowScrollBar(mMsg.HWnd, 3, 0);
+            // vertical bar. user32 exists only on Windows; elsewhere (Mono) the call is skipped.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                ShowScrollBar(mMsg.HWnd, 3, 0);
             base.WndProc(ref mMsg);
         }
 

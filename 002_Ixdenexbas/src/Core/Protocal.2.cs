@@ -11,7 +11,6 @@ namespace Ixdenex.bas.Core
     using System.Text;
     using System.Xml.Linq;
     using Manager;
-    using UserStructTypes;
 
     public partial class Protocal
     {

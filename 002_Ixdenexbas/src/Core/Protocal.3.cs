@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Xml.Linq;
 using Ixdenex.bas.Manager;
+using static Ixdenex.bas.Core.ParmControl;
 
 namespace Ixdenex.bas.Core
 {

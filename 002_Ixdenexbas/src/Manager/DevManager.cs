@@ -52,8 +52,8 @@ namespace Ixdenex.bas.Manager
         /// </summary>
         public static GpiOparam[] GpiOparamList = new GpiOparam[16];
 
-        private const string MultIp = "230.0.0.11";//组播IP地址
-        private const int MultPort = 5061;//端口号
+        private static string MultIp => BasicConfig.ModuleConfig.SearchIp;//组播IP地址
+        private static int MultPort => BasicConfig.ModuleConfig.SearchPort;//端口号
 
         private static IPAddress _changingIp = null;
         private static PresetInfoParam _presetInfo;
@@ -1571,7 +1571,7 @@ namespace Ixdenex.bas.Manager
                     // Monitor.Wait releases _locker while idle. The loop wakes only when that
                     // object is pulsed. _threadEnd is checked only after a wake-up, so after Stop
                     // sets it the loop ends on the next pulse.
-                    Monitor.Wait(_locker);
+                    if (_msgList.Count == 0) Monitor.Wait(_locker);
                 }
                 // The queue is drained under its own lock, not under _locker, so whatever enqueues
                 // into _msgList has to lock _msgList as well.

@@ -1,6 +1,7 @@
 using System;
-using Ixdenex.bas.Core.Protocal;
-using Ixdenex.bas.Core.SubDevice;
+using Ixdenex.bas.Core;
+using static Ixdenex.bas.Core.Protocal;
+using static Ixdenex.bas.Core.SubDevice;
 using Ixdenex.bas.Extensions;
 
 namespace Ixdenex.bas.Manager {

@@ -1,6 +1,7 @@
 using System;
 using Ixdenex.bas.Controller;
-using Ixdenex.bas.Core.Protocal;
+using Ixdenex.bas.Core;
+using static Ixdenex.bas.Core.Protocal;
 
 namespace Ixdenex.bas.Manager
 {

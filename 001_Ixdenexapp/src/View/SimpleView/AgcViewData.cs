@@ -6,9 +6,6 @@ using Ixdenex.gui.UserControls;
 namespace Ixdenex.app.View.SimpleView
 {
     using Ixdenex.app.ThemeForm;
-    using Ixdenex.bas.Device;
-    using Ixdenex.bas.Device.Dsp;
-    using Ixdenex.bas.Xml;
     using Ixdenex.gui.Lib;
 
     using Properties;

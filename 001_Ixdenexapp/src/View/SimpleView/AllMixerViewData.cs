@@ -1,3 +1,5 @@
+using System.Linq;
+using Ixdenex.app.Service;
 using Ixdenex.bas.NetData;
 using Ixdenex.gui;
 
@@ -32,6 +34,23 @@ namespace Ixdenex.app.View.SimpleView
         /// 输出通道的名字
         /// </summary>
         public NotifyValue<string>[] OutputChanName;
+
+        /// <summary>
+        /// Rows: outputs 0-15, USB record, TEL; columns: inputs 0-15, AFC, ANS, AEC, AM, USB play,
+        /// TEL (MixerStore numbering). ExtMixer[k][16] is the auto-mixer feeding block k.
+        /// </summary>
+        public override void Load(ViewDataArgs args)
+        {
+            var mixer = MixerStore.Mixer;
+            var outs = Enumerable.Range(0, 16).Concat(new[] { MixerStore.Rec, MixerStore.Tel }).ToArray();
+            var ins = Enumerable.Range(0, 16).Concat(new[] { MixerStore.Afc, MixerStore.Ans, MixerStore.Aec, MixerStore.Am, MixerStore.Play, MixerStore.Tel }).ToArray();
+            MixerValues = outs.Select(o => ins.Select(i => MixerStore.Cross(mixer, i, o)).ToArray()).ToArray();
+            Gain = outs.Select(o => ins.Select(i => MixerStore.Gain(mixer, i, o)).ToArray()).ToArray();
+            InputChanName = MixerStore.Names(false, Enumerable.Range(0, 16));
+            OutputChanName = MixerStore.Names(true, Enumerable.Range(0, 16));
+            ExtMixer = Enumerable.Range(0, 4).Select(k => MixerStore.Feeds(k, ins.Take(16).Concat(new[] { MixerStore.Am }))).ToArray();
+            ExtBypass = MixerStore.Values("Bypass", 4);
+        }
 
         /// <summary>
         /// 判断是否可以粘贴

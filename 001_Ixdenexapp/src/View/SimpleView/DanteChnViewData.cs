@@ -1,15 +1,9 @@
 using System.Windows.Forms;
-using Ixdenex.bas.Device.Dsp;
-using Ixdenex.bas.Interop;
 using Ixdenex.bas.Manager;
 using Ixdenex.bas.NetData;
-using Ixdenex.bas.NetData.JSON;
-using Ixdenex.bas.NetData.Result;
 
 namespace Ixdenex.app.View.SimpleView
 {
-    using Ixdenex.bas.Device;
-    using Ixdenex.bas.Xml;
     using Ixdenex.gui;
 
     using gui.UserControls;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Ixdenex.app.Configuration.DeviceConfig;
+using static Ixdenex.app.Configuration.DeviceConfig;
 using Ixdenex.app.Properties;
 using Ixdenex.app.Service;
 using Ixdenex.app.View.SimpleView.CollectionView;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Ixdenex.bas.Helper;
 using Ixdenex.bas.Manager;
-using Ixdenex.bas.Protocol;
 using Ixdenex.gui;
 using Ixdenex.gui.UserControls;
 

@@ -8,11 +8,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Ixdenex.app.Configuration.DeviceConfig;
+using Ixdenex.app.Configuration;
 using Ixdenex.app.Properties;
 using Ixdenex.app.Service;
 using Ixdenex.app.View.SimpleView.CollectionView;
-using Ixdenex.bas.Configuration.BasicConfig;
+using static Ixdenex.bas.Configuration.BasicConfig;
 using Ixdenex.bas.Manager;
 using Ixdenex.bas.NetData;
 using Ixdenex.gui;
@@ -692,7 +692,7 @@ namespace Ixdenex.app.View.SimpleView
 
         private void InitUi()
         {
-            var imgPath = Path.Combine(Application.StartupPath, @"image\IN_Track.png");
+            var imgPath = Path.Combine(Application.StartupPath, "image", "IN_Track.png");
             if (File.Exists(imgPath))
                 levelTrackBar_Gain.ButtonImage = Image.FromFile(imgPath);
             radioCheckButton6.Visible = DeviceConfig.SysConfig.IsShowInputMixer;

@@ -315,7 +315,7 @@ namespace Ixdenex.app.View.SimpleView
 
         void InitUi()
         {
-            string path = Path.Combine(Application.StartupPath, @"image\OUT_Track.png");
+            string path = Path.Combine(Application.StartupPath, "image", "OUT_Track.png");
             if (File.Exists(path))
             {
                 levelTrackBar_Gain.ButtonImage = System.Drawing.Image.FromFile(path);

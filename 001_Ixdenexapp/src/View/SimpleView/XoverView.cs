@@ -1,6 +1,5 @@
 using System;
 using Ixdenex.bas.Core;
-using Ixdenex.bas.Topo;
 using Ixdenex.gui;
 using Ixdenex.gui.UserControls;
 
@@ -11,10 +10,7 @@ namespace Ixdenex.app.View.SimpleView
 
     using Ixdenex.app.ThemeForm;
     using Ixdenex.app.UserControls.Component;
-    using Ixdenex.bas.Device;
-    using Ixdenex.bas.Device.Dsp;
     using Ixdenex.bas.Manager;
-    using Ixdenex.bas.Xml;
     using Ixdenex.gui.Lib;
 
     using Properties;

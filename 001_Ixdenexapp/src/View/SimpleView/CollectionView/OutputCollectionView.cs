@@ -9,7 +9,6 @@ using Ixdenex.bas;
 using Ixdenex.bas.Configuration;
 using Ixdenex.bas.Manager;
 using Ixdenex.bas.NetData;
-using Ixdenex.gui.Extern;
 using Ixdenex.gui.Lib;
 using Ixdenex.gui.UserControls;
 using System.Drawing;

@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using Ixdenex.bas.Configuration;
+using Ixdenex.bas.Core;
+using Ixdenex.bas.DspParams;
+using Ixdenex.bas.Manager;
+using Xunit;
+using static Ixdenex.bas.Core.Protocal;
+using static Ixdenex.bas.Core.SubDevice;
+
+// DevManager is one static link: test classes that start it must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Ixdenex.Tests.Bas
+{
+    /// <summary>Two stand-in devices (127.0.0.2, 127.0.0.3) and DevManager started on a form whose thread runs a message loop.</summary>
+    public sealed class DeviceLink : IDisposable
+    {
+        public const int Port = 15061;
+        public static readonly IPAddress Dev1 = IPAddress.Parse("127.0.0.2"), Dev2 = IPAddress.Parse("127.0.0.3");
+        private readonly DspDevice.Device[] _devices;
+        public readonly Form Form;
+
+        public DeviceLink()
+        {
+            BasicConfig.ModuleConfig.SearchIp = "127.255.255.255";
+            BasicConfig.ModuleConfig.SearchPort = Port;
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            _devices = new[] { Dev1, Dev2 }.Select(ip => new DspDevice.Device(ip, Port, "DSP " + ip,
+                Path.Combine(dir, "Config", "Topo", "default.xml"), Path.Combine(dir, "users.txt"))).ToArray();
+            foreach (var device in _devices) device.Start();
+            var shown = new ManualResetEventSlim();
+            var ui = new Thread(() =>
+            {
+                var form = new Form { ShowInTaskbar = false };
+                form.Shown += (s, e) => shown.Set();
+                Application.Run(form);
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            shown.Wait(10000);
+            Form = Application.OpenForms[0];
+            Ui(() => DevManager.Instance.Start(Form));
+        }
+
+        public void Ui(Action action)
+        {
+            Form.Invoke(action);
+        }
+
+        public void Dispose()
+        {
+            if (DevManager.ConnState) Ui(DevManager.LoginOff);
+            Thread.Sleep(300);
+            Ui(() => DevManager.Instance.Stop());
+            Form.Invoke((Action)Form.Close);
+            foreach (var device in _devices) device.Dispose();
+        }
+    }
+
+    public class DeviceLinkTests : IClassFixture<DeviceLink>
+    {
+        private readonly DeviceLink _link;
+
+        public DeviceLinkTests(DeviceLink link)
+        {
+            _link = link;
+        }
+
+        private static bool Until(Func<bool> condition, int ms = 5000)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
+                if (condition()) return true;
+            return condition();
+        }
+
+        /// <summary>Runs the action on the form's thread and returns the first event it brings.</summary>
+        private T Raised<T>(Action<EventHandler<T>> add, Action<EventHandler<T>> remove, Action action, int ms = 5000) where T : class
+        {
+            T got = null;
+            EventHandler<T> handler = (s, e) => got = got ?? e;
+            add(handler);
+            try
+            {
+                _link.Ui(action);
+                Assert.True(Until(() => got != null, ms), "no " + typeof(T).Name);
+                return got;
+            }
+            finally
+            {
+                remove(handler);
+            }
+        }
+
+        private void Logout()
+        {
+            if (!DevManager.ConnState) return;
+            _link.Ui(DevManager.LoginOff);
+            Assert.True(Until(() => !DevManager.ConnState));
+        }
+
+        private LogicDevice Find(IPAddress ip)
+        {
+            devinfo info;
+            _link.Ui(DevManager.SearchDevice);
+            Assert.True(Until(() => GetDevInfo(ip, out info)));
+            _link.Ui(() => DevManager.Refresh(BasicConfig.ModuleInfo.TopoKey));
+            return DevManager.AvableDevices.Single(d => d.Ip.Equals(ip));
+        }
+
+        private void Login(IPAddress ip, string user = "admin", string password = "admin")
+        {
+            Logout();
+            var device = Find(ip);
+            Raised<NetEventArgs>(h => DevManager.TopoAnalysised += h, h => DevManager.TopoAnalysised -= h, () => DevManager.LoginOn(device, user, password));
+        }
+
+        private static T Param<T>(int index) where T : BaseParam
+        {
+            return (T)DevManager.CurrentVertex.IndexToParamDic[index];
+        }
+
+        [Fact]
+        public void StopClosesTheLinkAndStartOpensItAgain()
+        {
+            Logout();
+            _link.Ui(() => DevManager.Instance.Stop());
+            Assert.False(DevManager.GetSpecialDevInfo(DeviceLink.Dev1));
+            _link.Ui(() => DevManager.Instance.Start(_link.Form));
+            Raised<NetEventArgs>(h => DevManager.GetDeviceListed += h, h => DevManager.GetDeviceListed -= h, () => DevManager.GetSpecialDevInfo(DeviceLink.Dev1));
+        }
+
+        [Fact]
+        public void SearchFindsBothDevicesWithAliasAndMac()
+        {
+            Logout();
+            devinfo info;
+            _link.Ui(DevManager.SearchDevice);
+            Assert.True(Until(() => GetDevInfo(DeviceLink.Dev1, out info) && GetDevInfo(DeviceLink.Dev2, out info)));
+            _link.Ui(() => DevManager.Refresh(BasicConfig.ModuleInfo.TopoKey));
+            var devices = DevManager.AvableDevices;
+            Assert.Equal(new[] { "DSP 127.0.0.2", "DSP 127.0.0.3" }, devices.Select(d => d.DevInfo.MainCtrlInfo.MainCtrlAlias).OrderBy(a => a));
+            Assert.Equal(new byte[] { 2, 0, 127, 0, 0, 3 }, devices.Single(d => d.Ip.Equals(DeviceLink.Dev2)).DevInfo.MainCtrlInfo.netcfginfo.ncMac);
+        }
+
+        [Fact]
+        public void LoginDownloadsTheTopologyAndLogoutEndsTheSession()
+        {
+            Logout();
+            var device = Find(DeviceLink.Dev1);
+            var events = new List<string>();
+            EventHandler<NetEventArgs> logined = (s, e) => events.Add("logined"), downloaded = (s, e) => events.Add("downloaded"),
+                analysed = (s, e) => events.Add("analysed");
+            DevManager.DeviceLogined += logined;
+            DevManager.TopoDownLoaded += downloaded;
+            DevManager.TopoAnalysised += analysed;
+            try
+            {
+                _link.Ui(() => DevManager.LoginOn(device, "admin", "admin"));
+                Assert.True(Until(() => events.Contains("analysed")));
+            }
+            finally
+            {
+                DevManager.DeviceLogined -= logined;
+                DevManager.TopoDownLoaded -= downloaded;
+                DevManager.TopoAnalysised -= analysed;
+            }
+            Assert.Equal(new[] { "logined", "downloaded", "analysed" }, events.Distinct());
+            Assert.True(DevManager.ConnState);
+            Assert.Equal(DeviceLink.Dev1, DevManager.CurrentDevice.Ip);
+            Assert.Equal(("admin", eUserType.管理员), (DevManager.CurrentUser.Name, DevManager.CurrentUser.UserType));
+            Assert.Equal("IN1", Param<InputCtrl>(1).ChanName.Value);
+
+            Raised<NetEventArgs>(h => DevManager.DeviceLogoff += h, h => DevManager.DeviceLogoff -= h, DevManager.LoginOff);
+            Assert.False(DevManager.ConnState);
+        }
+
+        [Fact]
+        public void LoginFailuresReachTheCaller()
+        {
+            Logout();
+            var device = Find(DeviceLink.Dev2);
+            var refused = Raised<NetEventArgs>(h => DevManager.DeviceLogining += h, h => DevManager.DeviceLogining -= h,
+                () => DevManager.LoginOn(device, "admin", "wrong"));
+            Assert.Equal(StrCode.Fail, refused.Result);
+            Thread.Sleep(300);
+            Assert.False(DevManager.ConnState);
+
+            var nobody = new LogicDevice(new devinfo { Ip = IPAddress.Parse("127.0.0.9") });
+            Raised<NetEventArgs>(h => DevManager.DeviceLoginTimeOut += h, h => DevManager.DeviceLoginTimeOut -= h,
+                () => DevManager.LoginOn(nobody, "admin", "admin"), 8000);
+            Assert.False(DevManager.ConnState);
+        }
+
+        [Fact]
+        public void ParametersAreSentKeptAndDeviceValuesAreNotSentBack()
+        {
+            Login(DeviceLink.Dev1);
+            var gain = Param<InputCtrl>(3).ChanGain;
+            _link.Ui(() => gain.Value = -600);
+            Raised<NetEventArgs>(h => DevManager.TopoSaved += h, h => DevManager.TopoSaved -= h, () => DevManager.CurrentPresetInfo.SaveAsTopo(5));
+            _link.Ui(() => gain.Value = -1200);
+
+            // Starting the scene makes the device report -600: the value changes with sending switched off.
+            bool? sending = null;
+            gain.PropertyChanged += (s, e) => sending = DevManager.CurrentVertex.IsSendToDevice;
+            _link.Ui(() => DevManager.RecoverTopo(DeviceLink.Dev1, BasicConfig.ModuleInfo.TopoKey, 0, 5));
+            Assert.True(Until(() => gain.Value == -600));
+            Assert.False(sending);
+
+            // Offline changes are not sent; the next login brings the value the device kept.
+            Logout();
+            _link.Ui(() => gain.Value = 0);
+            Login(DeviceLink.Dev1);
+            Assert.Equal(-600, Param<InputCtrl>(3).ChanGain.Value);
+            _link.Ui(() => Param<InputCtrl>(3).ChanGain.Value = 0);
+        }
+
+        [Fact]
+        public void DeviceReportsReachMetersGpioLevelsAndCpuLoad()
+        {
+            Login(DeviceLink.Dev2);
+            var input = Param<InputCtrl>(5);
+            Assert.True(Until(() => input.MeterValue.Value == -20f));
+            _link.Ui(() => input.Mute.Value = true);
+            Assert.True(Until(() => input.MeterValue.Value == -78f));
+            _link.Ui(() => input.Mute.Value = false);
+
+            var load = Raised<NetEventArgs>(h => DevManager.CpuLoadChanged += h, h => DevManager.CpuLoadChanged -= h, () => { });
+            Assert.InRange(BitConverter.ToUInt32((byte[])load.Obj, 0), 1u, 10000u);
+
+            // GPIO 4 is an output following the system mute: output level 1 shows as 3.
+            var levels = Raised<NetEventArgs>(h => DevManager.GpioLevelUpdated += h, h => DevManager.GpioLevelUpdated -= h,
+                () => Protocal.SetSysMute(DeviceLink.Dev2, 1));
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 3, 2, 0, 0 }, (List<byte>)levels.Obj);
+            levels = Raised<NetEventArgs>(h => DevManager.GpioLevelUpdated += h, h => DevManager.GpioLevelUpdated -= h,
+                () => Protocal.SetSysMute(DeviceLink.Dev2, 0));
+            Assert.Equal(2, ((List<byte>)levels.Obj)[4]);
+        }
+
+        [Fact]
+        public void ScenesAreListedInPagesSavedAndRenamed()
+        {
+            Login(DeviceLink.Dev1);
+            Func<List<PresetInfo>> list = () =>
+            {
+                var scenes = new List<PresetInfo>();
+                EventHandler<NetEventArgs> page = (s, e) => scenes.AddRange((PresetInfo[])e.Obj);
+                DevManager.PresetNewGeted += page;
+                try
+                {
+                    Raised<NetEventArgs>(h => DevManager.PresetGetStartDefaultPreset += h, h => DevManager.PresetGetStartDefaultPreset -= h,
+                        () => Protocal.GetPresetNewInfo(0));
+                }
+                finally
+                {
+                    DevManager.PresetNewGeted -= page;
+                }
+                return scenes;
+            };
+            Assert.Equal(Enumerable.Range(0, 8).Select(i => (byte)i), list().Select(p => p.Id));
+
+            var saved = Raised<NetEventArgs>(h => DevManager.TopoSaved += h, h => DevManager.TopoSaved -= h, () => DevManager.CurrentPresetInfo.SaveAsTopo(2));
+            Assert.Equal(StrCode.Success, saved.Result);
+            var renamed = Raised<NetEventArgs>(h => DevManager.PresetSetName += h, h => DevManager.PresetSetName -= h,
+                () => Protocal.SetPresetName(new PresetInfo { Id = 2, Name = "Stage" }));
+            Assert.Equal(StrCode.Success, renamed.Result);
+            Assert.Equal("Stage", list()[2].Name);
+        }
+
+        [Fact]
+        public void UsersAreAddedEditedAndRemovedOnlyByAnAdministrator()
+        {
+            Login(DeviceLink.Dev2);
+            Func<Action, StrCode> change = action =>
+                Raised<NetEventArgs>(h => DevManager.SetUsered += h, h => DevManager.SetUsered -= h, action).Result;
+            Func<string[]> names = () =>
+            {
+                Raised<NetEventArgs>(h => DevManager.GetUsered += h, h => DevManager.GetUsered -= h, () => DevManager.UserParam.GetAllUser());
+                return DevManager.UserParam.Users.Select(u => u.Name).ToArray();
+            };
+            var guest = new UserInfo_t(eUserType.普通用户, "guest", "pw");
+            Assert.Equal(StrCode.Success, change(() => DevManager.UserParam.AddUser(guest)));
+            Assert.Equal(new[] { "admin", "user", "guest" }, names());
+            Assert.Equal(StrCode.Success, change(() => DevManager.UserParam.EditUser(guest, new UserInfo_t(eUserType.普通用户, "guest2", "pw"))));
+            Assert.Contains("guest2", names());
+            Assert.Equal(StrCode.Success, change(() => DevManager.UserParam.RemoveUser(new UserInfo_t(eUserType.普通用户, "guest2", "pw"))));
+            Assert.Equal(new[] { "admin", "user" }, names());
+
+            Login(DeviceLink.Dev2, "user", "user");
+            Assert.Equal(StrCode.Fail, change(() => DevManager.UserParam.AddUser(guest)));
+            Assert.Equal(new[] { "admin", "user" }, names());
+        }
+
+        [Fact]
+        public void SystemMuteSettingsAndTheLockedLicence()
+        {
+            Login(DeviceLink.Dev1);
+            var vertex = DevManager.CurrentVertex;
+            Func<Action, NetEventArgs> mute = action => Raised<NetEventArgs>(h => vertex.SysMute += h, h => vertex.SysMute -= h, action);
+            Assert.Equal(1, mute(() => Protocal.SetSysMute(DeviceLink.Dev1, 1)).MsgTag);
+            Assert.Equal(1, mute(() => Protocal.GetSysMute(DeviceLink.Dev1)).MsgTag);
+            Assert.Equal(0, mute(() => Protocal.SetSysMute(DeviceLink.Dev1, 0)).MsgTag);
+
+            var serial = Raised<NetEventArgs>(h => DevManager.GetSerialed += h, h => DevManager.GetSerialed -= h, DevManager.GetSerial);
+            Assert.Equal(9600u, ((SerialInfo)serial.Obj).BaudRate);
+            var net = Raised<NetEventArgs>(h => DevManager.GetNetCfged += h, h => DevManager.GetNetCfged -= h, DevManager.GetNetConfig);
+            Assert.Equal(DeviceLink.Dev1, ((NetCfgInfo)net.Obj).Ip);
+
+            Func<NetEventArgs> licence = () => Raised<NetEventArgs>(h => DevManager.GetLicenced += h, h => DevManager.GetLicenced -= h, DevManager.GetLicenceInfo);
+            Assert.NotEqual(0u, ((LicenceInfo)licence().Obj).Status);
+            var set = Raised<NetEventArgs>(h => DevManager.SetLicenced += h, h => DevManager.SetLicenced -= h, () => DevManager.SetLicenceInfo("ANY-KEY"));
+            Assert.Equal(StrCode.Fail, set.Result);
+            Assert.NotEqual(0u, ((LicenceInfo)licence().Obj).Status);
+        }
+    }
+}
