@@ -9,8 +9,9 @@ using Ixdenex.app.Forms;
 using Ixdenex.app.Service;
 using Ixdenex.app.SettingForm;
 using Ixdenex.app.View.SimpleView;
+using Ixdenex.app.View.SimpleView.CollectionView;
 using Ixdenex.bas.Configuration;
-using Ixdenex.bas.Core.Protocal;
+using static Ixdenex.bas.Core.Protocal;
 using Ixdenex.bas.Helper;
 using Ixdenex.bas.Manager;
 using Ixdenex.bas.NetData;
@@ -154,7 +155,7 @@ namespace Ixdenex.app
             pnlMixer.SizeChanged += PnlMixer_SizeChanged;
             // The mixer is fixed at 39 inputs and 34 outputs starting at index 1, with an empty
             // data list.
-            _mixerView = ViewCollection.GetView<MixerViewControl>();
+            _mixerView = ViewCollection.GetView<AllMixerViewControl>();
             var matrixParm = new MatrixParm
             {
                 CurInIndex = 1,
@@ -163,7 +164,7 @@ namespace Ixdenex.app
                 TotalInNum = 39
             };
             var matrixData = new List<int>();
-            const string format = "Ixdenex.app.View.SimpleView.MatrixMixerViewData";
+            const string format = "Ixdenex.app.View.SimpleView.MatrixViewData";
             const bool ignore = false;
             // The data type is looked up by name without throwing, so a renamed class gives a null
             // type here instead of an exception.
@@ -625,6 +626,155 @@ namespace Ixdenex.app
                 pnlMixer.Visible = false;
             }
         }
+
+
+        #region 窗体初始化
+
+        /// <summary>
+        /// 初始化设备界面：弹出窗口、信号流程、输入输出通道与混音器，并订阅设备事件
+        /// </summary>
+        private void DevViewInit()
+        {
+            _devListView = new DevListView();
+            _devListView.LockChanged += SetLockImg;
+            _searchPopup = new Popup(_devListView);
+            _myLoginView = new LoginView();
+            _loginPopup = new Popup(_myLoginView);
+            _sceneView = new SceneView();
+            _sceneViewPopup = new Popup(_sceneView);
+            _rForm = new ReConnectForm();
+
+            _panelDetail = ViewCollection.GetView<MainView>();
+            Controls.Add(_panelDetail);
+            panelInput.ShowBorder = panelOutput.ShowBorder = _isHaveBorder;
+            _inputContainer = new ViewContainer(panelInput, ViewCollection.GetView<InputCollectionView>());
+            _outputContainer = new ViewContainer(panelOutput, ViewCollection.GetView<OutputCollectionView>());
+            MixerViewInit();
+
+            DevManager.UpdateDev += DevManager_UpdateDev;
+            DevManager.GetLicenced += DevManager_GetLicenced;
+            DevManager.GpioLevelUpdated += UpdateGpioLevelData;
+            DevManager.CpuLoadChanged += PresetManager_CpuLoadChanged;
+            DevManager.DeviceLogined += DevManager_DeviceLogined;
+            DevManager.TopoAnalysised += DevManager_ViewDataChanged;
+            DevManager.DeviceLogoff += DevManager_ViewDataChanged;
+            // The first layout waits for the form's load, when the panels' resize handlers are wired.
+            Load += Form_Resize;
+        }
+
+        private void DevManager_DeviceLogined(object sender, NetEventArgs e)
+        {
+            ChangeLanguage();
+            DevManager.GetLicenceInfo();
+        }
+
+        /// <summary>
+        /// 拓扑下载完成或注销后，通道与信号流程改用当前参数
+        /// </summary>
+        private void DevManager_ViewDataChanged(object sender, NetEventArgs e)
+        {
+            ChangeLanguage();
+            if (!DevManager.ConnState)
+            {
+                toolStripLicenceStatus.Text = "";
+                label_DSPStatus.Visible = false;
+            }
+            ViewCollection.GetView<InputCollectionView>().UpdateViewData();
+            ViewCollection.GetView<OutputCollectionView>().UpdateViewData();
+            _panelDetail.UpdateAllViewData();
+            IsQuickScrollEnable();
+        }
+
+        /// <summary>
+        /// 初始化菜单界面
+        /// </summary>
+        private void MenuUiInit()
+        {
+            // The drop-down menus take the theme; the bar keeps the system look its texts are drawn for.
+            var render = new MyMenuRender(new ColorConfig());
+            foreach (var item in new[] { ToolStripMenuItem_File, toolStrip_Set, ToolStripMenuItem_language, toolStrip_Windows, toolStrip_Help })
+                item.DropDown.Renderer = render;
+            ChangeLanguage();
+            SetLockImg(Win32.LockControl);
+        }
+
+        private void LanguageItem_Click(object sender, EventArgs e)
+        {
+            DeviceConfig.SysConfig.Language = ((ToolStripItem)sender).Tag.ToString();
+            DeviceConfig.SaveSysConfig();
+            ChangeLanguage();
+            _panelDetail.ChangeLanguage();
+        }
+
+        private void DanteToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // Created on first use only: the form hosts WPF, which must not load at start.
+            if (danteRouteForm == null || danteRouteForm.IsDisposed) danteRouteForm = new DanteRouteForm();
+            danteRouteForm.Show();
+        }
+
+        private void ToolStrip_Upgrade_Click(object sender, EventArgs e)
+        {
+            if (!DevManager.ConnState) return;
+            using (var dialog = new OpenFileDialog())
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK) DevManager.UpgradeDev(dialog.FileName);
+            }
+        }
+
+        private void Form_Resize(object sender, EventArgs e)
+        {
+            if (WindowState != FormWindowState.Minimized)
+                MainForm_Resize(sender, e);
+        }
+
+        /// <summary>
+        /// 布局：菜单在上，信号流程居中，输入（左）与输出（右）通道在下
+        /// </summary>
+        private void MainForm_Resize(object sender, EventArgs e)
+        {
+            var width = ClientSize.Width;
+            var bottom = ClientSize.Height - statusStrip.Height;
+            var rowHeight = Math.Max(200, (bottom - panelMenu.Height) / 2);
+            var top = bottom - rowHeight;
+            panelMenu.Bounds = new Rectangle(0, 0, width, 24);
+            _panelDetail.Bounds = new Rectangle(0, panelMenu.Bottom, width, Math.Max(0, top - panelMenu.Bottom - ShowPadding));
+            LayoutRow(quickInputPanel, inUp, panelInput, inDown, 0, top, width / 2, rowHeight);
+            LayoutRow(quickOutputPanel, outUp, panelOutput, outDown, width / 2, top, width - width / 2, rowHeight);
+            pnlGpio.Location = new Point(width - pnlGpio.Width - ShowPadding, panelMenu.Bottom + ShowPadding);
+            if (toolStrip_full.Checked)
+                pnlMixer.Size = new Size(Width - 4, Height - 24);
+            IsQuickScrollEnable();
+        }
+
+        private void LayoutRow(Control quick, Control up, Control panel, Control down, int left, int top, int width, int height)
+        {
+            const int arrowWidth = 16;
+            var quickWidth = _isShowQuickControl && !DeviceConfig.SysConfig.IsNotShowQicBtn ? 44 : 0;
+            quick.Visible = quickWidth > 0;
+            quick.Bounds = new Rectangle(left, top, quickWidth, height);
+            up.Bounds = new Rectangle(left + quickWidth, top, arrowWidth, height);
+            panel.Bounds = new Rectangle(up.Right, top, width - quickWidth - 2 * arrowWidth, height);
+            down.Bounds = new Rectangle(panel.Right, top, arrowWidth, height);
+        }
+
+        private void Menu_paint(object sender, PaintEventArgs e)
+        {
+            // A line in the flow-view colour parts the menu bar from the window below.
+            using (var pen = new Pen(ConfigHelper.GetColor(DeviceConfig.SysConfig.FlowViewColor)))
+                e.Graphics.DrawLine(pen, 0, mainMenu.Height - 1, mainMenu.Width, mainMenu.Height - 1);
+        }
+
+        /// <summary>
+        /// 显示或隐藏GPIO状态栏；状态灯总是按顺序登记，设备的电平报告才能找到它们
+        /// </summary>
+        private void SetGpioView(bool isShow)
+        {
+            pnlGpio.Visible = isShow;
+            _btnGpioStatus = new List<CheckedButton> { checkedButton1, checkedButton2, checkedButton3, checkedButton4, checkedButton5, checkedButton6, checkedButton7, checkedButton8 };
+        }
+
+        #endregion 窗体初始化
 
         #endregion 公共区域控件与变量
     }

@@ -262,7 +262,7 @@ namespace Ixdenex.gui.UserControls
             {
                 rect = new Rectangle(0, 0, Width - _markWidth, Height);
             }
-            else if (_markAlign == MarkAlign.None)
+            else if (_markAlign == MarkAlign.None || _markAlign == MarkAlign.Center)
             {
                 rect = new Rectangle(0, 0, Width, Height);
             }

@@ -10,41 +10,49 @@ using Ixdenex.bas.Core;
 using Ixdenex.bas.DspParams;
 using Ixdenex.bas.Manager;
 using Xunit;
+using Xunit.Abstractions;
 using static Ixdenex.bas.Core.Protocal;
 using static Ixdenex.bas.Core.SubDevice;
 
-// DevManager is one static link: test classes that start it must not run side by side.
+// DevManager is one static link: test classes that start it must not run side by side. The main
+// window's handlers of its static events stay for the rest of the run, so its tests come last.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Ixdenex.Tests.Bas.MainWindowLast", "Ixdenex.Tests")]
 
 namespace Ixdenex.Tests.Bas
 {
-    /// <summary>Two stand-in devices (127.0.0.2, 127.0.0.3) and DevManager started on a form whose thread runs a message loop.</summary>
-    public sealed class DeviceLink : IDisposable
+    /// <summary>
+    /// Two stand-in devices (127.0.0.2, 127.0.0.3) and DevManager started on a form whose thread runs a
+    /// message loop. DevManager is one static link, so the whole test run shares this one.
+    /// </summary>
+    public sealed class DeviceLink
     {
         public const int Port = 15061;
         public static readonly IPAddress Dev1 = IPAddress.Parse("127.0.0.2"), Dev2 = IPAddress.Parse("127.0.0.3");
-        private readonly DspDevice.Device[] _devices;
+        private static DeviceLink _shared;
         public readonly Form Form;
 
-        public DeviceLink()
+        public static DeviceLink Shared => _shared ?? (_shared = new DeviceLink());
+
+        private DeviceLink()
         {
             BasicConfig.ModuleConfig.SearchIp = "127.255.255.255";
             BasicConfig.ModuleConfig.SearchPort = Port;
             var dir = AppDomain.CurrentDomain.BaseDirectory;
-            _devices = new[] { Dev1, Dev2 }.Select(ip => new DspDevice.Device(ip, Port, "DSP " + ip,
-                Path.Combine(dir, "Config", "Topo", "default.xml"), Path.Combine(dir, "users.txt"))).ToArray();
-            foreach (var device in _devices) device.Start();
+            foreach (var ip in new[] { Dev1, Dev2 })
+                new DspDevice.Device(ip, Port, "DSP " + ip, Path.Combine(dir, "Config", "Topo", "default.xml"), Path.Combine(dir, "users.txt")).Start();
             var shown = new ManualResetEventSlim();
+            Form form = null;
             var ui = new Thread(() =>
             {
-                var form = new Form { ShowInTaskbar = false };
+                form = new Form { ShowInTaskbar = false };
                 form.Shown += (s, e) => shown.Set();
                 Application.Run(form);
             }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            shown.Wait(10000);
-            Form = Application.OpenForms[0];
+            shown.Wait();
+            Form = form;
             Ui(() => DevManager.Instance.Start(Form));
         }
 
@@ -53,31 +61,60 @@ namespace Ixdenex.Tests.Bas
             Form.Invoke(action);
         }
 
-        public void Dispose()
-        {
-            if (DevManager.ConnState) Ui(DevManager.LoginOff);
-            Thread.Sleep(300);
-            Ui(() => DevManager.Instance.Stop());
-            Form.Invoke((Action)Form.Close);
-            foreach (var device in _devices) device.Dispose();
-        }
-    }
-
-    public class DeviceLinkTests : IClassFixture<DeviceLink>
-    {
-        private readonly DeviceLink _link;
-
-        public DeviceLinkTests(DeviceLink link)
-        {
-            _link = link;
-        }
-
-        private static bool Until(Func<bool> condition, int ms = 5000)
+        public static bool Until(Func<bool> condition, int ms = 5000)
         {
             for (var end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
                 if (condition()) return true;
             return condition();
         }
+
+        public void Logout()
+        {
+            if (!DevManager.ConnState) return;
+            Ui(DevManager.LoginOff);
+            Assert.True(Until(() => !DevManager.ConnState), "logout");
+        }
+
+        public LogicDevice Find(IPAddress ip)
+        {
+            devinfo info;
+            Ui(DevManager.SearchDevice);
+            Assert.True(Until(() => GetDevInfo(ip, out info)), "search");
+            Ui(() => DevManager.Refresh(BasicConfig.ModuleInfo.TopoKey));
+            return DevManager.AvableDevices.Single(d => d.Ip.Equals(ip));
+        }
+
+        /// <summary>Logs in afresh and waits until the device's topology is analysed.</summary>
+        public void Login(IPAddress ip = null, string user = "admin", string password = "admin")
+        {
+            Logout();
+            var device = Find(ip ?? Dev1);
+            var analysed = false;
+            EventHandler<NetEventArgs> done = (s, e) => analysed = true;
+            DevManager.TopoAnalysised += done;
+            try
+            {
+                Ui(() => DevManager.LoginOn(device, user, password));
+                Assert.True(Until(() => analysed), "login");
+            }
+            finally
+            {
+                DevManager.TopoAnalysised -= done;
+            }
+        }
+    }
+
+    public class MainWindowLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(c => c.DisplayName.Contains(".Shell."));
+        }
+    }
+
+    public class DeviceLinkTests
+    {
+        private readonly DeviceLink _link = DeviceLink.Shared;
 
         /// <summary>Runs the action on the form's thread and returns the first event it brings.</summary>
         private T Raised<T>(Action<EventHandler<T>> add, Action<EventHandler<T>> remove, Action action, int ms = 5000) where T : class
@@ -97,28 +134,10 @@ namespace Ixdenex.Tests.Bas
             }
         }
 
-        private void Logout()
-        {
-            if (!DevManager.ConnState) return;
-            _link.Ui(DevManager.LoginOff);
-            Assert.True(Until(() => !DevManager.ConnState));
-        }
-
-        private LogicDevice Find(IPAddress ip)
-        {
-            devinfo info;
-            _link.Ui(DevManager.SearchDevice);
-            Assert.True(Until(() => GetDevInfo(ip, out info)));
-            _link.Ui(() => DevManager.Refresh(BasicConfig.ModuleInfo.TopoKey));
-            return DevManager.AvableDevices.Single(d => d.Ip.Equals(ip));
-        }
-
-        private void Login(IPAddress ip, string user = "admin", string password = "admin")
-        {
-            Logout();
-            var device = Find(ip);
-            Raised<NetEventArgs>(h => DevManager.TopoAnalysised += h, h => DevManager.TopoAnalysised -= h, () => DevManager.LoginOn(device, user, password));
-        }
+        private static bool Until(Func<bool> condition, int ms = 5000) => DeviceLink.Until(condition, ms);
+        private void Logout() => _link.Logout();
+        private LogicDevice Find(IPAddress ip) => _link.Find(ip);
+        private void Login(IPAddress ip, string user = "admin", string password = "admin") => _link.Login(ip, user, password);
 
         private static T Param<T>(int index) where T : BaseParam
         {
@@ -219,6 +238,27 @@ namespace Ixdenex.Tests.Bas
             Login(DeviceLink.Dev1);
             Assert.Equal(-600, Param<InputCtrl>(3).ChanGain.Value);
             _link.Ui(() => Param<InputCtrl>(3).ChanGain.Value = 0);
+        }
+
+        [Fact]
+        public void SavedTopologyFilesLoadAgainOfflineWithTheSameValues()
+        {
+            Login(DeviceLink.Dev2);
+            _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = -900);
+            Login(DeviceLink.Dev2);
+            string xml = Path.GetTempFileName(), dat = Path.GetTempFileName();
+            _link.Ui(() => { DevManager.CurrentVertex.SaveToXmlFile(xml); DevManager.CurrentVertex.Save(dat); });
+            _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = 0);
+            Logout();
+
+            var key = BasicConfig.ModuleInfo.TopoKey;
+            _link.Ui(() => DevManager.CurrentVertex.LoadXml(key, xml, false));
+            Assert.Equal(-900, Param<InputCtrl>(2).ChanGain.Value);
+            _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = 0);
+            _link.Ui(() => DevManager.CurrentVertex.Load(key, dat, false));
+            Assert.Equal(-900, Param<InputCtrl>(2).ChanGain.Value);
+            File.Delete(xml);
+            File.Delete(dat);
         }
 
         [Fact]

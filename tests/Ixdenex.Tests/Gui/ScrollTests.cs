@@ -11,6 +11,12 @@ namespace Ixdenex.Tests.Gui
         [Fact]
         public void SmartPanelScrollsItsFlowPanelByDistanceAndByDrag()
         {
+            // A shown form lives on the one UI thread of the run (Mono's WinForms wants one).
+            Bas.DeviceLink.Shared.Ui(ShowAndScroll);
+        }
+
+        private static void ShowAndScroll()
+        {
             var flow = new UFlowLayoutPanel { OrientationHv = Orientation.Horizontal, AutoScroll = true, Size = new Size(200, 60) };
             for (int i = 0; i < 8; i++)
             {

@@ -3,15 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Ixdenex.app.Controller;
-using Ixdenex.app.Model;
 using Ixdenex.app.Properties;
 using Ixdenex.bas.NetData;
 using Ixdenex.gui.UserControls;
-using Configuration = Ixdenex.bas.Configuration;
 
 namespace Ixdenex.app.View.SimpleView
 {
+    using Configuration = Ixdenex.bas.Configuration;
+
     /// <summary>
     /// 回声消除界面
     /// </summary>

@@ -5,16 +5,10 @@ using System.Linq;
 using System.Reflection;
 using System.Drawing;
 using Ixdenex.bas.Configuration;
-using Ixdenex.bas.EnumTypes;
 using Ixdenex.bas.Manager;
-using Ixdenex.bas.Mdl.AudioDelivery.MvbDevice.Module;
 using Ixdenex.bas.NetData;
 using Ixdenex.gui.UserControls;
 using Ixdenex.app.Service;
-using Ixdenex.bas.Mdl;
-using Ixdenex.bas.SysEvent;
-using Ixdenex.bas.Mdl.AudioDelivery;
-using Ixdenex.bas.Mdl.AudioDelivery.MvbDevice;
 using Ixdenex.app.Properties;
 
 namespace Ixdenex.app.View.SimpleView

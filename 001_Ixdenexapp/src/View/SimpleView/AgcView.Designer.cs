@@ -107,7 +107,7 @@ namespace Ixdenex.app.View.SimpleView
             this.levelDisplay_InputMeter.IsUpToDown = false;
             this.levelDisplay_InputMeter.LinkControlId = ((ushort)(0));
             this.levelDisplay_InputMeter.Location = new System.Drawing.Point(25, 44);
-            this.levelDisplay_InputMeter.MarkAlign = MarkAlign.left;
+            this.levelDisplay_InputMeter.MarkAlign = MarkAlign.Left;
             this.levelDisplay_InputMeter.MarkWidth = 22;
             this.levelDisplay_InputMeter.MaxValue = 0F;
             this.levelDisplay_InputMeter.MeterBackImage = Resources.Level_Display_Bg;
@@ -179,7 +179,7 @@ namespace Ixdenex.app.View.SimpleView
             this.levelDisplay_OutputMeter.IsUpToDown = false;
             this.levelDisplay_OutputMeter.LinkControlId = ((ushort)(0));
             this.levelDisplay_OutputMeter.Location = new System.Drawing.Point(274, 44);
-            this.levelDisplay_OutputMeter.MarkAlign = MarkAlign.right;
+            this.levelDisplay_OutputMeter.MarkAlign = MarkAlign.Right;
             this.levelDisplay_OutputMeter.MarkWidth = 22;
             this.levelDisplay_OutputMeter.MaxValue = 0F;
             this.levelDisplay_OutputMeter.MeterBackImage = Resources.Level_Display_Bg;

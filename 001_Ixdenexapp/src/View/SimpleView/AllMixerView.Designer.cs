@@ -114,7 +114,7 @@ namespace Ixdenex.app.View.SimpleView
         /// <summary>
         /// 混音状态的备份用于切换bypass状态时的恢复
         /// </summary>
-        private readonly bool[,,] _saveStatus = new bool[5, 22, 18];
+        private readonly bool[,,] _saveStatus = new bool[5, 18, 22];
         #endregion Private readonly
 
         /// <summary>

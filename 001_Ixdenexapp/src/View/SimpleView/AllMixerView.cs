@@ -55,6 +55,7 @@ namespace Ixdenex.app.View.SimpleView
         /// <param name="inOrOut">是否是左右界面</param>
         public override void SetView(EViewType inOrOut)
         {
+            base.SetView(inOrOut);
             BackColor = ConfigHelper.GetColor(DeviceConfig.SysConfig.InViewColor);
         }
 
@@ -81,8 +82,8 @@ namespace Ixdenex.app.View.SimpleView
             lbl_MouseDown(this, null);
             // The channel counts are read again on every show, so a change of module is picked up
             // the next time the view becomes visible.
-            _inNum = BasicConfig.ModuleInfo.InChnnNum;
-            _outNum = BasicConfig.ModuleInfo.OutChnnNum;
+            _inNum = (uint)BasicConfig.ModuleInfo.InChnnNum;
+            _outNum = (uint)BasicConfig.ModuleInfo.OutChnnNum;
 
             // These flags are reset to false on every layout pass, so the AM, AFC, AEC and ANS
             // columns and headers stay hidden.

@@ -124,17 +124,15 @@ namespace Ixdenex.app.View.SimpleView
 			}
 			set
 			{
-				// All channel counts and processing row indices are read before the null check
-				// below, so assigning a value that is not MatrixViewData fails here.
 				_allMixerData = value as MatrixViewData;
-				_mixInNum = _allMixerData.InputNum.Value;
-				_mixOutNum = _allMixerData.OutputNum.Value;
-				afcIndex = _allMixerData.AfcIndex.Value;
-				ansIndex = _allMixerData.AnsIndex.Value;
-				aecIndex = _allMixerData.AecIndex.Value;
-				amIndex = _allMixerData.AmIndex.Value;
 				if (_allMixerData != null)
 				{
+					_mixInNum = _allMixerData.InputNum.Value;
+					_mixOutNum = _allMixerData.OutputNum.Value;
+					afcIndex = _allMixerData.AfcIndex.Value;
+					ansIndex = _allMixerData.AnsIndex.Value;
+					aecIndex = _allMixerData.AecIndex.Value;
+					amIndex = _allMixerData.AmIndex.Value;
 					// Handlers are detached before UpdateData and reattached afterwards, so a
 					// repeated assignment never stacks duplicate subscriptions.
 					for (uint i = 0u; i < _inNum; i++)
@@ -156,7 +154,7 @@ namespace Ixdenex.app.View.SimpleView
 				}
 				// The four processing rows are taken to sit consecutively from afcIndex upward,
 				// covering afc, ans, aec and am.
-				for (int k = 0; k < 4; k++)
+				for (int k = 0; _allMixerData != null && k < 4; k++)
 				{
 					for (uint num3 = 0u; num3 < _outNum; num3++)
 					{

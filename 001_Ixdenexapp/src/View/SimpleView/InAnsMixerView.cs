@@ -12,7 +12,6 @@ using Ixdenex.bas.NetData;
 using Ixdenex.gui;
 using Ixdenex.gui.UserControls;
 using Ixdenex.app.Configuration;
-using SmileWei.EmbeddedApp;
 using Ixdenex.app.Service;
 
 namespace Ixdenex.app.View.SimpleView

@@ -177,8 +177,6 @@ namespace Ixdenex.app.View.SimpleView
             rightbutton.Location = new Point(Width - leftbutton.Width, 170);
             leftbutton.BringToFront();
             rightbutton.BringToFront();
-            leftbutton.Click += Derictbutton_Click;
-            rightbutton.Click += Derictbutton_Click;
             procTimer.Tick += ProcTimertick;
             procTimer.Interval = 300;
             procTimer.Start();
@@ -192,8 +190,9 @@ namespace Ixdenex.app.View.SimpleView
         private void ProcTimertick(object sender, EventArgs e)
         {
             Point p;
-            // Screen coordinates, converted to this control before the hit tests.
-            GetCursorPos(out p);
+            // Screen coordinates, converted to this control before the hit tests. Mono has no user32.
+            try { GetCursorPos(out p); }
+            catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) { p = Cursor.Position; }
             p = PointToClient(p);
             var rectleft = new Rectangle(0, 0, Width / 3, Height);
             var rectright = new Rectangle(Width * 2 / 3, 0, Width / 3, Height);
@@ -222,6 +221,8 @@ namespace Ixdenex.app.View.SimpleView
         private void Device_Logined(object sender, bas.Manager.NetEventArgs e)
         {
             UpdateViews();
+            // SetUsbTelViews needs the panels CreateView makes; the first login can come before them.
+            if (!_isUsbTelCreate) CreateView();
             SetUsbTelViews();
             ChangeLanguage();
         }
@@ -486,6 +487,7 @@ namespace Ixdenex.app.View.SimpleView
                 pnl.Controls.Add(tbUi);
                 tbUi.ChangeLanguage();
                 tbUi.SetView(flowViewData.ViewType);
+                UpdateViewData(tbUi);
                 pnl.Width = width;
                 ViewCollection.AddBaseMainView(strViewDatas[j], tbUi);
             }

@@ -8,6 +8,7 @@ namespace Ixdenex.app.View.SimpleView
     using System.ComponentModel;
     using System.Windows.Forms;
 
+    using Ixdenex.app.Service;
     using Ixdenex.app.ThemeForm;
     using Ixdenex.app.UserControls.Component;
     using Ixdenex.bas.Manager;

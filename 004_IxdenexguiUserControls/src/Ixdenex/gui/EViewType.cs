@@ -3,7 +3,7 @@ namespace Ixdenex.gui
     /// <summary>
     /// Kind of view (or of a block of the signal flow). The flow configuration stores it as an
     /// integer: 0 input, 1 output, 3 combined input mixers, 4 matrix mixer. In and Out are other
-    /// names of Input and Output.
+    /// names of Input and Output, Mixer of InMixer and AllMixer of MatrixMixer.
     /// </summary>
     public enum EViewType
     {
@@ -14,10 +14,10 @@ namespace Ixdenex.gui
         Out = Output,
         Tel = 2,
         InMixer = 3,
+        Mixer = InMixer,
         MatrixMixer = 4,
-        AllMixer,
+        AllMixer = MatrixMixer,
         AllMixerView,
-        Mixer,
         OutMixer,
         InView,
         EOut,

@@ -295,9 +295,9 @@ namespace Ixdenex.app.View.SimpleView.CollectionView {
         /// </summary>
         private void LoadData() {
             _inData = new DataSet();
-            // The file is read from the Config folder under the startup path. A missing file
+            // The file is read from the Config folder beside the program. A missing file
             // throws here, before any colours are read.
-            _inData.ReadXml(System.Windows.Forms.Application.StartupPath + "\\Config\\InChannel.xml");
+            _inData.ReadXml(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", InFileName));
         }
 
         /// <summary>

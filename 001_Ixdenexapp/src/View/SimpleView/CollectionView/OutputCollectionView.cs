@@ -194,7 +194,7 @@ namespace Ixdenex.app.View.SimpleView.CollectionView
         private void LoadData()
         {
             _outData = new DataSet();
-            _outData.ReadXml(Application.StartupPath + @"\Config\" + OutFileName);
+            _outData.ReadXml(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", OutFileName));
         }
 
         public void ReflashView(DataSet dataSet)

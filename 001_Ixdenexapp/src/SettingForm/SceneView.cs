@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Ixdenex.bas.Core;
+using Ixdenex.bas.Manager;
+using static Ixdenex.bas.Core.Protocal;
+
+namespace Ixdenex.app.SettingForm
+{
+    /// <summary>The scene popup: the device's scenes, asked for when a topology is loaded and whenever it is shown.</summary>
+    public class SceneView : UserControl
+    {
+        private readonly Label _title = new Label { Dock = DockStyle.Top, Height = 22, TextAlign = ContentAlignment.MiddleLeft };
+        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+        private readonly List<PresetInfo> _scenes = new List<PresetInfo>();
+        private int _keep;
+
+        public SceneView()
+        {
+            Size = new Size(200, 200);
+            Controls.Add(_list);
+            Controls.Add(_title);
+            VisibleChanged += (s, e) =>
+            {
+                if (Visible) AskScenes();
+            };
+            DevManager.TopoAnalysised += (s, e) => AskScenes();
+            DevManager.PresetNewGeted += DevManager_PresetNewGeted;
+            ChangeLanguage();
+        }
+
+        /// <summary>The selected scene's place in the list (-1: none).</summary>
+        public int CurrSelectIndex => _list.SelectedIndex;
+
+        public int GetId(int index)
+        {
+            return _scenes[index].Id;
+        }
+
+        public void ChangeLanguage()
+        {
+            _title.Text = Properties.Resources.CCForm_Scene;
+        }
+
+        private void AskScenes()
+        {
+            if (!DevManager.ConnState) return;
+            _keep = _list.SelectedIndex;
+            _scenes.Clear();
+            _list.Items.Clear();
+            Protocal.GetPresetNewInfo(0);
+        }
+
+        /// <summary>The list comes in pages; the selection is kept, else the first scene is selected.</summary>
+        private void DevManager_PresetNewGeted(object sender, NetEventArgs e)
+        {
+            if (!(e.Obj is PresetInfo[] page)) return;
+            foreach (var scene in page)
+            {
+                _scenes.Add(scene);
+                _list.Items.Add(scene.Id + 1 + "  " + scene.Name);
+            }
+            _list.SelectedIndex = _keep >= 0 && _keep < _list.Items.Count ? _keep : 0;
+        }
+    }
+}

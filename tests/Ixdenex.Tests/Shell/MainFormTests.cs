@@ -1,0 +1,226 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Ixdenex.app;
+using Ixdenex.app.Configuration;
+using Ixdenex.app.Forms;
+using Ixdenex.app.SettingForm;
+using Ixdenex.bas.Manager;
+using Ixdenex.gui.Controls.Popup;
+using Ixdenex.gui.Lib;
+using Ixdenex.gui.UserControls;
+using Ixdenex.Tests.Bas;
+using Xunit;
+using Res = Ixdenex.app.Properties.Resources;
+
+namespace Ixdenex.Tests.Shell
+{
+    /// <summary>The main window, built and shown on the device link's UI thread, with the two stand-in devices.</summary>
+    public sealed class Shell : IDisposable
+    {
+        public readonly DeviceLink Link = DeviceLink.Shared;
+        public readonly MainForm Form;
+
+        public Shell()
+        {
+            Link.Logout();
+            MainForm form = null;
+            Link.Ui(() =>
+            {
+                form = new MainForm();
+                form.Show();
+            });
+            Form = form;
+        }
+
+        public T Get<T>(string name, object owner = null)
+        {
+            owner = owner ?? Form;
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public void Call(string method, params object[] args)
+        {
+            Link.Ui(() => typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args));
+        }
+
+        public static bool Until(Func<bool> condition, int ms = 5000) => DeviceLink.Until(condition, ms);
+
+        /// <summary>Search, pick the first stand-in, Connect, fill in the login popup and press its button.</summary>
+        public void Login(string password = "admin")
+        {
+            Logout();
+            Link.Ui(Form.SearchBtn.PerformClick);
+            var list = Get<DevListView>("_devListView").Controls.OfType<ListBox>().Single();
+            Assert.True(Until(() => list.Items.Count == 2));
+            Link.Ui(() => list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.Contains(DeviceLink.Dev1.ToString())));
+            Link.Ui(Form.ConnectBtn.PerformClick);
+            var login = Get<LoginView>("_myLoginView");
+            Link.Ui(() =>
+            {
+                var boxes = login.Controls.OfType<TextBox>().ToArray();
+                boxes[1].Text = "admin";
+                boxes[2].Text = password;
+                login.Controls.OfType<Button>().Single().PerformClick();
+            });
+        }
+
+        public void Logout()
+        {
+            if (!DevManager.ConnState) return;
+            Call("ConStatusLable_DClick", Form, EventArgs.Empty);
+            Assert.True(Until(() => !DevManager.ConnState));
+        }
+
+        public void Dispose()
+        {
+            // The window stays (hidden): its handlers of DevManager's static events outlive this class.
+            Logout();
+            Link.Ui(Form.Hide);
+        }
+    }
+
+    public class MainFormTests : IClassFixture<Shell>
+    {
+        private readonly Shell _shell;
+
+        public MainFormTests(Shell shell)
+        {
+            _shell = shell;
+        }
+
+        [Fact]
+        public void WindowOpensWithMenusToolbarStatusStripsAndFlowView()
+        {
+            var form = _shell.Form;
+            Assert.Equal(new[] { "ToolStripMenuItem_File", "toolStrip_Set", "toolStrip_Windows", "toolStrip_Help" },
+                _shell.Get<ToolStrip>("mainMenu").Items.OfType<ToolStripMenuItem>().Select(i => i.Name));
+            Assert.Equal(Res.DevForm, form.SearchBtn.Text);
+            Assert.Equal(Res.MainForm_StatusUnLogin, _shell.Get<ToolStripStatusLabel>("labelUserStatus").Text);
+            Assert.IsType<UFlowLayoutPanel>(form.panelInput.Controls[0].Controls[0]);
+            Assert.True(form.panelInput.Controls[0].Controls[0].Controls.Count >= 8);
+            Assert.True(form.panelOutput.Controls[0].Controls[0].Controls.Count >= 8);
+            var flow = _shell.Get<Control>("_panelDetail");
+            Assert.Same(form, flow.Parent);
+            Assert.True(flow.Height > 0 && form.panelInput.Top >= flow.Bottom);
+        }
+
+        [Fact]
+        public void SearchPopupListsBothStandIns()
+        {
+            _shell.Link.Ui(_shell.Form.SearchBtn.PerformClick);
+            Assert.True(_shell.Get<Popup>("_searchPopup").Visible);
+            var list = _shell.Get<DevListView>("_devListView").Controls.OfType<ListBox>().Single();
+            Assert.True(Shell.Until(() => list.Items.Count == 2));
+            Assert.Contains(list.Items.Cast<string>(), s => s.Contains(DeviceLink.Dev1.ToString()));
+            Assert.Contains(list.Items.Cast<string>(), s => s.Contains(DeviceLink.Dev2.ToString()));
+        }
+
+        [Fact]
+        public void LoginShowsUserDeviceAndAliasAndDoubleClickLogsOut()
+        {
+            _shell.Login();
+            Assert.True(Shell.Until(() => DevManager.ConnState && DevManager.IsOnlineTopoLoaded));
+            Assert.Equal(Res.MainForm_StatusLogin + "admin", _shell.Get<ToolStripStatusLabel>("labelUserStatus").Text);
+            Assert.Equal(Res.MainForm_StatusLink + DeviceLink.Dev1, _shell.Get<ToolStripStatusLabel>("labelDevStatus").Text);
+            Assert.Equal("DSP " + DeviceLink.Dev1, _shell.Form.Text);
+            Assert.False(_shell.Get<Popup>("_loginPopup").Visible);
+
+            _shell.Logout();
+            Assert.True(Shell.Until(() => _shell.Get<ToolStripStatusLabel>("labelUserStatus").Text == Res.MainForm_StatusUnLogin));
+            Assert.Empty(Application.OpenForms.OfType<InformationBox>());
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefusedWithAMessage()
+        {
+            _shell.Login("wrong");
+            Assert.True(Shell.Until(() => Application.OpenForms.OfType<InformationBox>().Any()));
+            Assert.False(DevManager.ConnState);
+            _shell.Link.Ui(() => Application.OpenForms.OfType<InformationBox>().ToList().ForEach(f => f.Close()));
+        }
+
+        [Fact]
+        public void SceneButtonListsScenesAndSaveSceneSavesTheSelectedOne()
+        {
+            _shell.Login();
+            Assert.True(Shell.Until(() => DevManager.IsOnlineTopoLoaded));
+            _shell.Link.Ui(_shell.Form.SceneBtn.PerformClick);
+            var list = _shell.Get<SceneView>("_sceneView").Controls.OfType<ListBox>().Single();
+            Assert.True(Shell.Until(() => list.Items.Count == 8));
+            NetEventArgs saved = null;
+            EventHandler<NetEventArgs> handler = (s, e) => saved = e;
+            DevManager.TopoSaved += handler;
+            _shell.Link.Ui(() =>
+            {
+                list.SelectedIndex = 2;
+                _shell.Form.Button_SaveSence.PerformClick();
+            });
+            Assert.True(Shell.Until(() => saved != null));
+            DevManager.TopoSaved -= handler;
+            Assert.Equal(2, saved.MsgTag);
+            _shell.Logout();
+        }
+
+        [Fact]
+        public void LockButtonLocksControlsAndShowsTheState()
+        {
+            _shell.Link.Ui(_shell.Form.lockBtn.PerformClick);
+            Assert.True(Win32.LockControl);
+            Assert.Equal(Res.MENU_UnLock, _shell.Form.lockBtn.Text);
+            _shell.Link.Ui(_shell.Form.lockBtn.PerformClick);
+            Assert.False(Win32.LockControl);
+            Assert.Equal(Res.MENU_Lock, _shell.Form.lockBtn.Text);
+        }
+
+        [Fact]
+        public void LanguageItemRelabelsTheWindowAndIsKept()
+        {
+            var before = DeviceConfig.SysConfig.Language;
+            try
+            {
+                _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_EN").PerformClick);
+                Assert.Equal("Search", _shell.Form.SearchBtn.Text);
+                Assert.Equal("Windows", _shell.Get<ToolStripMenuItem>("toolStrip_Windows").Text);
+                Assert.True(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_EN").Checked);
+                Assert.Equal("en", DeviceConfig.LoadSysConfig().Language);
+            }
+            finally
+            {
+                _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_language").DropDownItems.Cast<ToolStripItem>().First(i => (string)i.Tag == before).PerformClick);
+            }
+        }
+
+        [Fact]
+        public void StatusBarShowsGpioLevelsDspLoadAndLockedLicence()
+        {
+            _shell.Login();
+            var lamps = _shell.Get<System.Collections.Generic.List<CheckedButton>>("_btnGpioStatus");
+            Assert.True(Shell.Until(() => lamps.Any(b => b.UnEnabledColor != Color.Gray)));
+            var load = _shell.Get<ToolStripStatusLabel>("label_DSPStatus");
+            Assert.True(Shell.Until(() => load.Visible && load.Text.EndsWith("%")));
+            Assert.True(Shell.Until(() => _shell.Get<ToolStripStatusLabel>("toolStripLicenceStatus").Text == Res.RegisterForm_KeyLock));
+            _shell.Logout();
+        }
+
+        [Fact]
+        public void QuickScrollPagesThroughTheStripsAndStopsAtTheEnds()
+        {
+            var form = _shell.Form;
+            var up = _shell.Get<CheckedButton>("inUp");
+            var down = _shell.Get<CheckedButton>("inDown");
+            _shell.Link.Ui(() => form.ClientSize = new Size(900, 700));
+            Assert.False(up.Enabled);
+            Assert.True(down.Enabled);
+            for (var i = 0; i < 20 && down.Enabled; i++) _shell.Call("InDown_Click", down, EventArgs.Empty);
+            Assert.False(down.Enabled);
+            Assert.True(up.Enabled);
+            Assert.True(form.panelInput.GetScrollPosition() < 0);
+            _shell.Call("InUp_Click", up, EventArgs.Empty);
+            Assert.True(down.Enabled);
+        }
+    }
+}
