@@ -411,9 +411,65 @@ namespace DspDevice
                 var levels = Blocks<Topo_S.InputCtrl_t>(tagProcerType.emInputCtrl).Select(b => meter(b.Key, b.Value.Mute, b.Value.ChanGain))
                     .Concat(Blocks<Topo_S.OutputCtrl_t>(tagProcerType.emOutputCtrl).Select(b => meter(b.Key, b.Value.Mute, b.Value.ChanGain))).ToArray();
                 int active = _topo.VertexArray.Count(v => VertexCollection.TypeDic.ContainsKey(v.PType) && !Bypassed(v));
-                SendAll(EInfoType.MsgLevelReportRes, levels);
+                SendAll(EInfoType.MsgLevelReportRes, levels.Concat(DynamicsMeters()).ToArray());
                 SendAll(EInfoType.MsgCpuLoadRes, BitConverter.GetBytes(500 + 50 * active));
             }
+        }
+
+        /// <summary>
+        /// The dynamics blocks' meters (fields 100 and 101, in 1/100 dB): the channel's -20 dB signal through its
+        /// gain meets the block's threshold and ratio; a bypassed block reduces nothing.
+        /// </summary>
+        private IEnumerable<Cmd_data> DynamicsMeters()
+        {
+            var ins = Levels<Topo_S.InputCtrl_t>(tagProcerType.emInputCtrl, c => c.ChanGain);
+            var outs = Levels<Topo_S.OutputCtrl_t>(tagProcerType.emOutputCtrl, c => c.ChanGain);
+            Func<int, int, int> over = (level, threshold) => Math.Max(0, level - threshold);
+            foreach (var v in _topo.VertexArray.Where(v => v.ProcrAttr != null))
+            {
+                int level, reduce, output;
+                switch (v.PType)
+                {
+                    case tagProcerType.emCompressor:
+                        var c = ToStruct<Topo_S.Compressor_t>(v.ProcrAttr);
+                        level = ins[v.PhyChann];
+                        reduce = c.ByPass != 0 ? 0 : -over(level, c.CThresHold) * (c.CRatio - 100) / Math.Max(100, c.CRatio);
+                        output = level + reduce + (c.ByPass != 0 ? 0 : c.CGain);
+                        break;
+                    case tagProcerType.emExpand:
+                        var e = ToStruct<Topo_S.Expander_t>(v.ProcrAttr);
+                        level = ins[v.PhyChann];
+                        reduce = e.ByPass != 0 ? 0 : -over(e.EThresHold, level) * (e.ERatio - 100) / 100;
+                        output = level + reduce;
+                        break;
+                    case tagProcerType.emAGC:
+                        var a = ToStruct<Topo_S.AGC_t>(v.ProcrAttr);
+                        level = ins[v.PhyChann];
+                        reduce = level;
+                        output = a.ByPass != 0 || level < a.ThreshHold ? level : level + Math.Min(a.MaxGain, a.TargetLevel - level);
+                        break;
+                    case tagProcerType.emLimiter:
+                        var l = ToStruct<Topo_S.Limiter_t>(v.ProcrAttr);
+                        level = outs[v.PhyChann];
+                        reduce = l.ByPass != 0 ? 0 : -over(level, l.LThresHold);
+                        output = level + reduce;
+                        break;
+                    default:
+                        continue;
+                }
+                yield return new Cmd_data(v.PIndex, MeterItem, new[] { reduce });
+                yield return new Cmd_data(v.PIndex, MeterItem + 1, new[] { output });
+            }
+        }
+
+        /// <summary>Each channel's level in 1/100 dB: -20 dB through its gain, -78 dB when muted.</summary>
+        private Dictionary<byte, int> Levels<T>(tagProcerType type, Func<T, int> gain)
+        {
+            return _topo.VertexArray.Where(v => v.PType == type && v.ProcrAttr != null).ToDictionary(v => v.PhyChann, v =>
+            {
+                var block = ToStruct<T>(v.ProcrAttr);
+                return _sysMute || Convert.ToInt32(typeof(T).GetField("Mute").GetValue(block)) != 0 ? -7800 : -2000 + gain(block);
+            });
         }
 
         private static bool Bypassed(Topo_S.AudProcr_t vertex)

@@ -284,6 +284,18 @@ namespace Ixdenex.Tests.Bas
         }
 
         [Fact]
+        public void DynamicsMetersFollowTheDevicesThresholdRatioAndBypass()
+        {
+            Login(DeviceLink.Dev1);
+            var comp = Param<Compress>(21);
+            _link.Ui(() => { comp.CThresHold.Value = -3000; comp.CRatio.Value = 400; comp.Bypass.Value = false; });
+            // -20 dB is 10 dB over the threshold; 4:1 takes 7.5 dB off.
+            Assert.True(Until(() => comp.GR.Value == -750f && comp.OutputMeter.Value == -2750f));
+            _link.Ui(() => comp.Bypass.Value = true);
+            Assert.True(Until(() => comp.GR.Value == 0f));
+        }
+
+        [Fact]
         public void ScenesAreListedInPagesSavedAndRenamed()
         {
             Login(DeviceLink.Dev1);
