@@ -304,10 +304,25 @@ namespace DspDevice
             if (cmd.Index >= _topo.VertexArray.Length || !VertexCollection.TypeDic.TryGetValue(_topo.VertexArray[cmd.Index].PType, out type)) return;
             var block = DataPack.ToStruct(_topo.VertexArray[cmd.Index].ProcrAttr, type);
             var path = Leaves(type).ElementAtOrDefault((int)cmd.Item);
+            if (type == typeof(Topo_S.Mixer_t) && cmd.Item == 4) KeepCrosspointGain(cmd);
             if (path == null) return;
             int k = 0;
             SetLeaf(block, path, 0, cmd.value, ref k);
             _topo.VertexArray[cmd.Index].ProcrAttr = DataPack.ToBytes(block);
+        }
+
+        /// <summary>A mixer's crosspoint gain (value {out * 32 + in, gain}) lives in its aux block, at Gain[(out - OutOff) * InNum + in].</summary>
+        private void KeepCrosspointGain(Cmd_data cmd)
+        {
+            for (int i = 0; i < _topo.VertexArray.Length; i++)
+            {
+                if (_topo.VertexArray[i].PType != tagProcerType.emMixerAux) continue;
+                var aux = ToStruct<Topo_S.MixerAux_t>(_topo.VertexArray[i].ProcrAttr);
+                int output = cmd.value[0] / 32 - aux.OutOff, slot = output * aux.InNum + cmd.value[0] % 32;
+                if (aux.TargetId != cmd.Index || output < 0 || slot >= aux.Gain.Length) continue;
+                aux.Gain[slot] = (short)cmd.value[1];
+                _topo.VertexArray[i].ProcrAttr = DataPack.ToBytes(aux);
+            }
         }
 
         private static bool IsStruct(Type t)

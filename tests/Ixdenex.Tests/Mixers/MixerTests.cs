@@ -125,6 +125,7 @@ namespace Ixdenex.Tests.Mixers
             });
             _s.Login();
             Assert.True(MixerStore.Mixer.MixerValues[1][2].Value);
+            Assert.Equal(-600, MixerStore.Mixer.Gain[1][2].Value);
 
             _s.Link.Ui(() =>
             {
