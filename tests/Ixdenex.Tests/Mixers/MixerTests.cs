@@ -44,7 +44,7 @@ namespace Ixdenex.Tests.Mixers
         private static AllMixerViewData All => (AllMixerViewData)ViewDataService.GetViewData(typeof(AllMixerViewData));
 
         [Fact]
-        public void EchoCancellerInputsOutputsAndLevelsSetItsDataAndLockEachOther()
+        public void EchoCancellerInputsOutputsAndLevelsSetItsDataAndLockEachOtherAndTheLevelsReachTheDevice()
         {
             _s.Link.Ui(() =>
             {
@@ -79,10 +79,13 @@ namespace Ixdenex.Tests.Mixers
                 Click(local[0]);
                 Assert.False(outs[1].Enabled || All.MixerValues[1][18].Value);
             });
+            _s.Login();
+            Assert.Equal(500, MixerStore.AecBlock.AecParam.Value);
+            Assert.Equal(12, MixerStore.AecBlock.NsParam.Value);
         }
 
         [Fact]
-        public void NoiseSuppressorInputsOutputsAndLevelSetItsDataAndTheDuckerLocksItsInputs()
+        public void NoiseSuppressorInputsOutputsAndLevelSetItsDataTheDuckerLocksItsInputsAndTheLevelReachesTheDevice()
         {
             _s.Link.Ui(() =>
             {
@@ -110,6 +113,8 @@ namespace Ixdenex.Tests.Mixers
                 Click(ins[4]);
                 Assert.False(outs[2].Enabled || data.LocalOutMixerValues[2].Value);
             });
+            _s.Login();
+            Assert.Equal(24, MixerStore.AnsBlock.Level.Value);
         }
 
         [Fact]

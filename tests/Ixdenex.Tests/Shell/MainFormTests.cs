@@ -123,11 +123,10 @@ namespace Ixdenex.Tests.Shell
         public void LoginShowsUserDeviceAndAliasAndDoubleClickLogsOut()
         {
             _shell.Login();
-            Assert.True(Shell.Until(() => DevManager.ConnState && DevManager.IsOnlineTopoLoaded));
-            Assert.Equal(Res.MainForm_StatusLogin + "admin", _shell.Get<ToolStripStatusLabel>("labelUserStatus").Text);
-            Assert.Equal(Res.MainForm_StatusLink + DeviceLink.Dev1, _shell.Get<ToolStripStatusLabel>("labelDevStatus").Text);
-            Assert.Equal("DSP " + DeviceLink.Dev1, _shell.Form.Text);
-            Assert.False(_shell.Get<Popup>("_loginPopup").Visible);
+            Assert.True(Shell.Until(() => DevManager.ConnState && DevManager.IsOnlineTopoLoaded &&
+                _shell.Get<ToolStripStatusLabel>("labelUserStatus").Text == Res.MainForm_StatusLogin + "admin" &&
+                _shell.Get<ToolStripStatusLabel>("labelDevStatus").Text == Res.MainForm_StatusLink + DeviceLink.Dev1 &&
+                _shell.Form.Text == "DSP " + DeviceLink.Dev1 && !_shell.Get<Popup>("_loginPopup").Visible));
 
             _shell.Logout();
             Assert.True(Shell.Until(() => _shell.Get<ToolStripStatusLabel>("labelUserStatus").Text == Res.MainForm_StatusUnLogin));

@@ -5,8 +5,8 @@ using Ixdenex.bas.NetData;
 namespace Ixdenex.app.View.SimpleView
 {
     /// <summary>
-    /// The echo canceller's routing and levels. The default topology has no AEC block, so these are
-    /// MixerStore's kept values: the AEC inputs are the matrix's "feeds AEC" marks, its outputs the
+    /// The echo canceller's routing and levels. The levels are the device's AEC param (kept values
+    /// without one); the routing is MixerStore's: the AEC inputs are the matrix's "feeds AEC" marks, its outputs the
     /// matrix's AEC column. External mixers 0-2 are the auto-mixer, ducker and SPL; LocalMixerValues
     /// 16-18 (and DanteMixerValues 16-18) mark them as AEC inputs.
     /// </summary>
@@ -16,7 +16,8 @@ namespace Ixdenex.app.View.SimpleView
             InAutoMixerValues, DanteInAutoMixerValues, DanteOutMixerValues, ExtBypass;
         public NotifyValue<bool>[][] ExtMixerValues;
         public NotifyValue<bool> DuckerMixerValues, SplMixerValues;
-        public NotifyValue<short> AecLevel = MixerStore.Value<short>("Aec.Level", 160), AecNsLevel = MixerStore.Value<short>("Aec.NsLevel", 0);
+        public NotifyValue<short> AecLevel = MixerStore.AecBlock?.AecParam ?? MixerStore.Value<short>("Aec.Level", 160),
+            AecNsLevel = MixerStore.AecBlock?.NsParam ?? MixerStore.Value<short>("Aec.NsLevel", 0);
         public NotifyValue<byte> InAnCrouter = MixerStore.Value<byte>("Spl.Router", 255), InDuckerrouter = MixerStore.Value<byte>("Ducker.Router", 255);
 
         public override void Load(ViewDataArgs args)

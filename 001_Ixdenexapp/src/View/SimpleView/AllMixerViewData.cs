@@ -49,7 +49,7 @@ namespace Ixdenex.app.View.SimpleView
             InputChanName = MixerStore.Names(false, Enumerable.Range(0, 16));
             OutputChanName = MixerStore.Names(true, Enumerable.Range(0, 16));
             ExtMixer = Enumerable.Range(0, 4).Select(k => MixerStore.Feeds(k, ins.Take(16).Concat(new[] { MixerStore.Am }))).ToArray();
-            ExtBypass = MixerStore.Values("Bypass", 4);
+            ExtBypass = MixerStore.Bypasses();
         }
 
         /// <summary>

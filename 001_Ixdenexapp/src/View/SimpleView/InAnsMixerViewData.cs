@@ -5,8 +5,8 @@ using Ixdenex.bas.NetData;
 namespace Ixdenex.app.View.SimpleView
 {
     /// <summary>
-    /// The noise suppressor's routing and level. The default topology has no ANS block, so these are
-    /// MixerStore's kept values: its inputs are the matrix's "feeds ANS" marks, its outputs the
+    /// The noise suppressor's routing and level. The level is the device's ANS param (a kept value
+    /// without one); the routing is MixerStore's: its inputs are the matrix's "feeds ANS" marks, its outputs the
     /// matrix's ANS column; ducker, SPL and auto-mixer marks are shared with the echo canceller.
     /// </summary>
     public class InAnsMixerViewData : ViewData<InAnsMixerViewData>
@@ -15,7 +15,7 @@ namespace Ixdenex.app.View.SimpleView
             InAncMixerValues, InDuckerMixerValues, DanteInAutoMixerValues;
         public NotifyValue<bool> DuckerMixerValues = MixerStore.Value<bool>("Ans.Ducker"), SplMixerValues = MixerStore.Value<bool>("Ans.Spl"),
             ByPass = MixerStore.Value<bool>("Bypass3"), UsbMixerValue;
-        public NotifyValue<short> AnsLevel = MixerStore.Value<short>("Ans.Level", 6);
+        public NotifyValue<short> AnsLevel = MixerStore.AnsBlock?.Level ?? MixerStore.Value<short>("Ans.Level", 6);
         public NotifyValue<byte> InAnCrouter = MixerStore.Value<byte>("Spl.Router", 255), InDuckerrouter = MixerStore.Value<byte>("Ducker.Router", 255);
         public NotifyValue<string>[] InputChanName;
 

@@ -33,7 +33,7 @@ namespace Ixdenex.app.View.SimpleView
                 for (int o = 0; o < MixerStore.OutNum; o++)
                     MixMatrixValues[i, o] = MixerStore.Cross(mixer, i, o);
             ExtMixer = Enumerable.Range(0, 4).Select(k => MixerStore.Feeds(k, Enumerable.Range(0, MixerStore.InNum))).ToArray();
-            ExtBypass = MixerStore.Values("Bypass", 4);
+            ExtBypass = MixerStore.Bypasses();
         }
 
         public override bool CanPaste(IViewData viewData)

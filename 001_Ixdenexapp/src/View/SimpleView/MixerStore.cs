@@ -12,9 +12,10 @@ namespace Ixdenex.app.View.SimpleView
     /// <summary>
     /// The values all mixer views share. Full matrix numbering: inputs 0-15 analog, 16-31 Dante,
     /// 32/33 USB play, 34 TEL, 35 AFC, 36 ANS, 37 AEC, 38 AM; outputs 0-15 analog, 16-31 Dante,
-    /// 32/33 USB record, 34 TEL. Crosspoints below 32 are the device's Mixer param; the blocks and
-    /// routes the device's topology has no param for are kept here for the session, one value per
-    /// name, so that every view shows and locks on the same objects.
+    /// 32/33 USB record, 34 TEL. Crosspoints below 32 are the device's Mixer param, the AEC and ANS
+    /// levels and bypasses its AEC/ANS params; the blocks and routes the device's topology has no
+    /// param for (the AEC/ANS feeds, ducker, SPL, auto-mixer, USB, TEL) are kept here for the session,
+    /// one value per name, so that every view shows and locks on the same objects.
     /// </summary>
     public static class MixerStore
     {
@@ -23,6 +24,8 @@ namespace Ixdenex.app.View.SimpleView
         private static readonly Dictionary<string, object> Own = new Dictionary<string, object>();
 
         public static Mixer Mixer => ViewDataService.GetParam<Mixer>(EViewType.Input, 0);
+        public static AEC AecBlock => ViewDataService.GetParam<AEC>(EViewType.Input, 0);
+        public static ANS AnsBlock => ViewDataService.GetParam<ANS>(EViewType.Input, 0);
 
         private static T Get<T>(string key, Func<T> make)
         {
@@ -39,6 +42,12 @@ namespace Ixdenex.app.View.SimpleView
         public static NotifyValue<bool>[] Values(string key, int count)
         {
             return Enumerable.Range(0, count).Select(i => Value<bool>(key + i)).ToArray();
+        }
+
+        /// <summary>The bypasses of blocks 0 AFC, 1 ANS, 2 AEC, 3 AM (the device's where it has the block).</summary>
+        public static NotifyValue<bool>[] Bypasses()
+        {
+            return new[] { Value<bool>("Bypass0"), AnsBlock?.Bypass ?? Value<bool>("Bypass1"), AecBlock?.Bypass ?? Value<bool>("Bypass2"), Value<bool>("Bypass3") };
         }
 
         public static NotifyValue<bool> Cross(Mixer mixer, int input, int output)
