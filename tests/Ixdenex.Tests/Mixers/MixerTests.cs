@@ -42,9 +42,10 @@ namespace Ixdenex.Tests.Mixers
         private static void Click(Control c) => Call(c, "OnMouseDown", Left(2, 2));
         private static BaseView View(string name, Type data) => ViewCollection.GetBaseView(name, "Ixdenex.app.View.SimpleView").Also(v => v.ViewData = ViewDataService.GetViewData(data));
         private static AllMixerViewData All => (AllMixerViewData)ViewDataService.GetViewData(typeof(AllMixerViewData));
+        private static Ixdenex.bas.DspParams.Mixer Routing(int i) => (Ixdenex.bas.DspParams.Mixer)DevManager.CurrentVertex.DspParamDic["AecAnsMixer"][i];
 
         [Fact]
-        public void EchoCancellerInputsOutputsAndLevelsSetItsDataAndLockEachOtherAndTheLevelsReachTheDevice()
+        public void EchoCancellerRoutingAndLevelsSetItsDataLockEachOtherAndReachTheDevice()
         {
             _s.Link.Ui(() =>
             {
@@ -78,14 +79,18 @@ namespace Ixdenex.Tests.Mixers
                 Click(outs[1]);
                 Click(local[0]);
                 Assert.False(outs[1].Enabled || All.MixerValues[1][18].Value);
+                Click(local[1]);
+                Click(outs[3]);
             });
             _s.Login();
             Assert.Equal(500, MixerStore.AecBlock.AecParam.Value);
             Assert.Equal(12, MixerStore.AecBlock.NsParam.Value);
+            Assert.True(Routing(0).MixerValues[2][1].Value && Routing(0).MixerValues[4][2].Value && Routing(1).MixerValues[3][MixerStore.Aec - 32].Value);
+            Assert.False(Routing(0).MixerValues[2][0].Value);
         }
 
         [Fact]
-        public void NoiseSuppressorInputsOutputsAndLevelSetItsDataTheDuckerLocksItsInputsAndTheLevelReachesTheDevice()
+        public void NoiseSuppressorRoutingAndLevelSetItsDataTheDuckerLocksItsInputsAndTheyReachTheDevice()
         {
             _s.Link.Ui(() =>
             {
@@ -112,9 +117,13 @@ namespace Ixdenex.Tests.Mixers
                 data.InDuckerMixerValues[5].Value = false;
                 Click(ins[4]);
                 Assert.False(outs[2].Enabled || data.LocalOutMixerValues[2].Value);
+                Click(ins[6]);
+                Click(outs[3]);
             });
             _s.Login();
             Assert.Equal(24, MixerStore.AnsBlock.Level.Value);
+            Assert.True(Routing(0).MixerValues[1][6].Value && Routing(1).MixerValues[3][MixerStore.Ans - 32].Value);
+            Assert.False(Routing(0).MixerValues[1][4].Value);
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using Ixdenex.app;
 using Ixdenex.app.Configuration;
 using Ixdenex.app.Forms;
 using Ixdenex.app.SettingForm;
+using Ixdenex.app.View.SimpleView;
 using Ixdenex.bas.Manager;
 using Ixdenex.gui.Controls.Popup;
 using Ixdenex.gui.Lib;
@@ -203,6 +204,22 @@ namespace Ixdenex.Tests.Shell
             Assert.True(Shell.Until(() => load.Visible && load.Text.EndsWith("%")));
             Assert.True(Shell.Until(() => _shell.Get<ToolStripStatusLabel>("toolStripLicenceStatus").Text == Res.RegisterForm_KeyLock));
             _shell.Logout();
+        }
+
+        [Fact]
+        public void EchoAndNoiseBlockOpensBothEditorsSideBySideAtTheirOwnWidths()
+        {
+            var main = _shell.Get<MainView>("_panelDetail");
+            var button = _shell.Get<System.Collections.Generic.List<UPanel>>("_flowUPanels", main).Single(b => b.Name == "7");
+            void DoubleClick() => _shell.Link.Ui(() => typeof(MainView).GetMethod("pnlSmallFlow_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { button, EventArgs.Empty }));
+            DoubleClick();
+            var panel = _shell.Get<System.Collections.Generic.Dictionary<string, Panel>>("_mainViewPnls", main)["7"];
+            var views = panel.Controls.OfType<BaseView>().ToArray();
+            Assert.True(panel.Visible && button.Visible);
+            Assert.Equal(new[] { typeof(AecView), typeof(InAnsMixerView) }, views.Select(v => v.GetType()));
+            Assert.True(views[0].Width >= _shell.Get<Panel[]>("_columns", views[0])[6].Right);
+            Assert.True(views[1].Left == views[0].Width && panel.Width == views[0].Width + views[1].Width);
+            DoubleClick();
         }
 
         [Fact]

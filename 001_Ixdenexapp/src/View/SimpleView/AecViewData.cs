@@ -27,9 +27,9 @@ namespace Ixdenex.app.View.SimpleView
                 .Concat(new[] { MixerStore.Value<bool>("Aec.Ducker"), MixerStore.Value<bool>("Aec.Spl") }).ToArray();
             DuckerMixerValues = LocalMixerValues[17];
             SplMixerValues = LocalMixerValues[18];
-            RemoteMixerValues = MixerStore.Values("Aec.Remote", 16);
+            RemoteMixerValues = MixerStore.Feeds(4, Enumerable.Range(0, 16));
             DanteMixerValues = MixerStore.Feeds(2, Enumerable.Range(16, 16)).Concat(MixerStore.Values("Aec.DanteExt", 3)).ToArray();
-            DanteRemoteMixerValues = MixerStore.Values("Aec.DanteRemote", 16);
+            DanteRemoteMixerValues = MixerStore.Feeds(4, Enumerable.Range(16, 16));
             InAutoMixerValues = MixerStore.Feeds(3, Enumerable.Range(0, 16));
             DanteInAutoMixerValues = MixerStore.Feeds(3, Enumerable.Range(16, 16));
             DanteOutMixerValues = Enumerable.Range(16, 16).Select(o => MixerStore.Cross(mixer, MixerStore.Aec, o)).ToArray();

@@ -54,7 +54,15 @@ namespace Ixdenex.app.View.SimpleView
         }
 
         public EViewType InOrOut { get; set; }
-        public float Ratio { get; set; } = 1f;
+        private float? _ratio;
+
+        /// <summary>Width over height in the flow view; a view that sets none keeps the width it lays itself out to (the half pixel outlasts rounding down).</summary>
+        public float Ratio
+        {
+            get { return _ratio ?? (Height > 0 ? (Width + 0.5f) / Height : 1f); }
+            set { _ratio = value; }
+        }
+
         public int GroupId { get; set; }
         public bool CanCopy { get; set; } = true;
         public string ViewDataString { get; set; }

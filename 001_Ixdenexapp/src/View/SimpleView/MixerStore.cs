@@ -4,6 +4,7 @@ using System.Linq;
 using Ixdenex.app.Properties;
 using Ixdenex.app.Service;
 using Ixdenex.bas.DspParams;
+using Ixdenex.bas.Manager;
 using Ixdenex.bas.NetData;
 using Ixdenex.gui;
 
@@ -13,9 +14,10 @@ namespace Ixdenex.app.View.SimpleView
     /// The values all mixer views share. Full matrix numbering: inputs 0-15 analog, 16-31 Dante,
     /// 32/33 USB play, 34 TEL, 35 AFC, 36 ANS, 37 AEC, 38 AM; outputs 0-15 analog, 16-31 Dante,
     /// 32/33 USB record, 34 TEL. Crosspoints below 32 are the device's Mixer param, the AEC and ANS
-    /// levels and bypasses its AEC/ANS params; the blocks and routes the device's topology has no
-    /// param for (the AEC/ANS feeds, ducker, SPL, auto-mixer, USB, TEL) are kept here for the session,
-    /// one value per name, so that every view shows and locks on the same objects.
+    /// levels and bypasses its AEC/ANS params, the feeds of blocks 0 AFC, 1 ANS, 2 AEC, 3 AM and 4 the AEC's
+    /// remote reference and the crosspoints of inputs 32-38 to outputs below 32 its AecAnsMixer params 0 and 1.
+    /// What the device's topology has no param for (ducker, SPL, auto-mixer settings, USB and TEL outputs) is
+    /// kept here for the session, one value per name, so that every view shows and locks on the same objects.
     /// </summary>
     public static class MixerStore
     {
@@ -26,6 +28,13 @@ namespace Ixdenex.app.View.SimpleView
         public static Mixer Mixer => ViewDataService.GetParam<Mixer>(EViewType.Input, 0);
         public static AEC AecBlock => ViewDataService.GetParam<AEC>(EViewType.Input, 0);
         public static ANS AnsBlock => ViewDataService.GetParam<ANS>(EViewType.Input, 0);
+
+        private static Mixer Routing(int index)
+        {
+            List<BaseParam> list = null;
+            DevManager.CurrentVertex?.DspParamDic.TryGetValue("AecAnsMixer", out list);
+            return list?.ElementAtOrDefault(index) as Mixer;
+        }
 
         private static T Get<T>(string key, Func<T> make)
         {
@@ -52,19 +61,24 @@ namespace Ixdenex.app.View.SimpleView
 
         public static NotifyValue<bool> Cross(Mixer mixer, int input, int output)
         {
-            return mixer != null && input < 32 && output < 32 ? mixer.MixerValues[output][input] : Value<bool>("Mix" + input + "." + output);
+            var ext = Routing(1);
+            return mixer != null && input < 32 && output < 32 ? mixer.MixerValues[output][input]
+                : ext != null && input >= 32 && output < 32 ? ext.MixerValues[output][input - 32] : Value<bool>("Mix" + input + "." + output);
         }
 
         public static NotifyValue<short> Gain(Mixer mixer, int input, int output)
         {
+            var ext = Routing(1);
             return mixer != null && input < 32 && output < 32 ? mixer.Gain[output][input]
+                : ext != null && input >= 32 && output < 32 ? ext.Gain[output][input - 32]
                 : Get("Gain" + input + "." + output, () => new NotifyValue<short> { min = -7200, max = 1200 });
         }
 
-        /// <summary>Whether the input feeds block 0 AFC, 1 ANS, 2 AEC or 3 AM.</summary>
+        /// <summary>Whether the input feeds block 0 AFC, 1 ANS, 2 AEC, 3 AM or 4 the AEC's remote reference.</summary>
         public static NotifyValue<bool>[] Feeds(int block, IEnumerable<int> inputs)
         {
-            return inputs.Select(i => Value<bool>("Ext" + block + "." + i)).ToArray();
+            var feed = Routing(0);
+            return inputs.Select(i => feed != null && i < 32 ? feed.MixerValues[block][i] : Value<bool>("Ext" + block + "." + i)).ToArray();
         }
 
         /// <summary>The device's channel name for analog channels it has, else a kept one.</summary>
