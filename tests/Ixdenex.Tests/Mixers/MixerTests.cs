@@ -162,13 +162,18 @@ namespace Ixdenex.Tests.Mixers
         }
 
         [Fact]
-        public void FullScreenMixerClickTogglesOnlyForAnUnlockedAdminAndTheSelectorReloads()
+        public void FullScreenMixerTakesTheDevicesAnalogSectionAtLoginClickTogglesOnlyForAnUnlockedAdminAndTheSelectorReloads()
         {
+            AllMixerViewControl view = null;
             _s.Link.Ui(() =>
             {
-                var view = ViewCollection.GetView<AllMixerViewControl>();
+                view = ViewCollection.GetView<AllMixerViewControl>();
                 view.Size = new System.Drawing.Size(951, 500);
-                view.ViewData = ViewDataService.GetViewData(typeof(MatrixViewData), AllMixerViewControl.CurMatrixParm, AllMixerViewControl.CurViList);
+                view.ViewData = ViewDataService.GetViewData(typeof(MatrixViewData), new MatrixParm { CurInIndex = 1, CurOutIndex = 1 }, new List<int>());
+            });
+            _s.Login();
+            _s.Link.Ui(() =>
+            {
                 var lblIn = F<List<MyLabel>>(view, "_lblIn");
                 var lblOut = F<List<MyLabel>>(view, "_lblOut");
                 var cell = ((MatrixViewData)view.ViewData).MixerValues[2][1];

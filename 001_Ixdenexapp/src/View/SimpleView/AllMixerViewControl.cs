@@ -1308,6 +1308,7 @@ namespace Ixdenex.app.View.SimpleView
 		private void RegistEvent()
 		{
 			DevManager.TopoDownLoaded += PresetManager_TopoDownLoaded;
+			DevManager.TopoAnalysised += DevManager_ChangeDevEvent;
 			DevManager.TopoAnalysised += DevManager_TopoAnalysised;
 			MouseDown += MixerView_MouseDown;
 			MouseMove += MixerView_move;
