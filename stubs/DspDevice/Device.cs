@@ -340,7 +340,7 @@ namespace DspDevice
             });
         }
 
-        /// <summary>value: the item indexes (array elements, or a bit of a mask) and then the value; a name buffer takes the whole packed string.</summary>
+        /// <summary>value: the item indexes (array elements, or a bit of a mask; a uint array is masks, its bit out * 32 + in) and then the value; a name buffer takes the whole packed string.</summary>
         private static void SetLeaf(object box, FieldInfo[] path, int p, int[] value, ref int k)
         {
             var field = path[p];
@@ -364,7 +364,7 @@ namespace DspDevice
             else if (current is Array list)
             {
                 int i = value[k], bits = Buffer.ByteLength(list) / list.Length * 8;
-                if (i < list.Length) list.SetValue(Convert.ChangeType(v, list.GetType().GetElementType()), i);
+                if (i < list.Length && !(list is uint[])) list.SetValue(Convert.ChangeType(v, list.GetType().GetElementType()), i);
                 else list.SetValue(Convert.ChangeType(SetBit(Convert.ToInt64(list.GetValue(i / bits)), i % bits, v), list.GetType().GetElementType()), i / bits);
             }
             else if (k < value.Length - 1)

@@ -133,20 +133,20 @@ namespace Ixdenex.Tests.Mixers
             _s.Link.Ui(() =>
             {
                 view = (AllMixerView)View("AllMixerView", typeof(AllMixerViewData));
-                Click(F<CheckedButton[,]>(view, "_checkedButton")[1, 2]);
-                F<LevelTrackBar[,]>(view, "_levelTrackBars")[1, 2].CurrentValue = -600;
-                Assert.Equal(-600, MixerStore.Mixer.Gain[1][2].Value);
+                Click(F<CheckedButton[,]>(view, "_checkedButton")[0, 2]);
+                F<LevelTrackBar[,]>(view, "_levelTrackBars")[0, 2].CurrentValue = -600;
+                Assert.Equal(-600, MixerStore.Mixer.Gain[0][2].Value);
             });
             _s.Login();
-            Assert.True(MixerStore.Mixer.MixerValues[1][2].Value);
-            Assert.Equal(-600, MixerStore.Mixer.Gain[1][2].Value);
+            Assert.True(MixerStore.Mixer.MixerValues[0][2].Value);
+            Assert.Equal(-600, MixerStore.Mixer.Gain[0][2].Value);
 
             _s.Link.Ui(() =>
             {
                 view.ViewData = ViewDataService.GetViewData(typeof(AllMixerViewData));
                 var data = (AllMixerViewData)view.ViewData;
                 Call(F<Label>(view, "lbl_reset"), "OnClick", EventArgs.Empty);
-                Assert.False(MixerStore.Mixer.MixerValues[1][2].Value);
+                Assert.False(MixerStore.Mixer.MixerValues[0][2].Value);
 
                 // Input 3 feeds the AEC: while the AEC goes to output 0, input 3 cannot go there directly.
                 var cell = F<CheckedButton[,]>(view, "_checkedButton")[0, 3];
