@@ -229,7 +229,7 @@ namespace Ixdenex.Tests.Bas
             bool? sending = null;
             gain.PropertyChanged += (s, e) => sending = DevManager.CurrentVertex.IsSendToDevice;
             _link.Ui(() => DevManager.RecoverTopo(DeviceLink.Dev1, BasicConfig.ModuleInfo.TopoKey, 0, 5));
-            Assert.True(Until(() => gain.Value == -600));
+            Assert.True(Until(() => gain.Value == -600 && sending != null));
             Assert.False(sending);
 
             // Offline changes are not sent; the next login brings the value the device kept.
