@@ -204,10 +204,11 @@ namespace Ixdenex.Tests.Mixers
             {
                 var view = View("AllMixerView", typeof(AllMixerViewData));
                 Assert.Same(((AllMixerViewData)view.ViewData).MixerValues[17][21], F<CheckedButton[,]>(view, "_checkedButton")[17, 21].Value);
-                var control = new AllMixerViewControl();
-                control.Init();
+                var control = ViewCollection.GetView<AllMixerViewControl>();
+                var data = control.ViewData;
                 control.ViewData = null;
                 Assert.Null(control.ViewData);
+                control.ViewData = data;
             });
         }
     }
