@@ -59,18 +59,25 @@ namespace Ixdenex.app.View.SimpleView
             return new[] { Value<bool>("Bypass0"), AnsBlock?.Bypass ?? Value<bool>("Bypass1"), AecBlock?.Bypass ?? Value<bool>("Bypass2"), Value<bool>("Bypass3") };
         }
 
+        /// <summary>The device mixer that holds the crosspoint (main for inputs below 32, else AecAnsMixer 1), null where none does; column is its input there.</summary>
+        private static Mixer Holder(Mixer mixer, int input, int output, out int column)
+        {
+            column = input < 32 ? input : input - 32;
+            return output >= 32 ? null : input < 32 ? mixer : Routing(1);
+        }
+
         public static NotifyValue<bool> Cross(Mixer mixer, int input, int output)
         {
-            var ext = Routing(1);
-            return mixer != null && input < 32 && output < 32 ? mixer.MixerValues[output][input]
-                : ext != null && input >= 32 && output < 32 ? ext.MixerValues[output][input - 32] : Value<bool>("Mix" + input + "." + output);
+            int column;
+            var holder = Holder(mixer, input, output, out column);
+            return holder != null ? holder.MixerValues[output][column] : Value<bool>("Mix" + input + "." + output);
         }
 
         public static NotifyValue<short> Gain(Mixer mixer, int input, int output)
         {
-            var ext = Routing(1);
-            return mixer != null && input < 32 && output < 32 ? mixer.Gain[output][input]
-                : ext != null && input >= 32 && output < 32 ? ext.Gain[output][input - 32]
+            int column;
+            var holder = Holder(mixer, input, output, out column);
+            return holder != null ? holder.Gain[output][column]
                 : Get("Gain" + input + "." + output, () => new NotifyValue<short> { min = -7200, max = 1200 });
         }
 
