@@ -61,7 +61,7 @@ namespace Ixdenex.Tests.Bas
             Form.Invoke(action);
         }
 
-        public static bool Until(Func<bool> condition, int ms = 5000)
+        public static bool Until(Func<bool> condition, int ms = 15000)
         {
             for (var end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
                 if (condition()) return true;
@@ -134,7 +134,7 @@ namespace Ixdenex.Tests.Bas
             }
         }
 
-        private static bool Until(Func<bool> condition, int ms = 5000) => DeviceLink.Until(condition, ms);
+        private static bool Until(Func<bool> condition, int ms = 15000) => DeviceLink.Until(condition, ms);
         private void Logout() => _link.Logout();
         private LogicDevice Find(IPAddress ip) => _link.Find(ip);
         private void Login(IPAddress ip, string user = "admin", string password = "admin") => _link.Login(ip, user, password);

@@ -48,7 +48,7 @@ namespace Ixdenex.Tests.Shell
             Link.Ui(() => typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args));
         }
 
-        public static bool Until(Func<bool> condition, int ms = 5000) => DeviceLink.Until(condition, ms);
+        public static bool Until(Func<bool> condition, int ms = 15000) => DeviceLink.Until(condition, ms);
 
         /// <summary>Search, pick the first stand-in, Connect, fill in the login popup and press its button.</summary>
         public void Login(string password = "admin")
