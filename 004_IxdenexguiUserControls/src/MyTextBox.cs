@@ -410,8 +410,7 @@ namespace Ixdenex.gui.UserControls
                     if (float.TryParse(_uText.text, out val))
                     {
                         // The typed number is scaled back to the stored integer by the decimal
-                        // offset, so "1.5" with DecimalOffset 1 becomes 15 here if GetMultiple
-                        // returns 10^offset.
+                        // offset, so "1.5" with DecimalOffset 1 becomes 150 here.
                         float t = val * GetMultiple(_decimalOffset);
 
                         // Only text whose scaled value prints as a whole integer is taken.

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Ixdenex.bas.NetData;
+using Ixdenex.gui.Lib;
 
 namespace Ixdenex.gui.UserControls
 {
@@ -86,15 +87,18 @@ namespace Ixdenex.gui.UserControls
         {
         }
 
-        /// <summary>10^decimalOffset, the scale of a value stored as an integer.</summary>
+        /// <summary>
+        /// The scale of a value stored as an integer: levels, gains, ratios and Q are kept in
+        /// hundredths and shown with decimalOffset (1 or 2) decimals; offset 0 is a whole value.
+        /// </summary>
         public int GetMultiple(int decimalOffset)
         {
-            return (int)Math.Pow(10, decimalOffset);
+            return StepValueByOffset.GetPreStepByOffset(decimalOffset);
         }
 
         public float GetRMultiple(int decimalOffset)
         {
-            return (float)Math.Pow(10, decimalOffset);
+            return GetMultiple(decimalOffset);
         }
     }
 

@@ -28,6 +28,14 @@ namespace Ixdenex.Tests.Gui
 
         internal static MouseEventArgs Left(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
 
+        /// <summary>Types text into the box and presses Enter, as a user does.</summary>
+        internal static void Type(MyTextBox box, string text)
+        {
+            var inner = (TextBox)box.Controls[0];
+            inner.Text = text;
+            Call(inner, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        }
+
         private static NotifyValue<int> Range(int min, int max, int value) => new NotifyValue<int>(value) { min = min, max = max };
 
         [Fact]
@@ -96,28 +104,23 @@ namespace Ixdenex.Tests.Gui
         [Fact]
         public void MyTextBoxShowsTheScaledValueAndTakesTypedTextClampedToTheRange()
         {
-            var value = Range(-1000, 1000, 0);
+            var value = Range(-7200, 1200, 0);
             var box = new MyTextBox { DecimalOffset = 1 };
             box.Value = value;
             var inner = (TextBox)box.Controls[0];
             Assert.Equal("0.0", inner.Text);
 
-            void Type(string text)
-            {
-                inner.Text = text;
-                Call(inner, "OnKeyDown", new KeyEventArgs(Keys.Enter));
-            }
-
-            Type("12.5");
-            Assert.Equal(125, value.Value);
-            Type("500");
-            Assert.Equal(1000, value.Value);
-            Assert.Equal("100.0", inner.Text);
+            // Values are kept in hundredths and shown with DecimalOffset decimals.
+            Type(box, "-10.5");
+            Assert.Equal(-1050, value.Value);
+            Type(box, "500");
+            Assert.Equal(1200, value.Value);
+            Assert.Equal("12.0", inner.Text);
             // Text that is no number is replaced by the current value.
-            Type("abc");
-            Assert.Equal(1000, value.Value);
-            Assert.Equal("100.0", inner.Text);
-            value.Value = -35;
+            Type(box, "abc");
+            Assert.Equal(1200, value.Value);
+            Assert.Equal("12.0", inner.Text);
+            value.Value = -350;
             Assert.Equal("-3.5", inner.Text);
 
             Win32.LockControl = true;

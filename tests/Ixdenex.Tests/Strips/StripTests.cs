@@ -86,11 +86,12 @@ namespace Ixdenex.Tests.Strips
         {
             _s.Link.Ui(() =>
             {
-                Child<LevelTrackBar>(In(2), "levelTrackBar_Gain").CurrentValue = -1200;
+                Gui.ValueControlTests.Type(Child<MyTextBox>(In(2), "myTextBox_Gain"), "-12");
                 Click(Child<CheckedButton>(In(2), "radioCheckButton3"));
                 Click(Child<CheckedButton>(Out(1), "radioCheckButton_M"));
             });
             Assert.Equal(-1200, Param<InputCtrl>(3).ChanGain.Value);
+            Assert.Equal("-12.0", Child<MyTextBox>(In(2), "myTextBox_Gain").MyText);
             Assert.True(Param<Equalizer_P>(43).ByPassAll.Value);
             Assert.True(Param<OutputCtrl>(102).Mute.Value);
 

@@ -181,8 +181,8 @@ namespace Ixdenex.Tests.Views
             _f.Link.Ui(() =>
             {
                 Param<Compress>(21).Bypass.Value = Param<Expander>(11).Bypass.Value = Param<AGC>(31).Bypass.Value = Param<Limiter>(81).Bypass.Value = false;
-                Ctl<TurnKnob>(comp, "turnKnob_Ratio").CurrentValue = 400;
-                Ctl<LevelTrackBar>(comp, "levelTrackBar_Output").CurrentValue = 600;
+                Type(Ctl<MyTextBox>(comp, "myTextBox_Ratio"), "4");
+                Type(Ctl<MyTextBox>(comp, "myTextBox_Gain"), "6");
                 Ctl<TurnKnob>(exp, "turnKnob_Attack").CurrentValue = 30;
                 Ctl<TurnKnob>(agc, "turnKnob_TargetLevel").CurrentValue = -1000;
                 Ctl<TurnKnob>(lim, "turnKnob_Decay").CurrentValue = 200;
@@ -193,6 +193,8 @@ namespace Ixdenex.Tests.Views
             Assert.Equal((400, 600, (ushort)30, -1000, (ushort)200), (Param<Compress>(21).CRatio.Value, Param<Compress>(21).CGain.Value,
                 Param<Expander>(11).EAttack.Value, Param<AGC>(31).TargetLevel.Value, Param<Limiter>(81).LDecay.Value));
             Assert.True(Param<Compress>(21).Bypass.Value && Param<Expander>(11).Bypass.Value && Param<AGC>(31).Bypass.Value && Param<Limiter>(81).Bypass.Value);
+            // The gain box (two decimals) and the output fader (one) show the same dB.
+            Assert.Equal(("4.0", "6.00", 600), (Ctl<MyTextBox>(comp, "myTextBox_Ratio").MyText, Ctl<MyTextBox>(comp, "myTextBox_Gain").MyText, Ctl<LevelTrackBar>(comp, "levelTrackBar_Output").CurrentValue));
 
             // Dragging the compressor's threshold point along the diagonal to -30 dB.
             var diagram = Ctl<CompDiagram>(comp, "compDiagram");
