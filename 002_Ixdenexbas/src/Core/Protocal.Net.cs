@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -571,6 +572,86 @@ namespace Ixdenex.bas.Core
             if (!SubDevice.GetDevInfo(devIp, out info)) return false;
             File.WriteAllBytes(LocalPath(path), TopoToBytes(info.topomatStruct.TopoFileData));
             return true;
+        }
+
+        /// <summary>
+        /// Writes parameter commands (by block index) into the topology's blocks as the device keeps
+        /// them (Config/Topo/default.xml): the item is the leaf field of the block struct, nested structs
+        /// flattened; a mixer's crosspoint gain (item 4, {out * 32 + in, gain}) goes to its aux blocks at
+        /// Gain[(out - OutOff) * InNum + in].
+        /// </summary>
+        public static void KeepInTopo(Topo_S.topoGraph_t topo, ILookup<uint, Cmd_data> cmds)
+        {
+            for (int i = 0; i < topo.VertexArray.Length; i++)
+            {
+                Type type;
+                if (!VertexCollection.TypeDic.TryGetValue(topo.VertexArray[i].PType, out type)) continue;
+                var block = DataPack.ToStruct(topo.VertexArray[i].ProcrAttr, type);
+                if (block is Topo_S.MixerAux_t aux)
+                {
+                    foreach (var cmd in cmds[(uint)aux.TargetId].Where(c => c.Item == 4))
+                    {
+                        int output = cmd.value[0] / 32, input = cmd.value[0] % 32;
+                        if (output >= aux.OutOff && output <= aux.OutEnd && input < aux.InNum) aux.Gain[(output - aux.OutOff) * aux.InNum + input] = (short)cmd.value[1];
+                    }
+                }
+                foreach (var cmd in cmds[topo.VertexArray[i].PIndex])
+                {
+                    var path = Leaves(type).ElementAtOrDefault((int)cmd.Item);
+                    int k = 0;
+                    if (path != null) SetLeaf(block, path, 0, cmd.value, ref k);
+                }
+                topo.VertexArray[i].ProcrAttr = DataPack.ToBytes(block);
+            }
+        }
+
+        /// <summary>The leaf fields of a block struct in declaration order, nested structs (and struct array elements) flattened.</summary>
+        private static IEnumerable<FieldInfo[]> Leaves(Type type)
+        {
+            return type.GetFields().SelectMany(f =>
+            {
+                var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                return t.IsValueType && !t.IsPrimitive && !t.IsEnum ? Leaves(t).Select(p => new[] { f }.Concat(p).ToArray()) : new[] { new[] { f } };
+            });
+        }
+
+        /// <summary>value: the item indexes (array elements, or a bit of a mask; a uint array is masks, its bit out * 32 + in) and then the value; a name buffer takes the whole packed string.</summary>
+        private static void SetLeaf(object box, FieldInfo[] path, int p, int[] value, ref int k)
+        {
+            var field = path[p];
+            var current = field.GetValue(box);
+            if (p < path.Length - 1)
+            {
+                var array = current as Array;
+                int i = array != null ? value[k++] : 0;
+                var inner = array != null ? array.GetValue(i) : current;
+                SetLeaf(inner, path, p + 1, value, ref k);
+                if (array != null) array.SetValue(inner, i);
+                else field.SetValue(box, inner);
+                return;
+            }
+            if (current is byte[] name)
+            {
+                Array.Clear(name, 0, name.Length);
+                Buffer.BlockCopy(value, 0, name, 0, Math.Min(name.Length, value.Length * 4));
+                return;
+            }
+            int v = value[value.Length - 1];
+            if (current is Array list)
+            {
+                int i = value[k], bits = Buffer.ByteLength(list) / list.Length * 8;
+                if (i < list.Length && !(list is uint[])) list.SetValue(Convert.ChangeType(v, list.GetType().GetElementType()), i);
+                else list.SetValue(Convert.ChangeType(SetBit(Convert.ToInt64(list.GetValue(i / bits)), i % bits, v), list.GetType().GetElementType()), i / bits);
+            }
+            else if (k < value.Length - 1)
+                field.SetValue(box, Convert.ChangeType(SetBit(Convert.ToInt64(current), value[k], v), field.FieldType));
+            else
+                field.SetValue(box, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, v) : Convert.ChangeType(v, field.FieldType));
+        }
+
+        private static long SetBit(long mask, int bit, int on)
+        {
+            return on != 0 ? mask | 1L << bit : mask & ~(1L << bit);
         }
 
         private static string LocalPath(string path)

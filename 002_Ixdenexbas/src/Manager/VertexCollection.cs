@@ -85,12 +85,25 @@ namespace Ixdenex.bas.Manager {
         }
         public void Save(string name) {
             //把当前的 VertexCollection -> Tologic 标签文件binary
+            KeepParamsInTopo();
             Protocal.SaveTopoToLocal(Ip, name);
             EventHelper.RaiseNetEvent(SaveTopoed, this, EventArgs.Empty);
         }
         public void SaveToXmlFile(string name)
         {
+            KeepParamsInTopo();
             Protocal.SaveToXmlFile(Ip, name);
+        }
+        /// <summary>Writes what the parameters hold now into the topology kept for Ip, which the saves write.</summary>
+        private void KeepParamsInTopo() {
+            devinfo info;
+            if (!GetDevInfo(Ip, out info)) return;
+            var cmds = new List<Cmd_data>();
+            foreach (var nv in NotifyValueDic.Keys) {
+                Cmd_data cmd;
+                if (GetCommandDataByNotifyValue(nv, out cmd)) cmds.Add(cmd);
+            }
+            Protocal.KeepInTopo(info.topomatStruct.TopoFileData, cmds.ToLookup(c => c.Index));
         }
         private static void Comparisons() {
             TypeDic = new Dictionary<tagProcerType, Type> {

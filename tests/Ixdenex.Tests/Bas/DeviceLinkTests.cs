@@ -243,9 +243,9 @@ namespace Ixdenex.Tests.Bas
         [Fact]
         public void SavedTopologyFilesLoadAgainOfflineWithTheSameValues()
         {
+            // Saved while connected: the files hold the value set since the login, not the login's download.
             Login(DeviceLink.Dev2);
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = -900);
-            Login(DeviceLink.Dev2);
             string xml = Path.GetTempFileName(), dat = Path.GetTempFileName();
             _link.Ui(() => { DevManager.CurrentVertex.SaveToXmlFile(xml); DevManager.CurrentVertex.Save(dat); });
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = 0);
