@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using Ixdenex.bas.Controller;
 using Ixdenex.bas.Core;
 using Ixdenex.bas.Manager;
 using Ixdenex.bas.NetData;
@@ -31,6 +32,7 @@ namespace DspDevice
         private readonly List<KeyValuePair<string, Dictionary<string, Cmd_data>>> _scenes;
         private readonly List<UserInfo_t> _users;
         private readonly Dictionary<IPEndPoint, UserInfo_t> _clients = new Dictionary<IPEndPoint, UserInfo_t>();
+        private readonly Dictionary<byte, MeterCustomCmd> _traces = new Dictionary<byte, MeterCustomCmd>();
         private readonly gpioinfo_t _gpio = Gpio();
         private Topo_S.topoGraph_t _topo;
         private byte _startPreset;
@@ -180,6 +182,17 @@ namespace DspDevice
                     else if (ok && m.MsgSub == 2) _users[u] = list[1];
                     else if (ok) _users.RemoveAt(u);
                     Send(from, EInfoType.MsgSetUserRes, ok ? StrCode.Success : StrCode.Fail, null, m.MsgSub);
+                    break;
+                case EInfoType.MsgSetTraceReq:
+                    // Voice-tracking settings, kept per meter channel; an unset channel has all zero.
+                    var trace = ToStruct<MeterCustomCmd>(d);
+                    _traces[trace.Chan] = trace;
+                    Send(from, EInfoType.MsgSetTraceRes, StrCode.Success, null, 0, trace.Chan);
+                    break;
+                case EInfoType.MsgGetTraceReq:
+                    MeterCustomCmd kept;
+                    if (!_traces.TryGetValue((byte)m.MsgTag, out kept)) kept = new MeterCustomCmd { Chan = (byte)m.MsgTag, Meter = new Topo_S.Meter_t(0) };
+                    Send(from, EInfoType.MsgGetTraceRes, StrCode.Success, kept, 0, m.MsgTag);
                     break;
                 case EInfoType.MsgGetGpioReq:
                     Send(from, EInfoType.MsgGetGpioRes, StrCode.Success, _gpio);

@@ -262,6 +262,22 @@ namespace Ixdenex.Tests.Bas
         }
 
         [Fact]
+        public void VoiceTraceSettingsAreKeptPerChannel()
+        {
+            Login(DeviceLink.Dev1);
+            var voice = DevManager.VoiceParam;
+            var cmd = new Ixdenex.bas.Controller.MeterCustomCmd { Chan = 3, Meter = new Topo_S.Meter_t(0) { AutoTrace = 1, HoldTime = 700 } };
+            cmd.Meter.PtzCtrlInfo[2].PtzPreset = 5;
+            // A set is answered, then the program asks the channel back.
+            Assert.Equal(StrCode.Success, Raised<NetEventArgs>(h => voice.SetAutoTraced += h, h => voice.SetAutoTraced -= h, () => voice.SetVoiceTraceInfo(ref cmd)).Result);
+            Assert.True(Until(() => voice.CustomCmd.Chan == 3));
+            Assert.Equal((1, 700, 5), (voice.CustomCmd.Meter.AutoTrace, voice.CustomCmd.Meter.HoldTime, voice.CustomCmd.Meter.PtzCtrlInfo[2].PtzPreset));
+            _link.Ui(() => { }); // that reply's GetAutoTraced is past
+            Raised<NetEventArgs>(h => voice.GetAutoTraced += h, h => voice.GetAutoTraced -= h, () => voice.GetVoiceTraceInfo(4));
+            Assert.Equal((4, 0), (voice.CustomCmd.Chan, voice.CustomCmd.Meter.AutoTrace));
+        }
+
+        [Fact]
         public void DeviceReportsReachMetersGpioLevelsAndCpuLoad()
         {
             Login(DeviceLink.Dev2);
