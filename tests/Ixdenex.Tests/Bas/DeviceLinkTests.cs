@@ -243,9 +243,9 @@ namespace Ixdenex.Tests.Bas
         [Fact]
         public void SavedTopologyFilesLoadAgainOfflineWithTheSameValues()
         {
+            // Saved while connected: the files hold the value set since the login, not the login's download.
             Login(DeviceLink.Dev2);
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = -900);
-            Login(DeviceLink.Dev2);
             string xml = Path.GetTempFileName(), dat = Path.GetTempFileName();
             _link.Ui(() => { DevManager.CurrentVertex.SaveToXmlFile(xml); DevManager.CurrentVertex.Save(dat); });
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = 0);
@@ -259,6 +259,22 @@ namespace Ixdenex.Tests.Bas
             Assert.Equal(-900, Param<InputCtrl>(2).ChanGain.Value);
             File.Delete(xml);
             File.Delete(dat);
+        }
+
+        [Fact]
+        public void VoiceTraceSettingsAreKeptPerChannel()
+        {
+            Login(DeviceLink.Dev1);
+            var voice = DevManager.VoiceParam;
+            var cmd = new Ixdenex.bas.Controller.MeterCustomCmd { Chan = 3, Meter = new Topo_S.Meter_t(0) { AutoTrace = 1, HoldTime = 700 } };
+            cmd.Meter.PtzCtrlInfo[2].PtzPreset = 5;
+            // A set is answered, then the program asks the channel back.
+            Assert.Equal(StrCode.Success, Raised<NetEventArgs>(h => voice.SetAutoTraced += h, h => voice.SetAutoTraced -= h, () => voice.SetVoiceTraceInfo(ref cmd)).Result);
+            Assert.True(Until(() => voice.CustomCmd.Chan == 3));
+            Assert.Equal((1, 700, 5), (voice.CustomCmd.Meter.AutoTrace, voice.CustomCmd.Meter.HoldTime, voice.CustomCmd.Meter.PtzCtrlInfo[2].PtzPreset));
+            _link.Ui(() => { }); // that reply's GetAutoTraced is past
+            Raised<NetEventArgs>(h => voice.GetAutoTraced += h, h => voice.GetAutoTraced -= h, () => voice.GetVoiceTraceInfo(4));
+            Assert.Equal((4, 0), (voice.CustomCmd.Chan, voice.CustomCmd.Meter.AutoTrace));
         }
 
         [Fact]
