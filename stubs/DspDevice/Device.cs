@@ -86,12 +86,16 @@ namespace DspDevice
             return client;
         }
 
+        /// <summary>Stops answering and frees the sockets (a report or answer under way sends nothing).</summary>
         public void Dispose()
         {
-            _closed = true;
-            _reports?.Dispose();
-            _search?.Close();
-            _sock?.Close();
+            lock (_lock)
+            {
+                _closed = true;
+                _reports?.Dispose();
+                _search?.Close();
+                _sock?.Close();
+            }
         }
 
         private void Receive(UdpClient client)
@@ -116,6 +120,7 @@ namespace DspDevice
 
         private void Send(IPEndPoint to, EInfoType type, StrCode result, object data = null, ushort sub = 0, ushort tag = 0, ushort num = 0, ushort total = 1)
         {
+            if (_closed) return;
             var bytes = new TagNetMsg { MsgType = (ushort)type, MsgResult = (ushort)result, MsgSub = sub, MsgTag = tag, MsgNum = num, MsgTotalnum = total, msg_data = Pack(data) }.ToBytes();
             lock (_sock) _sock.Send(bytes, bytes.Length, to);
         }

@@ -212,6 +212,8 @@ namespace Ixdenex.bas.Core
 
         private static readonly TimeSpan LoginWait = TimeSpan.FromSeconds(3);
         private static readonly Dictionary<IPAddress, DateTime> LoginSent = new Dictionary<IPAddress, DateTime>();
+        /// <summary>When each logged-in device was last heard from (it reports every 500 ms).</summary>
+        private static readonly Dictionary<IPAddress, DateTime> Heard = new Dictionary<IPAddress, DateTime>();
         private static readonly Dictionary<IPAddress, byte[][]> TopoParts = new Dictionary<IPAddress, byte[][]>();
         private static Queue<CorePackData> _queue;
         private static object _locker;
@@ -259,6 +261,7 @@ namespace Ixdenex.bas.Core
                 // Requests (even types) are our own searches coming back from the group.
                 if (msg == null || (msg.MsgType & 1) == 0) continue;
                 var pack = Decode(new CorePackData(from.Address, msg));
+                lock (Heard) if (Heard.ContainsKey(from.Address)) Heard[from.Address] = DateTime.Now;
                 if (pack != null) Enqueue(pack);
             }
         }
@@ -269,17 +272,26 @@ namespace Ixdenex.bas.Core
             lock (_locker) Monitor.Pulse(_locker);
         }
 
-        /// <summary>A login that got no reply within LoginWait is answered here with TimeOut.</summary>
+        /// <summary>
+        /// A login that got no reply within LoginWait is answered here with TimeOut; a logged-in device not
+        /// heard from for SubDevice.MAX_KEEP_ALIVE_TIME seconds is logged out with OffExc (DevManager reconnects).
+        /// </summary>
         private static void CheckLogins(object state)
         {
-            List<IPAddress> late;
-            lock (LoginSent)
-            {
-                late = LoginSent.Where(p => DateTime.Now - p.Value > LoginWait).Select(p => p.Key).ToList();
-                late.ForEach(ip => LoginSent.Remove(ip));
-            }
-            foreach (var ip in late)
+            foreach (var ip in Late(LoginSent, LoginWait))
                 Enqueue(new CorePackData(ip, new TagNetMsg { MsgType = (ushort)EInfoType.MsgLoginRes, MsgResult = (ushort)StrCode.TimeOut }));
+            foreach (var ip in Late(Heard, TimeSpan.FromSeconds(SubDevice.MAX_KEEP_ALIVE_TIME)))
+                Enqueue(new CorePackData(ip, new TagNetMsg { MsgType = (ushort)EInfoType.MsgLogoutRes, MsgResult = (ushort)StrCode.OffExc }));
+        }
+
+        private static List<IPAddress> Late(Dictionary<IPAddress, DateTime> times, TimeSpan wait)
+        {
+            lock (times)
+            {
+                var late = times.Where(p => DateTime.Now - p.Value > wait).Select(p => p.Key).ToList();
+                late.ForEach(ip => times.Remove(ip));
+                return late;
+            }
         }
 
         private static CorePackData Decode(CorePackData pack)
@@ -294,7 +306,14 @@ namespace Ixdenex.bas.Core
                     lock (LoginSent) LoginSent.Remove(pack.Ip);
                     pack.ObjData = ToStruct<SubDevice.tagUserInfo>(data);
                     if (pack.Result == StrCode.Success && SubDevice.SetConnect(pack.Ip))
+                    {
                         lock (CorePackDatas) CorePackDatas[pack.Ip] = pack;
+                        lock (Heard) Heard[pack.Ip] = DateTime.Now;
+                    }
+                    break;
+                case EInfoType.MsgLogoutRes:
+                    lock (Heard) Heard.Remove(pack.Ip);
+                    pack.ObjData = data;
                     break;
                 case EInfoType.MsgPcTopoDownRes:
                     return TopoPage(pack);

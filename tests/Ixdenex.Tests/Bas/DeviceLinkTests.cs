@@ -31,6 +31,8 @@ namespace Ixdenex.Tests.Bas
         public static readonly IPAddress Dev1 = IPAddress.Parse("127.0.0.2"), Dev2 = IPAddress.Parse("127.0.0.3");
         private static DeviceLink _shared;
         public readonly Form Form;
+        /// <summary>The stand-ins; Devices[ip].Dispose() stops one, StartDevice(ip) starts it again afresh.</summary>
+        public readonly Dictionary<IPAddress, DspDevice.Device> Devices = new Dictionary<IPAddress, DspDevice.Device>();
 
         public static DeviceLink Shared => _shared ?? (_shared = new DeviceLink());
 
@@ -38,9 +40,7 @@ namespace Ixdenex.Tests.Bas
         {
             BasicConfig.ModuleConfig.SearchIp = "127.255.255.255";
             BasicConfig.ModuleConfig.SearchPort = Port;
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (var ip in new[] { Dev1, Dev2 })
-                new DspDevice.Device(ip, Port, "DSP " + ip, Path.Combine(dir, "Config", "Topo", "default.xml"), Path.Combine(dir, "users.txt")).Start();
+            foreach (var ip in new[] { Dev1, Dev2 }) StartDevice(ip);
             var shown = new ManualResetEventSlim();
             Form form = null;
             var ui = new Thread(() =>
@@ -54,6 +54,12 @@ namespace Ixdenex.Tests.Bas
             shown.Wait();
             Form = form;
             Ui(() => DevManager.Instance.Start(Form));
+        }
+
+        public void StartDevice(IPAddress ip)
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            (Devices[ip] = new DspDevice.Device(ip, Port, "DSP " + ip, Path.Combine(dir, "Config", "Topo", "default.xml"), Path.Combine(dir, "users.txt"))).Start();
         }
 
         public void Ui(Action action)
@@ -214,6 +220,38 @@ namespace Ixdenex.Tests.Bas
             Raised<NetEventArgs>(h => DevManager.DeviceLoginTimeOut += h, h => DevManager.DeviceLoginTimeOut -= h,
                 () => DevManager.LoginOn(nobody, "admin", "admin"), 8000);
             Assert.False(DevManager.ConnState);
+        }
+
+        [Fact]
+        public void ASilentDeviceIsLoggedOffAndLoggedInAgainWhenItIsBack()
+        {
+            Login(DeviceLink.Dev1);
+            var events = new List<string>();
+            EventHandler<NetEventArgs> reconnect = (s, e) => events.Add("reconnect " + e.Result), back = (s, e) => events.Add("back"),
+                analysed = (s, e) => events.Add("analysed");
+            DevManager.DeviceReconnect += reconnect;
+            DevManager.DeviceRecSucc += back;
+            DevManager.TopoAnalysised += analysed;
+            try
+            {
+                // Offline, a change stays local; the device comes back with its own value.
+                _link.Devices[DeviceLink.Dev1].Dispose();
+                var noticed = Until(() => events.Count > 0);
+                var offline = !DevManager.ConnState;
+                _link.Ui(() => Param<InputCtrl>(3).ChanGain.Value = -600);
+                _link.StartDevice(DeviceLink.Dev1);
+                Assert.True(noticed && offline, "reconnect");
+                Assert.True(Until(() => events.Contains("analysed")), "back");
+            }
+            finally
+            {
+                DevManager.DeviceReconnect -= reconnect;
+                DevManager.DeviceRecSucc -= back;
+                DevManager.TopoAnalysised -= analysed;
+            }
+            Assert.Equal(new[] { "reconnect OffExc", "back", "analysed" }, events.Distinct());
+            Assert.Equal(DeviceLink.Dev1, DevManager.CurrentDevice.Ip);
+            Assert.Equal(0, Param<InputCtrl>(3).ChanGain.Value);
         }
 
         [Fact]
