@@ -40,6 +40,7 @@ namespace Ixdenex.app.SettingForm
                 if (e.KeyCode == Keys.Enter) Login();
             };
             DevManager.DeviceLogining += DevManager_DeviceLogining;
+            DevManager.DeviceLoginTimeOut += (s, e) => MessageBoxEx2.Show(Properties.Resources.LoginView_LoginTimeOut);
             ChangeLanguage();
         }
 

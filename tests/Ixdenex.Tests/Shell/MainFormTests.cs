@@ -50,8 +50,8 @@ namespace Ixdenex.Tests.Shell
 
         public static bool Until(Func<bool> condition, int ms = 15000) => DeviceLink.Until(condition, ms);
 
-        /// <summary>Search, pick the first stand-in, Connect, fill in the login popup and press its button.</summary>
-        public void Login(string password = "admin")
+        /// <summary>Search, pick the first stand-in, Connect, fill in the login popup and press its button (after the given step).</summary>
+        public void Login(string password = "admin", Action beforePress = null)
         {
             Logout();
             Link.Ui(Form.SearchBtn.PerformClick);
@@ -60,6 +60,7 @@ namespace Ixdenex.Tests.Shell
             Link.Ui(() => list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(s => s.Contains(DeviceLink.Dev1.ToString())));
             Link.Ui(Form.ConnectBtn.PerformClick);
             var login = Get<LoginView>("_myLoginView");
+            beforePress?.Invoke();
             Link.Ui(() =>
             {
                 var boxes = login.Controls.OfType<TextBox>().ToArray();
@@ -139,6 +140,16 @@ namespace Ixdenex.Tests.Shell
         {
             _shell.Login("wrong");
             Assert.True(Shell.Until(() => Application.OpenForms.OfType<InformationBox>().Any()));
+            Assert.False(DevManager.ConnState);
+            _shell.Link.Ui(() => Application.OpenForms.OfType<InformationBox>().ToList().ForEach(f => f.Close()));
+        }
+
+        [Fact]
+        public void LoginToAListedDeviceThatNoLongerAnswersSaysSo()
+        {
+            _shell.Login("admin", _shell.Link.Devices[DeviceLink.Dev1].Dispose);
+            _shell.Link.StartDevice(DeviceLink.Dev1);
+            Assert.True(Shell.Until(() => Application.OpenForms.OfType<InformationBox>().Any(f => _shell.Get<Label>("InformationTxt", f).Text == Res.LoginView_LoginTimeOut)));
             Assert.False(DevManager.ConnState);
             _shell.Link.Ui(() => Application.OpenForms.OfType<InformationBox>().ToList().ForEach(f => f.Close()));
         }
