@@ -105,12 +105,12 @@ namespace Ixdenex.gui.UserControls
 
     public delegate void SelectedItemChangedEventHandle<T1, T2>(object sender, SelectedItemedEventArgs<T1, T2> e);
 
-    /// <summary>Crossover filter families.</summary>
+    /// <summary>Crossover filter families; an AES corner is a Linkwitz-Riley one.</summary>
     public enum FilterType
     {
         LinkwitzRiley,
         Bessel,
         Butterworth,
-        Aes
+        Aes = LinkwitzRiley
     }
 }

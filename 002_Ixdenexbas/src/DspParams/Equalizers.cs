@@ -131,7 +131,7 @@ namespace Ixdenex.bas.DspParams
         }
     }
 
-    /// <summary>Crossover: LowCorner is the high-pass (LCorner, LowGain), HighCorner the low-pass.</summary>
+    /// <summary>Crossover: HighCorner is the high-pass (HCorner, HighGain), LowCorner the low-pass, as the editor plots them.</summary>
     public class XOVER : BaseParam
     {
         public NotifyValue<bool> ByPass = new NotifyValue<bool>();

@@ -78,7 +78,8 @@ namespace Ixdenex.Tests.Views
                 Call(Button(key), "OnClick", EventArgs.Empty);
             });
             var view = (T)Block(key).Controls[0];
-            _f.Link.Ui(() => ViewCollection.UpdateViewData(typeof(T), chan, view.InOrOut));
+            // Registered again: a test's second flow view took its place among those a strip click reloads.
+            _f.Link.Ui(() => { ViewCollection.AddBaseMainView(view.ViewData.GetType().Name, view); ViewCollection.UpdateViewData(typeof(T), chan, view.InOrOut); });
             return view;
         }
 
@@ -244,6 +245,60 @@ namespace Ixdenex.Tests.Views
             Settle();
             Assert.Equal(Topo_S.FilterType_e.LR24, param.HighCorner.SubType.Value);
             Assert.Equal(new object[] { 2, 4, 6, 8 }, high.Controls.OfType<ComboFormBox>().Last().DataSource.Select(o => o.Value));
+            _f.Link.Ui(() => ViewDataService.ResetViewData(xover.ViewData));
+        }
+
+        /// <summary>The crossover plot's level in dB at a frequency, as it draws it now.</summary>
+        private double PlotDb(FilterViewBase plot, double hz)
+        {
+            Point[] points = null;
+            _f.Link.Ui(() => points = (Point[])Call(plot, "UpdateXCurve"));
+            return plot.GetD(points.OrderBy(p => Math.Abs(p.X - plot.GetX(hz))).First().Y);
+        }
+
+        [Fact]
+        public void CrossoverFrequencyBoxTakesFiveDigits()
+        {
+            var xover = Open<XoverView>("10", 1);
+            var box = (TextBox)Ctl<MonoFilterSimpleComboControl>(xover, "monoFilterControl_High").Controls.OfType<MyTextBox>().Single().Controls[0];
+            _f.Link.Ui(() =>
+            {
+                box.Text = "";
+                foreach (var c in "20000")
+                {
+                    var press = new KeyPressEventArgs(c);
+                    Call(box, "OnKeyPress", press);
+                    if (!press.Handled) box.Text += c;
+                }
+                Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            });
+            Assert.Equal((ushort)20000, Param<XOVER>(62).HighCorner.Freq.Value);
+            _f.Link.Ui(() => ViewDataService.ResetViewData(xover.ViewData));
+        }
+
+        [Fact]
+        public void AnAesCornerCurvesLikeTheOthers()
+        {
+            var xover = Open<XoverView>("10", 1);
+            var corner = Param<XOVER>(62).HighCorner;
+            _f.Link.Ui(() => { corner.FType.Value = (int)ETF_Type.AES; corner.Freq.Value = 1000; corner.ByPass.Value = false; });
+            Assert.InRange(PlotDb(Ctl<FilterViewBase>(xover, "xoverDiagram1"), 100), -100, -20);
+            _f.Link.Ui(() => ViewDataService.ResetViewData(xover.ViewData));
+        }
+
+        [Fact]
+        public void AFreshOutputsCrossoverWithBothCornersOnPlotsFlat()
+        {
+            var xover = Open<XoverView>("10", 3);
+            _f.Link.Ui(() =>
+            {
+                foreach (var corner in xover.Controls.Find("monoFilterControl_High", true).Concat(xover.Controls.Find("monoFilterControl_Low", true)))
+                    Press(corner.Controls.OfType<CheckedButton>().Single());
+            });
+            Settle();
+            Assert.Equal((false, false), (Param<XOVER>(64).HighCorner.ByPass.Value, Param<XOVER>(64).LowCorner.ByPass.Value));
+            foreach (var hz in new[] { 50, 1000, 10000 })
+                Assert.InRange(PlotDb(Ctl<FilterViewBase>(xover, "xoverDiagram1"), hz), -1, 1);
             _f.Link.Ui(() => ViewDataService.ResetViewData(xover.ViewData));
         }
 

@@ -19,7 +19,7 @@ namespace Ixdenex.app.UserControls.Component
     public class MonoFilterSimpleComboControl : UserControl
     {
         private readonly TurnKnob turnKnob_Freq = new TurnKnob { Location = new Point(10, 18), Size = new Size(44, 44), TurnKnobImage = Resources.Knob_Big };
-        private readonly MyTextBox myTextBox_Freq = new MyTextBox { Location = new Point(10, 64), Size = new Size(44, 15), MaxLength = 5, BackColor = Color.Black, TextAlign = HorizontalAlignment.Center };
+        private readonly MyTextBox myTextBox_Freq = new MyTextBox { Location = new Point(10, 64), Size = new Size(44, 15), MaxLength = 6, BackColor = Color.Black, TextAlign = HorizontalAlignment.Center };
         private readonly ComboFormBox comboBox_Type = new ComboFormBox { Location = new Point(84, 18), Size = new Size(76, 21) };
         private readonly ComboFormBox comboBox_Order = new ComboFormBox { Location = new Point(84, 58), Size = new Size(76, 21) };
         private readonly CheckedButton checkedButton_ByPass = new CheckedButton { Location = new Point(58, 100), Size = new Size(64, 22), ShowText = true, ShowCheckedPic = true };

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Ixdenex.app.Service;
@@ -37,6 +38,13 @@ namespace Ixdenex.app.View.SimpleView
                 _menu.Items.Add(item);
             }
             _menu.Show(this, 0, Height);
+        }
+
+        /// <summary>Its art (DownArrow) is a blank placeholder, so the arrow is drawn here, light on the editors' dark back.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            e.Graphics.FillPolygon(Brushes.White, new[] { new Point(4, Height / 3), new Point(Width - 4, Height / 3), new Point(Width / 2, Height * 2 / 3 + 1) });
         }
 
         private void Channel_Click(object sender, EventArgs e)
