@@ -427,6 +427,7 @@ namespace Ixdenex.gui.UserControls
             switch (_markAlign)
             {
                 case MarkAlign.None:
+                case MarkAlign.Center:
                     returnValue = new Rectangle(0, 0, this.Width - _decLineLen, this.Height);
                     break;
                 case MarkAlign.Left:

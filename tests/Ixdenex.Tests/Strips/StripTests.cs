@@ -106,6 +106,19 @@ namespace Ixdenex.Tests.Strips
         }
 
         [Fact]
+        public void InputFaderDragsFromWhereItsButtonSits()
+        {
+            // -4 dB is the middle mark of the input fader's scale: the button sits half way up.
+            var bar = Child<LevelTrackBar>(In(7), "levelTrackBar_Gain");
+            _s.Link.Ui(() => Param<InputCtrl>(8).ChanGain.Value = -400);
+            _s.Link.Ui(() => Gui.ValueControlTests.Call(bar, "OnMouseDown", Gui.ValueControlTests.Left(bar.Width / 2, bar.Height / 2)));
+            Thread.Sleep(20);
+            _s.Link.Ui(() => Gui.ValueControlTests.Call(bar, "OnMouseMove", Gui.ValueControlTests.Left(bar.Width / 2, bar.Height)));
+            Assert.Equal(-7200, Param<InputCtrl>(8).ChanGain.Value);
+            _s.Link.Ui(() => Param<InputCtrl>(8).ChanGain.Value = 0);
+        }
+
+        [Fact]
         public void MeterFollowsTheDevicesLevelForTheChannel()
         {
             // The stand-in reports -20 dB plus the channel's gain.
