@@ -660,6 +660,8 @@ namespace Ixdenex.app
             DevManager.DeviceLogoff += DevManager_ViewDataChanged;
             // The first layout waits for the form's load, when the panels' resize handlers are wired.
             Load += Form_Resize;
+            // At start the strips and views take the data the program holds, as after a logout.
+            Load += (s, e) => DevManager_ViewDataChanged(s, null);
         }
 
         private void DevManager_DeviceLogined(object sender, NetEventArgs e)

@@ -109,11 +109,13 @@ namespace Ixdenex.bas.DspParams
         {
             var s = (DCACtrl_t)value;
             Mute.Value = s.Mute != 0;
+            // The kind comes before the channels, so a strip that starts controlling them takes
+            // the look of that kind.
+            ChanType.Value = (ushort)s.type;
             for (int i = 0; i < ChanValueList.Count; i++)
             {
                 ChanValueList[i].Value = (s.index >> i & 1) != 0;
             }
-            ChanType.Value = (ushort)s.type;
             Gain.Value = s.gainPercent;
             DCAName.Value = Nv.Str(s.name);
         }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Ixdenex.app;
 using Ixdenex.app.Configuration;
 using Ixdenex.app.Forms;
+using Ixdenex.app.Service;
 using Ixdenex.app.SettingForm;
 using Ixdenex.app.View.SimpleView;
 using Ixdenex.bas.Manager;
@@ -132,6 +133,19 @@ namespace Ixdenex.Tests.Shell
             _shell.Logout();
             Assert.True(Shell.Until(() => _shell.Get<ToolStripStatusLabel>("labelUserStatus").Text == Res.MainForm_StatusUnLogin));
             Assert.Empty(Application.OpenForms.OfType<InformationBox>());
+        }
+
+        [Fact]
+        public void StripsTakeTheStartDataSoAMeterHoverBeforeLoginShowsTheTip()
+        {
+            _shell.Logout();
+            var strip = ViewCollection.GetView<InputView>("InputView0");
+            // The strip as the program creates it, with no data, then the window loads.
+            _shell.Link.Ui(() => strip.ViewData = null);
+            _shell.Call("OnLoad", EventArgs.Empty);
+            Assert.Same(DevManager.CurrentVertex.IndexToParamDic[1], strip.InpViewData.InCtrl);
+            _shell.Link.Ui(() => Gui.ValueControlTests.Call(strip, "levelDisplay_Meter_MouseHover", strip, EventArgs.Empty));
+            Assert.True(strip.Controls["panel_levelTipBg"].Visible);
         }
 
         [Fact]
