@@ -209,6 +209,32 @@ namespace Ixdenex.Tests.Strips
         }
 
         [Fact]
+        public void GroupGainSurvivesTheFirstLoginOfTheProgram()
+        {
+            var param = Param<DCA>(112);
+            Menu(In(2), "AddToGroupInput", "38");
+            _s.Link.Ui(() => param.Gain.Value = -600);
+            // As at the program's start: the strip on a DCA's data, the gain's range the DCA's 0..100.
+            _s.Link.Ui(() =>
+            {
+                ViewCollection.DcaViewList[1].ViewData = new DcaViewData();
+                param.Gain.min = 0;
+                param.Gain.max = 100;
+            });
+            _s.Login();
+            _s.Login();
+            Assert.Equal((2, -600), (param.ChanType.Value, param.Gain.Value));
+
+            Menu(In(2), "DelFromGroupInput", "38");
+            _s.Link.Ui(() =>
+            {
+                param.ChanType.Value = 0;
+                param.DCAName.Value = "DCA2";
+                param.Gain.Value = 100;
+            });
+        }
+
+        [Fact]
         public void CopyAndPasteCarryAStripsSettingsButNotItsName()
         {
             _s.Link.Ui(() =>

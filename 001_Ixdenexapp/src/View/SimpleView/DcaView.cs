@@ -73,6 +73,9 @@ namespace Ixdenex.app.View.SimpleView
         {
             if (DViewData != null)
             {
+                // The fader takes the range of the kind (DCA or group) before it is bound, or it
+                // clamps a group's gain to the DCA's 0..100 and writes that back.
+                ChnTypeChanged(DViewData.DcAerParam.ChanType, null);
                 myTextBox_ChnnName.Value = DViewData.DcAerParam.DCAName;
                 myTextBox_Gain.Value = DViewData.DcAerParam.Gain;
                 levelTrackBar_Gain.Value = DViewData.DcAerParam.Gain;
@@ -86,7 +89,6 @@ namespace Ixdenex.app.View.SimpleView
                 // This syncs channel bindings and _isControl with assignments that already exist,
                 // since no change event fires for them.
                 chanChecked_PropertyChanged(null,null);
-                ChnTypeChanged(DViewData.DcAerParam.ChanType, null);
                 
 
             }
