@@ -15,11 +15,11 @@ namespace Ixdenex.bas.Extensions
             return Convert.ChangeType(value, type);
         }
 
-        /// <summary>A string packed four bytes to an int, as the device carries names.</summary>
+        /// <summary>A string packed four bytes to an int with its closing zero byte, as the device carries names ("" is one zero int).</summary>
         public static int[] StrTo4IntArray(string text)
         {
             var bytes = Encoding.UTF8.GetBytes(text ?? "");
-            var data = new int[(bytes.Length + 3) / 4];
+            var data = new int[bytes.Length / 4 + 1];
             Buffer.BlockCopy(bytes, 0, data, 0, bytes.Length);
             return data;
         }

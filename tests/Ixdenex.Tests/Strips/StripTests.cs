@@ -119,6 +119,20 @@ namespace Ixdenex.Tests.Strips
         }
 
         [Fact]
+        public void AnEmptyChannelNameTravelsToTheDeviceAndBack()
+        {
+            var box = Child<MyTextBox>(In(3), "myTextBox_ChnnName").Controls[0];
+            _s.Link.Ui(() =>
+            {
+                box.Text = "";
+                Gui.ValueControlTests.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            });
+            _s.Login();
+            Assert.Equal("", Param<InputCtrl>(4).ChanName.Value);
+            _s.Link.Ui(() => Param<InputCtrl>(4).ChanName.Value = "IN4");
+        }
+
+        [Fact]
         public void MeterFollowsTheDevicesLevelForTheChannel()
         {
             // The stand-in reports -20 dB plus the channel's gain.
