@@ -129,24 +129,24 @@ namespace Ixdenex.app
             quickInputPanel = new SmartPanel { Name = "quickInputPanel" };
             radioCheckButton_M = NewButton("radioCheckButton_M", "M", null);
             radioCheckButton_disTip = NewButton("radioCheckButton_disTip", "Tip", null);
-            radioCheckButton1 = NewButton("radioCheckButton1", "", null);
-            radioCheckButton2 = NewButton("radioCheckButton2", "", null);
-            radioCheckButton3 = NewButton("radioCheckButton3", "", null);
-            radioCheckButton4 = NewButton("radioCheckButton4", "", null);
-            radioCheckButton5 = NewButton("radioCheckButton5", "", null);
+            radioCheckButton1 = NewButton("radioCheckButton1", "P", null);
+            radioCheckButton2 = NewButton("radioCheckButton2", "E", null);
+            radioCheckButton3 = NewButton("radioCheckButton3", "Q", null);
+            radioCheckButton4 = NewButton("radioCheckButton4", "C", null);
+            radioCheckButton5 = NewButton("radioCheckButton5", "G", null);
             quickOutputPanel = new SmartPanel { Name = "quickOutputPanel" };
             radioCheckButton11 = NewButton("radioCheckButton11", "M", null);
             radioCheckButton_showTipOut = NewButton("radioCheckButton_showTipOut", "Tip", null);
-            radioCheckButton6 = NewButton("radioCheckButton6", "", null);
-            radioCheckButton7 = NewButton("radioCheckButton7", "", null);
-            radioCheckButton8 = NewButton("radioCheckButton8", "", null);
-            radioCheckButton9 = NewButton("radioCheckButton9", "", null);
-            radioCheckButton10 = NewButton("radioCheckButton10", "", null);
-            // Only the master and tip buttons are shown; the numbered ones have no job yet.
+            radioCheckButton6 = NewButton("radioCheckButton6", "D", null);
+            radioCheckButton7 = NewButton("radioCheckButton7", "X", null);
+            radioCheckButton8 = NewButton("radioCheckButton8", "Q", null);
+            radioCheckButton9 = NewButton("radioCheckButton9", "V", null);
+            radioCheckButton10 = NewButton("radioCheckButton10", "L", null);
+            // The numbered buttons stand level with the strips' lettered buttons, as high as those.
             foreach (var b in new[] { radioCheckButton1, radioCheckButton2, radioCheckButton3, radioCheckButton4, radioCheckButton5 })
-                b.Visible = false;
+                b.Height = 17;
             foreach (var b in new[] { radioCheckButton6, radioCheckButton7, radioCheckButton8, radioCheckButton9, radioCheckButton10 })
-                b.Visible = false;
+                b.Height = 17;
             quickInputPanel.Controls.AddRange(new Control[] { radioCheckButton_M, radioCheckButton_disTip, radioCheckButton1, radioCheckButton2, radioCheckButton3, radioCheckButton4, radioCheckButton5 });
             quickOutputPanel.Controls.AddRange(new Control[] { radioCheckButton11, radioCheckButton_showTipOut, radioCheckButton6, radioCheckButton7, radioCheckButton8, radioCheckButton9, radioCheckButton10 });
 
@@ -188,7 +188,7 @@ namespace Ixdenex.app
 
         private static CheckedButton NewButton(string name, string text, System.EventHandler click)
         {
-            var button = new CheckedButton { Name = name, CheckText = text, UnCheckText = text, UnEnableText = text, Size = new System.Drawing.Size(36, 24), Location = new System.Drawing.Point(4, 0),
+            var button = new CheckedButton { Name = name, MyText = text, CheckText = text, UnCheckText = text, UnEnableText = text, Size = new System.Drawing.Size(36, 24), Location = new System.Drawing.Point(4, 0),
                 TextHAlign = System.Drawing.StringAlignment.Center, TextVAlign = System.Drawing.StringAlignment.Center, ForeColor = System.Drawing.Color.White };
             if (click != null) button.Click += click;
             return button;

@@ -121,6 +121,14 @@ namespace Ixdenex.app
 
             radioCheckButton_M.Top = (int)(31 * rate);
             radioCheckButton_disTip.Top = (int)(62 * rate);
+            // The strips' lettered buttons keep their distance to the strip's bottom, which is
+            // the row's bottom.
+            var bottom = quickInputPanel.Height - 233;
+            radioCheckButton1.Top = bottom + 93;
+            radioCheckButton2.Top = bottom + 113;
+            radioCheckButton3.Top = bottom + 133;
+            radioCheckButton4.Top = bottom + 153;
+            radioCheckButton5.Top = bottom + 173;
         }
 
         private void QuickOutputPanel_Resize(object sender, EventArgs e)
@@ -129,6 +137,35 @@ namespace Ixdenex.app
 
             radioCheckButton11.Top = (int)(31 * rate);
             radioCheckButton_showTipOut.Top = (int)(62 * rate);
+            var bottom = quickOutputPanel.Height - 233;
+            radioCheckButton6.Top = bottom + 93;
+            radioCheckButton7.Top = bottom + 113;
+            radioCheckButton8.Top = bottom + 133;
+            radioCheckButton9.Top = bottom + 173;
+            radioCheckButton10.Top = bottom + 153;
+        }
+
+        /// <summary>
+        /// 快捷按钮：输入、输出通道集合的总控值（静音、电平提示和各处理模块的旁路）
+        /// </summary>
+        private void QuickControlBind()
+        {
+            var inputs = ViewCollection.GetView<InputCollectionView>();
+            var outputs = ViewCollection.GetView<OutputCollectionView>();
+            radioCheckButton_M.Value = inputs.Mute;
+            radioCheckButton_disTip.Value = inputs.ShowTip;
+            radioCheckButton1.Value = inputs.Phant;
+            radioCheckButton2.Value = inputs.ExpanderBypass;
+            radioCheckButton3.Value = inputs.EqualizerBypass;
+            radioCheckButton4.Value = inputs.CommpressBypass;
+            radioCheckButton5.Value = inputs.AgcBypass;
+            radioCheckButton11.Value = outputs.Mute;
+            radioCheckButton_showTipOut.Value = outputs.ShowTip;
+            radioCheckButton6.Value = outputs.DelayBypass;
+            radioCheckButton7.Value = outputs.XoverBypass;
+            radioCheckButton8.Value = outputs.EqualizerBypass;
+            radioCheckButton9.Value = outputs.InvertDisable;
+            radioCheckButton10.Value = outputs.LimitBypass;
         }
 
         private void PanelTel_Resize(object sender, EventArgs e)
@@ -660,8 +697,9 @@ namespace Ixdenex.app
             DevManager.DeviceLogoff += DevManager_ViewDataChanged;
             // The first layout waits for the form's load, when the panels' resize handlers are wired.
             Load += Form_Resize;
-            // At start the strips and views take the data the program holds, as after a logout.
-            Load += (s, e) => DevManager_ViewDataChanged(s, null);
+            // At start the strips and views take the data the program holds, as after a logout,
+            // and the quick buttons their masters.
+            Load += (s, e) => { DevManager_ViewDataChanged(s, null); QuickControlBind(); };
         }
 
         private void DevManager_DeviceLogined(object sender, NetEventArgs e)

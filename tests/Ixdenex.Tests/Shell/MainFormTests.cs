@@ -10,6 +10,8 @@ using Ixdenex.app.Forms;
 using Ixdenex.app.Service;
 using Ixdenex.app.SettingForm;
 using Ixdenex.app.View.SimpleView;
+using Ixdenex.app.View.SimpleView.CollectionView;
+using Ixdenex.bas.DspParams;
 using Ixdenex.bas.Manager;
 using Ixdenex.gui.Controls.Popup;
 using Ixdenex.gui.Lib;
@@ -146,6 +148,22 @@ namespace Ixdenex.Tests.Shell
             Assert.Same(DevManager.CurrentVertex.IndexToParamDic[1], strip.InpViewData.InCtrl);
             _shell.Link.Ui(() => Gui.ValueControlTests.Call(strip, "levelDisplay_Meter_MouseHover", strip, EventArgs.Empty));
             Assert.True(strip.Controls["panel_levelTipBg"].Visible);
+        }
+
+        [Fact]
+        public void QuickMMutesEveryVisibleInputOnTheDevice()
+        {
+            _shell.Login();
+            Assert.True(Shell.Until(() => DevManager.IsOnlineTopoLoaded));
+            var quickM = _shell.Get<CheckedButton>("radioCheckButton_M");
+            _shell.Link.Ui(() => Gui.ValueControlTests.Call(quickM, "OnMouseDown", Gui.ValueControlTests.Left(2, 2)));
+            _shell.Login();
+            Assert.True(Shell.Until(() => DevManager.IsOnlineTopoLoaded));
+            var inputs = ViewCollection.GetView<InputCollectionView>().ViewList.GetRange(0, 16).Where(v => v.Visible).Cast<InputView>().ToList();
+            Assert.NotEmpty(inputs);
+            Assert.All(inputs, v => Assert.True(((InputCtrl)DevManager.CurrentVertex.IndexToParamDic[v.GroupId + 1]).Mute.Value));
+            _shell.Link.Ui(() => Gui.ValueControlTests.Call(quickM, "OnMouseDown", Gui.ValueControlTests.Left(2, 2)));
+            _shell.Logout();
         }
 
         [Fact]
