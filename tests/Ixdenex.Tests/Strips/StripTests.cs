@@ -107,6 +107,33 @@ namespace Ixdenex.Tests.Strips
         }
 
         [Fact]
+        public void InputFaderDragsFromWhereItsButtonSits()
+        {
+            // -4 dB is the middle mark of the input fader's scale: the button sits half way up.
+            var bar = Child<LevelTrackBar>(In(7), "levelTrackBar_Gain");
+            _s.Link.Ui(() => Param<InputCtrl>(8).ChanGain.Value = -400);
+            _s.Link.Ui(() => Gui.ValueControlTests.Call(bar, "OnMouseDown", Gui.ValueControlTests.Left(bar.Width / 2, bar.Height / 2)));
+            Thread.Sleep(20);
+            _s.Link.Ui(() => Gui.ValueControlTests.Call(bar, "OnMouseMove", Gui.ValueControlTests.Left(bar.Width / 2, bar.Height)));
+            Assert.Equal(-7200, Param<InputCtrl>(8).ChanGain.Value);
+            _s.Link.Ui(() => Param<InputCtrl>(8).ChanGain.Value = 0);
+        }
+
+        [Fact]
+        public void AnEmptyChannelNameTravelsToTheDeviceAndBack()
+        {
+            var box = Child<MyTextBox>(In(3), "myTextBox_ChnnName").Controls[0];
+            _s.Link.Ui(() =>
+            {
+                box.Text = "";
+                Gui.ValueControlTests.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            });
+            _s.Login();
+            Assert.Equal("", Param<InputCtrl>(4).ChanName.Value);
+            _s.Link.Ui(() => Param<InputCtrl>(4).ChanName.Value = "IN4");
+        }
+
+        [Fact]
         public void MeterFollowsTheDevicesLevelForTheChannel()
         {
             // The stand-in reports -20 dB plus the channel's gain.
@@ -193,6 +220,32 @@ namespace Ixdenex.Tests.Strips
                 param.DCAName.Value = "DCA2";
                 param.Gain.Value = 100;
                 Param<InputCtrl>(7).ChanGain.Value = 0;
+            });
+        }
+
+        [Fact]
+        public void GroupGainSurvivesTheFirstLoginOfTheProgram()
+        {
+            var param = Param<DCA>(112);
+            Menu(In(2), "AddToGroupInput", "38");
+            _s.Link.Ui(() => param.Gain.Value = -600);
+            // As at the program's start: the strip on a DCA's data, the gain's range the DCA's 0..100.
+            _s.Link.Ui(() =>
+            {
+                ViewCollection.DcaViewList[1].ViewData = new DcaViewData();
+                param.Gain.min = 0;
+                param.Gain.max = 100;
+            });
+            _s.Login();
+            _s.Login();
+            Assert.Equal((2, -600), (param.ChanType.Value, param.Gain.Value));
+
+            Menu(In(2), "DelFromGroupInput", "38");
+            _s.Link.Ui(() =>
+            {
+                param.ChanType.Value = 0;
+                param.DCAName.Value = "DCA2";
+                param.Gain.Value = 100;
             });
         }
 
