@@ -469,6 +469,9 @@ namespace Ixdenex.gui.UserControls
                 case MarkAlign.Bottom:
                     returnValue = new Rectangle(0, this.Height - _markWidth, this.Width, _markWidth);
                     break;
+                case MarkAlign.Center:
+                    returnValue = new Rectangle(0, 0, this.Width, this.Height);
+                    break;
             }
 
             return returnValue;
@@ -890,7 +893,7 @@ namespace Ixdenex.gui.UserControls
 
 
             //四则，上方和左方需要反转
-            if (_markAlign == MarkAlign.Left || _markAlign == MarkAlign.Right)
+            if (_markAlign == MarkAlign.Left || _markAlign == MarkAlign.Right || _markAlign == MarkAlign.Center)
             {
                 Array.Reverse(markvalues);
             }
