@@ -605,6 +605,7 @@ namespace Ixdenex.bas.Core
             {
                 Type type;
                 if (!VertexCollection.TypeDic.TryGetValue(topo.VertexArray[i].PType, out type)) continue;
+                if (!cmds.Contains(topo.VertexArray[i].PIndex) && topo.VertexArray[i].PType != ParmControl.tagProcerType.emMixerAux) continue;
                 var block = DataPack.ToStruct(topo.VertexArray[i].ProcrAttr, type);
                 if (block is Topo_S.MixerAux_t aux)
                 {
