@@ -121,14 +121,7 @@ namespace Ixdenex.app
 
             radioCheckButton_M.Top = (int)(31 * rate);
             radioCheckButton_disTip.Top = (int)(62 * rate);
-            // The strips' lettered buttons keep their distance to the strip's bottom, which is
-            // the row's bottom.
-            var bottom = quickInputPanel.Height - 233;
-            radioCheckButton1.Top = bottom + 93;
-            radioCheckButton2.Top = bottom + 113;
-            radioCheckButton3.Top = bottom + 133;
-            radioCheckButton4.Top = bottom + 153;
-            radioCheckButton5.Top = bottom + 173;
+            PlaceLettered(quickInputPanel.Height, radioCheckButton1, radioCheckButton2, radioCheckButton3, radioCheckButton4, radioCheckButton5);
         }
 
         private void QuickOutputPanel_Resize(object sender, EventArgs e)
@@ -137,12 +130,19 @@ namespace Ixdenex.app
 
             radioCheckButton11.Top = (int)(31 * rate);
             radioCheckButton_showTipOut.Top = (int)(62 * rate);
-            var bottom = quickOutputPanel.Height - 233;
-            radioCheckButton6.Top = bottom + 93;
-            radioCheckButton7.Top = bottom + 113;
-            radioCheckButton8.Top = bottom + 133;
-            radioCheckButton9.Top = bottom + 173;
-            radioCheckButton10.Top = bottom + 153;
+            PlaceLettered(quickOutputPanel.Height, radioCheckButton6, radioCheckButton7, radioCheckButton8, radioCheckButton10, radioCheckButton9);
+        }
+
+        /// <summary>
+        /// Stacks the quick lettered buttons 20 px apart, level with the strips' lettered buttons,
+        /// which keep their distance to the strip's bottom (the row's bottom).
+        /// </summary>
+        private static void PlaceLettered(int height, params CheckedButton[] buttons)
+        {
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                buttons[i].Top = height - 233 + 93 + 20 * i;
+            }
         }
 
         /// <summary>
