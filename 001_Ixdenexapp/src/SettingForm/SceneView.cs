@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Ixdenex.bas.Configuration;
 using Ixdenex.bas.Core;
 using Ixdenex.bas.Manager;
 using static Ixdenex.bas.Core.Protocal;
@@ -23,6 +24,12 @@ namespace Ixdenex.app.SettingForm
             VisibleChanged += (s, e) =>
             {
                 if (Visible) AskScenes();
+            };
+            // A double-click on a scene starts it on the device, whose reports then bring its values.
+            _list.MouseDoubleClick += (s, e) =>
+            {
+                var index = _list.IndexFromPoint(e.Location);
+                if (index >= 0) DevManager.RecoverTopo(DevManager.CurrentDevice.Ip, BasicConfig.ModuleInfo.TopoKey, 0, (uint)GetId(index));
             };
             DevManager.TopoAnalysised += (s, e) => AskScenes();
             DevManager.PresetNewGeted += DevManager_PresetNewGeted;

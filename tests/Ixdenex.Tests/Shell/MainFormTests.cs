@@ -166,6 +166,46 @@ namespace Ixdenex.Tests.Shell
         }
 
         [Fact]
+        public void DoubleClickOnASceneRecallsItAndTheStripShowsItsValue()
+        {
+            // The popup asks for the scenes afresh when it opens, so it is closed before and after.
+            // Pages of the asks at login may still come in after its own: item 4 is the same scene
+            // for the save and the double-click.
+            var popup = _shell.Get<Popup>("_sceneViewPopup");
+            _shell.Link.Ui(popup.Close);
+            _shell.Login();
+            Assert.True(Shell.Until(() => DevManager.IsOnlineTopoLoaded));
+            _shell.Link.Ui(_shell.Form.SceneBtn.PerformClick);
+            var list = _shell.Get<SceneView>("_sceneView").Controls.OfType<ListBox>().Single();
+            Assert.True(Shell.Until(() => list.Items.Count > 4));
+            var fader = (LevelTrackBar)_shell.Form.panelInput.Controls[0].Controls[0].Controls[2].Controls["levelTrackBar_Gain"];
+            var saved = false;
+            EventHandler<NetEventArgs> handler = (s, e) => saved = true;
+            DevManager.TopoSaved += handler;
+            _shell.Link.Ui(() =>
+            {
+                fader.CurrentValue = -900;
+                list.SelectedIndex = 4;
+                _shell.Form.Button_SaveSence.PerformClick();
+            });
+            Assert.True(Shell.Until(() => saved));
+            DevManager.TopoSaved -= handler;
+            _shell.Link.Ui(() =>
+            {
+                fader.CurrentValue = 0;
+                var item = list.GetItemRectangle(4);
+                Gui.ValueControlTests.Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, item.X + 2, item.Y + 2, 0));
+            });
+            Assert.True(Shell.Until(() => fader.CurrentValue == -900));
+            _shell.Link.Ui(() =>
+            {
+                fader.CurrentValue = 0;
+                popup.Close();
+            });
+            _shell.Logout();
+        }
+
+        [Fact]
         public void LockButtonLocksControlsAndShowsTheState()
         {
             _shell.Link.Ui(_shell.Form.lockBtn.PerformClick);
