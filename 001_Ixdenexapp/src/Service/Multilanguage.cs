@@ -12,12 +12,15 @@ namespace Ixdenex.app.Service
         /// <summary>
         /// Makes the configured language the UI culture (which Properties.Resources and the views'
         /// resource managers read) and sets the form's texts found as "FormName_ControlName".
+        /// Properties.Resources keeps it on every thread: a device reply runs in the culture of the
+        /// link's thread, which flows with the call.
         /// </summary>
         public static void ChangeLanguage(Form form)
         {
             var culture = CultureInfo.GetCultureInfo(DeviceConfig.SysConfig.Language);
             Thread.CurrentThread.CurrentUICulture = culture;
             CultureInfo.DefaultThreadCurrentUICulture = culture;
+            Properties.Resources.Culture = culture;
             ChangeLanguage(Properties.Resources.ResourceManager, form.Name, form);
         }
 

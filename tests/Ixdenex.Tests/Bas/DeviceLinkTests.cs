@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -53,7 +54,17 @@ namespace Ixdenex.Tests.Bas
             ui.Start();
             shown.Wait();
             Form = form;
-            Ui(() => DevManager.Instance.Start(Form));
+            Start();
+        }
+
+        /// <summary>As at program start, the link starts from a thread that holds the start-up language.</summary>
+        public void Start()
+        {
+            Ui(() =>
+            {
+                Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("zh-CN");
+                DevManager.Instance.Start(Form);
+            });
         }
 
         public void Ui(Action action)
@@ -150,7 +161,7 @@ namespace Ixdenex.Tests.Bas
             Logout();
             _link.Ui(() => DevManager.Instance.Stop());
             Assert.False(DevManager.GetSpecialDevInfo(DeviceLink.Dev1));
-            _link.Ui(() => DevManager.Instance.Start(_link.Form));
+            _link.Start();
             Raised<NetEventArgs>(h => DevManager.GetDeviceListed += h, h => DevManager.GetDeviceListed -= h, () => DevManager.GetSpecialDevInfo(DeviceLink.Dev1));
         }
 

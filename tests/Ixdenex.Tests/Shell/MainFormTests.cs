@@ -235,6 +235,23 @@ namespace Ixdenex.Tests.Shell
         }
 
         [Fact]
+        public void ReplyTextsComeInTheLanguageChosenWhileRunning()
+        {
+            var before = DeviceConfig.SysConfig.Language;
+            try
+            {
+                _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_EN").PerformClick);
+                _shell.Login();
+                Assert.True(Shell.Until(() => _shell.Get<ToolStripStatusLabel>("toolStripLicenceStatus").Text == "Device not licensed"));
+            }
+            finally
+            {
+                _shell.Logout();
+                _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_language").DropDownItems.Cast<ToolStripItem>().First(i => (string)i.Tag == before).PerformClick);
+            }
+        }
+
+        [Fact]
         public void StatusBarShowsGpioLevelsDspLoadAndLockedLicence()
         {
             _shell.Login();
