@@ -22,7 +22,7 @@ namespace Ixdenex.app.SettingForm
         {
             Size = new Size(300, 180);
             var search = new Button { Dock = DockStyle.Top, Height = 28, Text = Properties.Resources.DevForm };
-            search.Click += (s, e) => DevManager.SearchDevice();
+            search.Click += (s, e) => Search();
             _list.SelectedIndexChanged += (s, e) =>
             {
                 if (_list.SelectedIndex >= 0) DevManager.LastDevice = _devices[_list.SelectedIndex];
@@ -31,7 +31,7 @@ namespace Ixdenex.app.SettingForm
             Controls.Add(search);
             VisibleChanged += (s, e) =>
             {
-                if (Visible) DevManager.SearchDevice();
+                if (Visible) Search();
             };
             // A search reply only enters the found list; Refresh makes the devices of this
             // module's topology available. While logged in the list is kept as it is.
@@ -62,6 +62,13 @@ namespace Ixdenex.app.SettingForm
             if (!LogoutSelf) MessageBoxEx2.Show(Properties.Resources.MainForm_StatusUnlink);
             LogoutSelf = false;
             ShowDevices();
+        }
+
+        /// <summary>A search drops the devices that are not logged in; the list shows that until they answer again.</summary>
+        private static void Search()
+        {
+            DevManager.SearchDevice();
+            if (!DevManager.ConnState) DevManager.Refresh(BasicConfig.ModuleInfo.TopoKey);
         }
 
         private void ShowDevices()

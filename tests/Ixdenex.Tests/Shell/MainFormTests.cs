@@ -9,6 +9,7 @@ using Ixdenex.app.Configuration;
 using Ixdenex.app.Forms;
 using Ixdenex.app.SettingForm;
 using Ixdenex.app.View.SimpleView;
+using Ixdenex.bas.Configuration;
 using Ixdenex.bas.Manager;
 using Ixdenex.gui.Controls.Popup;
 using Ixdenex.gui.Lib;
@@ -118,6 +119,28 @@ namespace Ixdenex.Tests.Shell
             Assert.True(Shell.Until(() => list.Items.Count == 2));
             Assert.Contains(list.Items.Cast<string>(), s => s.Contains(DeviceLink.Dev1.ToString()));
             Assert.Contains(list.Items.Cast<string>(), s => s.Contains(DeviceLink.Dev2.ToString()));
+        }
+
+        [Fact]
+        public void ASearchNobodyAnswersEmptiesTheList()
+        {
+            _shell.Logout();
+            var view = _shell.Get<DevListView>("_devListView");
+            var list = view.Controls.OfType<ListBox>().Single();
+            var search = view.Controls.OfType<Button>().Single();
+            _shell.Link.Ui(_shell.Form.SearchBtn.PerformClick);
+            Assert.True(Shell.Until(() => list.Items.Count == 2));
+            BasicConfig.ModuleConfig.SearchPort = DeviceLink.Port + 1;
+            try
+            {
+                _shell.Link.Ui(search.PerformClick);
+                Assert.True(Shell.Until(() => list.Items.Count == 0, 3000));
+            }
+            finally
+            {
+                BasicConfig.ModuleConfig.SearchPort = DeviceLink.Port;
+                _shell.Link.Ui(search.PerformClick);
+            }
         }
 
         [Fact]
