@@ -17,7 +17,7 @@ namespace Ixdenex.app.SettingForm
         public LoginView()
         {
             Name = "LoginView";
-            Size = new Size(240, 120);
+            Size = new Size(240, 126);
             var y = 8;
             foreach (var row in new[] { ("labelIp", _txtIp), ("labelUser", _txtUser), ("labelPassword", _txtPassword) })
             {
@@ -26,7 +26,8 @@ namespace Ixdenex.app.SettingForm
                 Controls.Add(row.Item2);
                 y += 28;
             }
-            var login = new Button { Name = "btnLogin", Bounds = new Rectangle(150, y, 80, 24) };
+            // In the popup's font 登录 is 20 px high, and Mono insets a button's text 4 px on each side.
+            var login = new Button { Name = "btnLogin", Bounds = new Rectangle(150, y, 80, 30) };
             login.Click += (s, e) => Login();
             Controls.Add(login);
             // Enter walks from the user to the password and logs in from there (a drop-down
