@@ -125,6 +125,8 @@ namespace Ixdenex.app
             inDown = NewButton("inDown", ">", InDown_Click);
             outUp = NewButton("outUp", "<", OutUp_Click);
             outDown = NewButton("outDown", ">", OutDown_Click);
+            // The arrows only scroll: their state shows whether that way is open.
+            inUp.LabelStyle = inDown.LabelStyle = outUp.LabelStyle = outDown.LabelStyle = true;
 
             quickInputPanel = new SmartPanel { Name = "quickInputPanel" };
             radioCheckButton_M = NewButton("radioCheckButton_M", "M", null);
