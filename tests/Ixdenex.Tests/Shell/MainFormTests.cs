@@ -11,6 +11,7 @@ using Ixdenex.app.Service;
 using Ixdenex.app.SettingForm;
 using Ixdenex.app.View.SimpleView;
 using Ixdenex.app.View.SimpleView.CollectionView;
+using Ixdenex.bas.Configuration;
 using Ixdenex.bas.DspParams;
 using Ixdenex.bas.Manager;
 using Ixdenex.gui.Controls.Popup;
@@ -125,6 +126,28 @@ namespace Ixdenex.Tests.Shell
         }
 
         [Fact]
+        public void ASearchNobodyAnswersEmptiesTheList()
+        {
+            _shell.Logout();
+            var view = _shell.Get<DevListView>("_devListView");
+            var list = view.Controls.OfType<ListBox>().Single();
+            var search = view.Controls.OfType<Button>().Single();
+            _shell.Link.Ui(_shell.Form.SearchBtn.PerformClick);
+            Assert.True(Shell.Until(() => list.Items.Count == 2));
+            BasicConfig.ModuleConfig.SearchPort = DeviceLink.Port + 1;
+            try
+            {
+                _shell.Link.Ui(search.PerformClick);
+                Assert.True(Shell.Until(() => list.Items.Count == 0, 3000));
+            }
+            finally
+            {
+                BasicConfig.ModuleConfig.SearchPort = DeviceLink.Port;
+                _shell.Link.Ui(search.PerformClick);
+            }
+        }
+
+        [Fact]
         public void LoginShowsUserDeviceAndAliasAndDoubleClickLogsOut()
         {
             _shell.Login();
@@ -209,6 +232,46 @@ namespace Ixdenex.Tests.Shell
         }
 
         [Fact]
+        public void DoubleClickOnASceneRecallsItAndTheStripShowsItsValue()
+        {
+            // The popup asks for the scenes afresh when it opens, so it is closed before and after.
+            // Pages of the asks at login may still come in after its own: item 4 is the same scene
+            // for the save and the double-click.
+            var popup = _shell.Get<Popup>("_sceneViewPopup");
+            _shell.Link.Ui(popup.Close);
+            _shell.Login();
+            Assert.True(Shell.Until(() => DevManager.IsOnlineTopoLoaded));
+            _shell.Link.Ui(_shell.Form.SceneBtn.PerformClick);
+            var list = _shell.Get<SceneView>("_sceneView").Controls.OfType<ListBox>().Single();
+            Assert.True(Shell.Until(() => list.Items.Count > 4));
+            var fader = (LevelTrackBar)_shell.Form.panelInput.Controls[0].Controls[0].Controls[2].Controls["levelTrackBar_Gain"];
+            var saved = false;
+            EventHandler<NetEventArgs> handler = (s, e) => saved = true;
+            DevManager.TopoSaved += handler;
+            _shell.Link.Ui(() =>
+            {
+                fader.CurrentValue = -900;
+                list.SelectedIndex = 4;
+                _shell.Form.Button_SaveSence.PerformClick();
+            });
+            Assert.True(Shell.Until(() => saved));
+            DevManager.TopoSaved -= handler;
+            _shell.Link.Ui(() =>
+            {
+                fader.CurrentValue = 0;
+                var item = list.GetItemRectangle(4);
+                Gui.ValueControlTests.Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, item.X + 2, item.Y + 2, 0));
+            });
+            Assert.True(Shell.Until(() => fader.CurrentValue == -900));
+            _shell.Link.Ui(() =>
+            {
+                fader.CurrentValue = 0;
+                popup.Close();
+            });
+            _shell.Logout();
+        }
+
+        [Fact]
         public void LockButtonLocksControlsAndShowsTheState()
         {
             _shell.Link.Ui(_shell.Form.lockBtn.PerformClick);
@@ -233,6 +296,23 @@ namespace Ixdenex.Tests.Shell
             }
             finally
             {
+                _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_language").DropDownItems.Cast<ToolStripItem>().First(i => (string)i.Tag == before).PerformClick);
+            }
+        }
+
+        [Fact]
+        public void ReplyTextsComeInTheLanguageChosenWhileRunning()
+        {
+            var before = DeviceConfig.SysConfig.Language;
+            try
+            {
+                _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_EN").PerformClick);
+                _shell.Login();
+                Assert.True(Shell.Until(() => _shell.Get<ToolStripStatusLabel>("toolStripLicenceStatus").Text == "Device not licensed"));
+            }
+            finally
+            {
+                _shell.Logout();
                 _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_language").DropDownItems.Cast<ToolStripItem>().First(i => (string)i.Tag == before).PerformClick);
             }
         }
