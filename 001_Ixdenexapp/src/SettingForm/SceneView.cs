@@ -58,14 +58,25 @@ namespace Ixdenex.app.SettingForm
             Protocal.GetPresetNewInfo(0);
         }
 
-        /// <summary>The list comes in pages; the selection is kept, else the first scene is selected.</summary>
+        /// <summary>
+        /// The list comes in pages; a scene already listed (the login and the popup both ask) takes its
+        /// place again. The selection is kept, else the first scene is selected.
+        /// </summary>
         private void DevManager_PresetNewGeted(object sender, NetEventArgs e)
         {
             if (!(e.Obj is PresetInfo[] page)) return;
             foreach (var scene in page)
             {
+                var text = scene.Id + 1 + "  " + scene.Name;
+                var at = _scenes.FindIndex(listed => listed.Id == scene.Id);
+                if (at >= 0)
+                {
+                    _scenes[at] = scene;
+                    _list.Items[at] = text;
+                    continue;
+                }
                 _scenes.Add(scene);
-                _list.Items.Add(scene.Id + 1 + "  " + scene.Name);
+                _list.Items.Add(text);
             }
             _list.SelectedIndex = _keep >= 0 && _keep < _list.Items.Count ? _keep : 0;
         }

@@ -228,6 +228,8 @@ namespace Ixdenex.Tests.Shell
             Assert.True(Shell.Until(() => saved != null));
             DevManager.TopoSaved -= handler;
             Assert.Equal(2, saved.MsgTag);
+            // The login's and the popup's asks both answered: each scene is listed once.
+            Assert.Equal(8, list.Items.Count);
             _shell.Logout();
         }
 
