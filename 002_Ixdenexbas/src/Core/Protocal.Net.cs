@@ -615,9 +615,10 @@ namespace Ixdenex.bas.Core
                         if (output >= aux.OutOff && output <= aux.OutEnd && input < aux.InNum) aux.Gain[(output - aux.OutOff) * aux.InNum + input] = (short)cmd.value[1];
                     }
                 }
+                var leaves = Leaves(type).ToList();
                 foreach (var cmd in cmds[topo.VertexArray[i].PIndex])
                 {
-                    var path = Leaves(type).ElementAtOrDefault((int)cmd.Item);
+                    var path = leaves.ElementAtOrDefault((int)cmd.Item);
                     int k = 0;
                     if (path != null) SetLeaf(block, path, 0, cmd.value, ref k);
                 }
