@@ -1136,9 +1136,10 @@ namespace Ixdenex.app.View.SimpleView
                                 ? false
                                 : true;
                         // When a cell goes from enabled to disabled, its crosspoint is saved in
-                        // slot k - 16 and then cleared. When it is enabled again, the value saved
-                        // under the same k is written back. So turning a processing route off
-                        // restores the earlier direct crosspoints instead of leaving them off.
+                        // slot k - 16 and then cleared. When it is enabled again, one saved on under
+                        // the same k is switched back on; a saved off leaves it, as the full-screen
+                        // mixer, which locks the same crosspoints, may have cleared it first. So
+                        // turning a processing route off restores the earlier direct crosspoints.
                         if (lastvale && !_checkedButton[j, i].Enabled)
                         {
                             _saveStatus[k - 16, j, i] = _allMixerData.MixerValues[j][i].Value;
@@ -1146,7 +1147,7 @@ namespace Ixdenex.app.View.SimpleView
                         }
                         if (lastvale == false && _checkedButton[j, i].Enabled)
                         {
-                            _allMixerData.MixerValues[j][i].Value = _saveStatus[k - 16, j, i];
+                            _allMixerData.MixerValues[j][i].Value |= _saveStatus[k - 16, j, i];
 
                         }
                     }

@@ -1115,7 +1115,9 @@ namespace Ixdenex.app.View.SimpleView
 						_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
 					}
 					// When a crosspoint goes from enabled to locked, its routing value is stashed
-					// and cleared; when it unlocks, the stash is restored. Both steps are skipped
+					// and cleared; when it unlocks, a stashed on is restored (the flow row's mixer
+					// locks the same crosspoints, so one of the two stashes the cleared off, which
+					// must not switch off what the other gave back). Both steps are skipped
 					// while an input or output selector change is in progress, so swapping between
 					// analog and network data never saves or restores values that belong to the
 					// other side.
@@ -1126,7 +1128,7 @@ namespace Ixdenex.app.View.SimpleView
 					}
 					if (!enabled && _listVirtualButtons[j][i].Enabled && !_isInSelChange && !_isOutSelChange)
 					{
-						_allMixerData.MixMatrixValues[num2, num3].Value = _listVirtualButtons[num2][num3].SaveValue;
+						_allMixerData.MixMatrixValues[num2, num3].Value |= _listVirtualButtons[num2][num3].SaveValue;
 					}
 				}
 			}
