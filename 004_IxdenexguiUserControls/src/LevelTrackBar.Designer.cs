@@ -625,7 +625,10 @@ namespace Ixdenex.gui.UserControls
         /// <param name="e"></param>
         private void LevelTrackBar_MouseDown(object sender, MouseEventArgs e)
         {
-
+            if (IsLocked)
+            {
+                return;
+            }
             this.Focus();
             if (e.Button == MouseButtons.Left)
             {

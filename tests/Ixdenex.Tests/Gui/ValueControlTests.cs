@@ -102,6 +102,36 @@ namespace Ixdenex.Tests.Gui
         }
 
         [Fact]
+        public void LevelTrackBarDragIsHeldWhileLockedUnlessTheBarIgnoresTheLock()
+        {
+            var value = Range(-7200, 1200, -2400);
+            var bar = new LevelTrackBar { ButtonImage = new Bitmap(10, 20), Size = new Size(16, 170), ValueDecimalOffset = 2 };
+            bar.DividedPoints = new[] { -7200, -2400, 0, 1200 };
+            bar.Value = value;
+            void Drag()
+            {
+                Call(bar, "OnMouseDown", Left(8, bar.GetButtonRect().Top + 10));
+                Thread.Sleep(20);
+                Call(bar, "OnMouseMove", Left(8, 60));
+                Call(bar, "OnMouseUp", Left(8, 60));
+                Thread.Sleep(110);
+            }
+            Win32.LockControl = true;
+            try
+            {
+                Drag();
+                Assert.Equal(-2400, value.Value);
+                bar.IgnoreLock = true;
+                Drag();
+                Assert.Equal(0, value.Value);
+            }
+            finally
+            {
+                Win32.LockControl = false;
+            }
+        }
+
+        [Fact]
         public void MyTextBoxShowsTheScaledValueAndTakesTypedTextClampedToTheRange()
         {
             var value = Range(-7200, 1200, 0);
