@@ -29,9 +29,12 @@ namespace Ixdenex.app.SettingForm
             };
             Controls.Add(_list);
             Controls.Add(search);
+            // The popup is outside the main window, so its button takes the language chosen when it shows.
             VisibleChanged += (s, e) =>
             {
-                if (Visible) Search();
+                if (!Visible) return;
+                search.Text = Properties.Resources.DevForm;
+                Search();
             };
             // A search reply only enters the found list; Refresh makes the devices of this
             // module's topology available. While logged in the list is kept as it is.

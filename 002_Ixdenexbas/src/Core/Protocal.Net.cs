@@ -662,17 +662,20 @@ namespace Ixdenex.bas.Core
             {
                 int i = value[k], bits = Buffer.ByteLength(list) / list.Length * 8;
                 if (i < list.Length && !(list is uint[])) list.SetValue(Convert.ChangeType(v, list.GetType().GetElementType()), i);
-                else list.SetValue(Convert.ChangeType(SetBit(Convert.ToInt64(list.GetValue(i / bits)), i % bits, v), list.GetType().GetElementType()), i / bits);
+                else list.SetValue(SetBit(list.GetValue(i / bits), i % bits, v), i / bits);
             }
             else if (k < value.Length - 1)
-                field.SetValue(box, Convert.ChangeType(SetBit(Convert.ToInt64(current), value[k], v), field.FieldType));
+                field.SetValue(box, SetBit(current, value[k], v));
             else
                 field.SetValue(box, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, v) : Convert.ChangeType(v, field.FieldType));
         }
 
-        private static long SetBit(long mask, int bit, int on)
+        /// <summary>The mask with the bit set or cleared, in the mask's own type: bit 31 of an int is its sign.</summary>
+        private static object SetBit(object mask, int bit, int on)
         {
-            return on != 0 ? mask | 1L << bit : mask & ~(1L << bit);
+            long m = Convert.ToInt64(mask);
+            m = on != 0 ? m | 1L << bit : m & ~(1L << bit);
+            return mask is int ? unchecked((int)m) : Convert.ChangeType(m, mask.GetType());
         }
 
         private static string LocalPath(string path)

@@ -293,8 +293,10 @@ namespace Ixdenex.Tests.Bas
         public void SavedTopologyFilesLoadAgainOfflineWithTheSameValues()
         {
             // Saved while connected: the files hold the value set since the login, not the login's download.
+            // Member 31 of a DCA is the sign bit of its int mask in the kept topology.
             Login(DeviceLink.Dev2);
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = -900);
+            _link.Ui(() => Param<DCA>(111).ChanValueList[31].Value = true);
             string xml = Path.GetTempFileName(), dat = Path.GetTempFileName();
             _link.Ui(() => { DevManager.CurrentVertex.SaveToXmlFile(xml); DevManager.CurrentVertex.Save(dat); });
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = 0);
@@ -303,11 +305,17 @@ namespace Ixdenex.Tests.Bas
             var key = BasicConfig.ModuleInfo.TopoKey;
             _link.Ui(() => DevManager.CurrentVertex.LoadXml(key, xml, false));
             Assert.Equal(-900, Param<InputCtrl>(2).ChanGain.Value);
+            Assert.True(Param<DCA>(111).ChanValueList[31].Value);
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = 0);
+            _link.Ui(() => Param<DCA>(111).ChanValueList[31].Value = false);
             _link.Ui(() => DevManager.CurrentVertex.Load(key, dat, false));
             Assert.Equal(-900, Param<InputCtrl>(2).ChanGain.Value);
+            Assert.True(Param<DCA>(111).ChanValueList[31].Value);
             File.Delete(xml);
             File.Delete(dat);
+            Login(DeviceLink.Dev2);
+            Assert.True(Param<DCA>(111).ChanValueList[31].Value);
+            _link.Ui(() => Param<DCA>(111).ChanValueList[31].Value = false);
         }
 
         [Fact]

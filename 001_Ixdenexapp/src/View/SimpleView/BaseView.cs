@@ -202,7 +202,9 @@ namespace Ixdenex.app.View.SimpleView
             if (IsShowTitle)
             {
                 var text = Title + (SubTitleValue == null ? "" : "  " + SubTitleValue.Value);
-                TextRenderer.DrawText(e.Graphics, text, Font, new Rectangle(4, 0, Width - TitleHeight - 4, TitleHeight), ForeColor,
+                // The title starts right of a channel arrow in its corner.
+                var left = Controls.OfType<FastChannels>().Where(c => c.Visible).Select(c => c.Right).DefaultIfEmpty(0).Max() + 4;
+                TextRenderer.DrawText(e.Graphics, text, Font, new Rectangle(left, 0, Width - TitleHeight - left, TitleHeight), ForeColor,
                     TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 if (IsShowColseBox)
                     TextRenderer.DrawText(e.Graphics, "×", Font, new Rectangle(Width - TitleHeight, 0, TitleHeight, TitleHeight), ForeColor,
