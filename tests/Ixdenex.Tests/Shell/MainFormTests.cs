@@ -292,6 +292,12 @@ namespace Ixdenex.Tests.Shell
             {
                 _shell.Link.Ui(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_EN").PerformClick);
                 Assert.Equal("Search", _shell.Form.SearchBtn.Text);
+                _shell.Link.Ui(() =>
+                {
+                    _shell.Get<Popup>("_searchPopup").Close();
+                    _shell.Form.SearchBtn.PerformClick();
+                });
+                Assert.Equal("Search", _shell.Get<DevListView>("_devListView").Controls.OfType<Button>().Single().Text);
                 Assert.Equal("Windows", _shell.Get<ToolStripMenuItem>("toolStrip_Windows").Text);
                 Assert.True(_shell.Get<ToolStripMenuItem>("ToolStripMenuItem_EN").Checked);
                 Assert.Equal("en", DeviceConfig.LoadSysConfig().Language);
@@ -345,6 +351,51 @@ namespace Ixdenex.Tests.Shell
             Assert.True(views[0].Width >= _shell.Get<Panel[]>("_columns", views[0])[6].Right);
             Assert.True(views[1].Left == views[0].Width && panel.Width == views[0].Width + views[1].Width);
             DoubleClick();
+        }
+
+        [Fact]
+        public void TurningAnEchoOrNoiseRouteOffGivesBackTheCrosspointsItLockedWithBothMixerViewsBound()
+        {
+            _shell.Login();
+            var main = _shell.Get<MainView>("_panelDetail");
+            Assert.True(Shell.Until(() => DevManager.IsOnlineTopoLoaded && _shell.Get<System.Collections.Generic.Dictionary<string, Panel>>("_mainViewPnls", main).ContainsKey("8")));
+            Assert.NotNull(_shell.Get<AllMixerViewControl>("_mixerView").ViewData);
+            var mixer = MixerStore.Mixer;
+            Ixdenex.bas.NetData.NotifyValue<bool> aecOut = MixerStore.Cross(mixer, MixerStore.Aec, 2), ansOut = MixerStore.Cross(mixer, MixerStore.Ans, 5);
+            var aecIn = MixerStore.Feeds(2, new[] { 0, 1 });
+            var ansIn = MixerStore.Feeds(1, new[] { 5 })[0];
+            // OUT3xIN1 (on) and OUT3xIN2 (off) are locked by the AEC, OUT6xIN6 (on) by the ANS.
+            var cells = new[] { MixerStore.Cross(mixer, 0, 2), MixerStore.Cross(mixer, 1, 2), MixerStore.Cross(mixer, 5, 5) };
+            var sent = cells.Select(c => new System.Collections.Generic.List<bool>()).ToArray();
+            // Each step is a user's click; the device's echoes land before the next one.
+            void Step(Action act)
+            {
+                _shell.Link.Ui(act);
+                Thread.Sleep(300);
+            }
+            Step(() =>
+            {
+                cells[0].Value = cells[2].Value = aecIn[0].Value = aecIn[1].Value = ansIn.Value = true;
+                for (var i = 0; i < 3; i++)
+                {
+                    var list = sent[i];
+                    cells[i].PropertyChanged += (s, e) => list.Add(((Ixdenex.bas.NetData.NotifyValue<bool>)s).Value);
+                }
+            });
+            Step(() => aecOut.Value = ansOut.Value = true);
+            Assert.All(cells, c => Assert.False(c.Value));
+            // The AEC route goes by its output, the ANS route by its input.
+            Step(() => aecOut.Value = ansIn.Value = false);
+            Assert.Equal(new[] { false, true }, sent[0]);
+            Assert.Empty(sent[1]);
+            Assert.Equal(new[] { false, true }, sent[2]);
+            Step(() => aecIn[0].Value = aecIn[1].Value = ansOut.Value = false);
+            _shell.Login();
+            Assert.True(Shell.Until(() => DevManager.IsOnlineTopoLoaded));
+            Assert.True(MixerStore.Mixer.MixerValues[2][0].Value && MixerStore.Mixer.MixerValues[5][5].Value);
+            Assert.False(MixerStore.Mixer.MixerValues[2][1].Value);
+            _shell.Link.Ui(() => MixerStore.Mixer.MixerValues[2][0].Value = MixerStore.Mixer.MixerValues[5][5].Value = false);
+            _shell.Logout();
         }
 
         [Fact]
