@@ -42,11 +42,11 @@ namespace Ixdenex.gui.UserControls
         /// <summary>Whether edits in the control are written to the bound value.</summary>
         public bool IsSyncToValue { get; set; } = true;
 
-        /// <summary>Set on a control that the lock (Win32.LockControl) does not hold.</summary>
+        /// <summary>Set on a control that the lock (Win32.LockControl) does not hold for a plain user: the strips' gain faders (the views' region 普通用户需要增益锁定), meters.</summary>
         public bool IgnoreLock { get; set; }
 
-        /// <summary>Whether the lock holds the user's edits of this control.</summary>
-        protected bool IsLocked => Win32.LockControl && !IgnoreLock;
+        /// <summary>Whether the lock holds the user's edits of this control: always for an administrator, for a plain user unless IgnoreLock is set.</summary>
+        protected bool IsLocked => Win32.LockControl && (Win32.IsAdmin || !IgnoreLock);
 
         /// <summary>Set while another surface paints this control at the clip origin (PaintIts).</summary>
         public bool IsExternalPaint { get; set; }

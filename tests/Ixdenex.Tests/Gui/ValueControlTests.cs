@@ -102,7 +102,7 @@ namespace Ixdenex.Tests.Gui
         }
 
         [Fact]
-        public void LevelTrackBarDragIsHeldWhileLockedUnlessTheBarIgnoresTheLock()
+        public void LevelTrackBarDragIsHeldWhileLockedButAPlainUsersBarThatIgnoresTheLockMoves()
         {
             var value = Range(-7200, 1200, -2400);
             var bar = new LevelTrackBar { ButtonImage = new Bitmap(10, 20), Size = new Size(16, 170), ValueDecimalOffset = 2 };
@@ -119,15 +119,20 @@ namespace Ixdenex.Tests.Gui
             Win32.LockControl = true;
             try
             {
+                Win32.IsAdmin = false;
+                Drag();
+                Win32.IsAdmin = true;
+                bar.IgnoreLock = true;
                 Drag();
                 Assert.Equal(-2400, value.Value);
-                bar.IgnoreLock = true;
+                Win32.IsAdmin = false;
                 Drag();
                 Assert.Equal(0, value.Value);
             }
             finally
             {
                 Win32.LockControl = false;
+                Win32.IsAdmin = true;
             }
         }
 
