@@ -74,13 +74,20 @@ namespace Ixdenex.Tests.Gui
             }
         }
 
+        /// <summary>A 170 px fader from -72 dB to +12 dB (in hundredths) on a scale of three pieces.</summary>
+        private static LevelTrackBar Bar(NotifyValue<int> value)
+        {
+            var bar = new LevelTrackBar { ButtonImage = new Bitmap(10, 20), Size = new Size(16, 170), ValueDecimalOffset = 2 };
+            bar.DividedPoints = new[] { -7200, -2400, 0, 1200 };
+            bar.Value = value;
+            return bar;
+        }
+
         [Fact]
         public void LevelTrackBarPlacesTheValueOnItsPiecewiseScaleAndWritesDragsAndKeys()
         {
             var value = Range(-7200, 1200, -2400);
-            var bar = new LevelTrackBar { ButtonImage = new Bitmap(10, 20), Size = new Size(16, 170), ValueDecimalOffset = 2 };
-            bar.DividedPoints = new[] { -7200, -2400, 0, 1200 };
-            bar.Value = value;
+            var bar = Bar(value);
             // Three segments share the 150 px of travel: -2400 sits a third of the way up.
             Assert.Equal(170 - 20 - 50, bar.GetButtonRect().Top);
 
@@ -105,9 +112,7 @@ namespace Ixdenex.Tests.Gui
         public void LevelTrackBarDragIsHeldWhileLockedButAPlainUsersBarThatIgnoresTheLockMoves()
         {
             var value = Range(-7200, 1200, -2400);
-            var bar = new LevelTrackBar { ButtonImage = new Bitmap(10, 20), Size = new Size(16, 170), ValueDecimalOffset = 2 };
-            bar.DividedPoints = new[] { -7200, -2400, 0, 1200 };
-            bar.Value = value;
+            var bar = Bar(value);
             void Drag()
             {
                 Call(bar, "OnMouseDown", Left(8, bar.GetButtonRect().Top + 10));
