@@ -462,11 +462,10 @@ namespace Ixdenex.app
                     if (panelInput.Controls[0].Controls[0].Controls[i].Visible) visibleCount++;
                 }
 
-                // This loop counts strips from index 0 again, not after the analogue strips, so
-                // the first InDigitChnNum strips are counted twice when visible.
+                // This loop counts the digital (Dante) strips.
                 for (var i = 0; i < BasicConfig.ModuleConfig.ModuleInfo.InDigitChnNum; i++)
                 {
-                    if (panelInput.Controls[0].Controls[0].Controls[i].Visible) visibleCount++;
+                    if (ViewCollection.GetView<InputCollectionView>().DanteViewList[i].Visible) visibleCount++;
                 }
 
                 var localInW = visibleCount * _inputViewWidth;
@@ -502,7 +501,7 @@ namespace Ixdenex.app
                 for (var i = 0; i < BasicConfig.ModuleConfig.ModuleInfo.OutChnnNum; i++)
                     if (panelOutput.Controls[0].Controls[0].Controls[i].Visible) visibleOut++;
                 for (var i = 0; i < BasicConfig.ModuleConfig.ModuleInfo.OutDigitChnNum; i++)
-                    if (panelOutput.Controls[0].Controls[0].Controls[i].Visible) visibleOut++;
+                    if (ViewCollection.GetView<OutputCollectionView>().DanteViewList[i].Visible) visibleOut++;
                 var localInW = visibleOut * _inputViewWidth;
                 windth = 0;
                 windth = localInW;
