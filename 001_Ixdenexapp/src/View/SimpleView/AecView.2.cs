@@ -222,7 +222,7 @@ namespace Ixdenex.app.View.SimpleView
             {
                 // With Ducker and SPL both off, only the Dante buttons are unlocked and restored;
                 // local input buttons keep their state.
-                for (int i = 0; i < Configuration.BasicConfig.ModuleInfo.InChnnNum; i++)
+                for (int i = 0; i < Configuration.BasicConfig.ModuleInfo.InDigitChnNum; i++)
                 {
                     //保存当前的按钮状态
                     bool tempE = _danteInBtnList[i].Enabled;
@@ -330,9 +330,10 @@ namespace Ixdenex.app.View.SimpleView
                         }
                         _danteInBtnList[j].Value.Value = false;
                     }
-                    // Here the enabled state depends only on the Dante remote selection for that
-                    // input.
-                    _danteInBtnList[j].Enabled = !_localAecMixerData.DanteRemoteMixerValues[j].Value;
+                    // Here the enabled state depends on the Dante remote selection for that
+                    // input and on whether this extension mixer locks it.
+                    _danteInBtnList[j].Enabled = !(_localAecMixerData.DanteRemoteMixerValues[j].Value
+                                                   || (aecMix && _localAecMixerData.ExtMixerValues[k][j].Value));
                     if (_danteInBtnList[j].Enabled && !tempE)
                     {
                         _danteInBtnList[j].Value.Value = _saveDanteStatus[j];
