@@ -363,7 +363,7 @@ namespace Ixdenex.app.View.SimpleView
             if (_localAecMixerData != null)
             {
                 bool isDanteEnable = false;
-                if (BasicConfig.ModuleInfo.InChnnNum > 0)//如果有选中的dante输入，则dante得输出可以选择
+                if (BasicConfig.ModuleInfo.InDigitChnNum > 0)//如果有选中的dante输入，则dante得输出可以选择
                 {
                     isDanteEnable = _localAecMixerData.DanteMixerValues.ToList().GetRange(0,(int)BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value == true);
                 }
