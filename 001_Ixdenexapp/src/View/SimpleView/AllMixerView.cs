@@ -124,7 +124,7 @@ namespace Ixdenex.app.View.SimpleView
                 if (BasicConfig.ModuleConfig.ModuleInfo.IsUnNormal)
                 {
                     _endX = ((int)_inNum - 4) * _wdistance + startx;
-                    _lblIn[j].Visible = j < 4 || j >= 8 ;
+                    _lblIn[j].Visible = j < _inNum && (j < 4 || j >= 8);
                     if (j < 4 || j >= 8)
                         i += _wdistance;
 
@@ -205,7 +205,7 @@ namespace Ixdenex.app.View.SimpleView
                     {
                         // The negated term reduces to "the row or the column lies in 4..7". So in
                         // this mode every cell in rows 4 to 7 and in columns 4 to 7 stays hidden.
-                        _checkedButton[k, l].Visible = l < _inNum && ((k < _outNum && !((k >= 4 || l >= 4 && l < 8) && (k < 8 || l >= 4 && l < 8))) || (k == 16 && _usbrec) || (k == 17 && _tel) || (k >= TotalRow && _dante));
+                        _checkedButton[k, l].Visible = l < _inNum && !(l >= 4 && l < 8) && ((k < _outNum && !((k >= 4 || l >= 4 && l < 8) && (k < 8 || l >= 4 && l < 8))) || (k == 16 && _usbrec) || (k == 17 && _tel) || (k >= TotalRow && _dante));
                         // In this mode x only advances for shown columns, so column 8 sits
                         // directly after column 3. Cells of rows 4 to 7 never advance x and stack
                         // at startx.
@@ -477,7 +477,7 @@ namespace Ixdenex.app.View.SimpleView
                 if (control.Enabled == false && _isLeaveUnEableBtn == false)
                 {
                     _isLeaveUnEableBtn = true;
-                    var btn = sender as CheckedButton;
+                    var btn = control as CheckedButton;
                     for (var i = 0; i < TotalCol; i++)
                     {
                         if (_checkedButton[btn.ControlId / TotalCol, i].Enabled)
@@ -829,7 +829,6 @@ namespace Ixdenex.app.View.SimpleView
                                 for (var m = 0; m < 5; m++)
                                 {
                                     _saveStatus[m, j, i] = _allMixerData.MixerValues[j][i].Value;
-                                    _isSaveInit = true;
                                 }
                             }
                             _levelTrackBars[j, i].Value = _allMixerData.Gain[j][i];
@@ -848,6 +847,7 @@ namespace Ixdenex.app.View.SimpleView
                                 _checkedButton[j, i].Enabled = true;
                         }
                     }
+                    _isSaveInit = true;
                 }
                 UpdateUi();
                 // The status is recomputed for every cell against each extra column. With null
@@ -1154,11 +1154,12 @@ namespace Ixdenex.app.View.SimpleView
                     else
                     {
                         // Columns 16 to 19 are usable only while their ExtMixer list has at least
-                        // one selected input. Columns 20 and 21 keep their current Enabled state.
+                        // one selected input and are not bypassed. Columns 20 and 21 keep their
+                        // current Enabled state.
                         // Any crosspoint left on in a disabled column is cleared.
                         if (i < 20)
                         {
-                            _checkedButton[j, i].Enabled = Array.Exists(_allMixerData.ExtMixer[i - 16], d => d.Value);
+                            _checkedButton[j, i].Enabled = Array.Exists(_allMixerData.ExtMixer[i - 16], d => d.Value) && !_allMixerData.ExtBypass[i - 16].Value;
 
                         }
                         if (_checkedButton[j, i].Enabled == false && _allMixerData.MixerValues[j][i].Value)
