@@ -56,10 +56,13 @@ namespace Ixdenex.app.View.SimpleView.CollectionView {
             // Unbinding has to come before the lists are cleared, because UnBinding finds the
             // views through InputViewAllList.
             UnBinding();
+            SelectedBinding.UnBinding("Inputs", DanteViewList.Where(info => info is InputView).ToArray());
+            CurrentIoView.UnBinding("Inputs", DanteViewList.Where(info => info is InputView).ToArray());
             ClearView();
             ViewList.Clear();
             InputViewAllList.Clear();
             DcaviewList.Clear();
+            DanteViewList.Clear();
             #region Input
             for (var i = 0; i < 16; i++) {
                 var view = ViewCollection.GetView<InputView>($"InputView{i}");
