@@ -81,9 +81,9 @@ namespace Ixdenex.app.View.SimpleView
         /// <returns></returns>
         public override object Clone()
         {
-            // Returns a new AllMixerViewData with all arrays unset. Nothing from this instance is
-            // carried over.
-            var vd = new AllMixerViewData();
+            // Returns a member-wise copy of this instance. The arrays and their values are shared
+            // with this instance.
+            var vd = (DanteChnViewData)MemberwiseClone();
             return vd;
         }
     }
