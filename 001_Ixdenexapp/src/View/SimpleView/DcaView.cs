@@ -297,7 +297,9 @@ namespace Ixdenex.app.View.SimpleView
                     d.PropertyChanged -= chanChecked_PropertyChanged;
                 }
                 DViewData.DcAerParam.ChanType.PropertyChanged -= chanChecked_PropertyChanged;
+                DViewData.DcAerParam.ChanType.PropertyChanged -= ChnTypeChanged;
                 DViewData.DcAerParam.DCAName.PropertyChanged -= ChanName_PropertyChanged;
+                DViewData.DcAerParam.Mute.PropertyChanged -= Mute_PropertyChanged;
                 DViewData.DcAerParam.Mute.PropertyChanged -= Mute_PropertyChanged;
             }
         }
