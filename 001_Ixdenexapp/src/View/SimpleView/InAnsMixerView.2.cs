@@ -147,6 +147,7 @@ namespace Ixdenex.app.View.SimpleView
                 _ansMixerViewData.DuckerMixerValues.PropertyChanged -= DuckerMixerValues_PropertyChanged;
                 _ansMixerViewData.DuckerMixerValues.PropertyChanged -= AutoMixerValues_PropertyChanged;
                 _ansMixerViewData.SplMixerValues.PropertyChanged -= SPLMixerValues_PropertyChanged;
+                _ansMixerViewData.AnsLevel.PropertyChanged -= ANSLevel_PropertyChanged;
                 _ansMixerViewData.InAnCrouter.PropertyChanged -= InANCMixerView_PropertyChanged;
                 _ansMixerViewData.InDuckerrouter.PropertyChanged -= InDuckerMixerView_PropertyChanged;
                 _ansMixerViewData.ByPass.PropertyChanged -= InAutoMixerView_PropertyChanged;
