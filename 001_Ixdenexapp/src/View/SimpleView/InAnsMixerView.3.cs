@@ -164,7 +164,7 @@ namespace Ixdenex.app.View.SimpleView
             }
             else
             {
-                for (var i = 0; i < BasicConfig.ModuleInfo.InChnnNum; i++)
+                for (var i = 0; i < BasicConfig.ModuleInfo.InDigitChnNum; i++)
                 {
                     var enabled = _danteInBtnList[i].Enabled;
                     if (!enabled)
