@@ -648,6 +648,8 @@ namespace Ixdenex.app.View.SimpleView
 
         public override void ViewDispose()
         {
+            CurrentIoView.InOrOutChannelChange -= UpdateAllMixerData;
+            DevManager.DeviceLogined -= DevLoginedHandle;
             base.ViewDispose();
             Dispose();
         }
