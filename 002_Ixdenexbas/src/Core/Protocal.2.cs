@@ -23,7 +23,7 @@ namespace Ixdenex.bas.Core
         {
             Type type = tstruct.GetType();
             XElement element = new XElement(type.Name);
-            foreach (FieldInfo fieldinfo in type.GetFields())
+            foreach (FieldInfo fieldinfo in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 XElement element2 = new XElement(fieldinfo.Name);
                 object objVal = fieldinfo.GetValue(tstruct);
@@ -110,9 +110,9 @@ namespace Ixdenex.bas.Core
                     {
                         // Adds a control element only the first time a CIndex is seen; later
                         // vertices with the same CIndex reuse element2.
-                        if (!Enumerable.ToList<XAttribute>(
-                                (IEnumerable<XAttribute>) content.Elements("control").Attributes("id")).Exists(
-                                    d => (Convert.ToInt32(d.Value) == ((long)topoFileData.VertexArray[i].CIndex))))
+                        element2 = Enumerable.FirstOrDefault<XElement>(content.Elements("control"),
+                                    d => (Convert.ToInt32(d.Attribute("id").Value) == ((long)topoFileData.VertexArray[i].CIndex)));
+                        if (element2 == null)
                         {
                             element2 = new XElement("control");
                             element2.SetAttributeValue("id", topoFileData.VertexArray[i].CIndex.ToString());
@@ -126,9 +126,7 @@ namespace Ixdenex.bas.Core
                                                        topoFileData.VertexArray[i].PType.ToString());
                             content.Add(element2);
                         }
-                        // element2 is the most recently created control, not the one matching this
-                        // vertex's CIndex, so the grouping is only correct when vertices of one
-                        // control are contiguous in VertexArray.
+                        // element2 is the control element matching this vertex's CIndex.
                         if (element2 != null)
                         {
                             XElement element3 = new XElement("proc");
