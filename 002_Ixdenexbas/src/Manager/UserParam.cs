@@ -8,10 +8,10 @@ namespace Ixdenex.bas.Manager {
     public class UserParam :BaseDeviceParam{
         public UserInfo_t[] Users;
         public void AddUser(UserInfo_t newUser) {
-            Protocal.AddUser(DevManager.CurrentDevice.Ip, newUser);
+            Protocal.AddUser(Ip, newUser);
         }
         public void EditUser(UserInfo_t oldUser, UserInfo_t newUser) {
-            Protocal.ModifyUser(DevManager.CurrentDevice.Ip, oldUser, newUser);
+            Protocal.ModifyUser(Ip, oldUser, newUser);
         }
         public void RemoveUser(UserInfo_t oldUser) {
             // Deletion sends a copy with an invalid user type and a fixed password; only the name
