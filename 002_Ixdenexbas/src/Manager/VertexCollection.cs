@@ -101,7 +101,7 @@ namespace Ixdenex.bas.Manager {
             var cmds = new List<Cmd_data>();
             foreach (var nv in NotifyValueDic.Keys) {
                 Cmd_data cmd;
-                if (GetCommandDataByNotifyValue(nv, out cmd)) cmds.Add(cmd);
+                if (GetCommandDataByNotifyValue(nv, nv.Value, out cmd)) cmds.Add(cmd);
             }
             Protocal.KeepInTopo(info.topomatStruct.TopoFileData, cmds.ToLookup(c => c.Index));
         }
@@ -342,7 +342,7 @@ namespace Ixdenex.bas.Manager {
         }
         // C#实体 -> 底层能识别的 cmdData（命令数据宏）
         private bool GetCommandDataByNotifyValue(INotifyValue nv, out Cmd_data cmdData) {
-            return GetCommandDataByNotifyValue(nv, nv.Value, out cmdData);
+            return GetCommandDataByNotifyValue(nv, null, out cmdData);
         }
         // C#实体 -> 底层能识别的 cmdData（命令数据宏）
         private bool GetCommandDataByNotifyValue(INotifyValue nv, object innerValue, out Cmd_data cmdData) {
