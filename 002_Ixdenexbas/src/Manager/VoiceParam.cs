@@ -20,9 +20,9 @@ namespace Ixdenex.bas.Manager
         /// </summary>
         public void SendPtzCmd(PtzCtrlInfo ptz)
         {
-            // Addresses DevManager.CurrentDevice rather than this object's Ip, so the command goes
-            // to whichever device is current at call time.
-            Protocal.SendPtzCmd(DevManager.CurrentDevice.Ip, ptz);
+            // Addresses this object's Ip, so the command goes to this device whichever device is
+            // current at call time.
+            Protocal.SendPtzCmd(Ip, ptz);
         }
 
         /// <summary>
