@@ -53,7 +53,27 @@ namespace DanteUi
         public ObservableCollection<Device> Devices
         {
             get { return devices; }
-            set { devices = value; }
+            set
+            {
+                devices.CollectionChanged -= Devices_CollectionChanged;
+                devices = value;
+                routeControls.Clear();
+                rDeviceControls.Clear();
+                tDeviceControls.Clear();
+                for (int i = 0; i < devices.Count; i++)
+                {
+                    var row = new List<RouteControl>();
+                    for (int j = 0; j < devices.Count; j++)
+                    {
+                        row.Add(new RouteControl(devices[i], devices[j], network_));
+                    }
+                    routeControls.Add(row);
+                    rDeviceControls.Add(new DeviceControl(devices[i], true));
+                    tDeviceControls.Add(new DeviceControl(devices[i], false));
+                }
+                devices.CollectionChanged += Devices_CollectionChanged;
+                InvalidateVisual();
+            }
         }
 
         public DanteRouteControl()
@@ -78,6 +98,8 @@ namespace DanteUi
             // This DispatcherTimer constructor starts the timer immediately, so polling begins as
             // soon as the control is created.
             timer_ = new DispatcherTimer(new TimeSpan(0, 0, 1), DispatcherPriority.Background, UpdateNetwork, this.Dispatcher);
+            this.Loaded += (s, e) => timer_.Start();
+            this.Unloaded += (s, e) => timer_.Stop();
         }
 
         private void DanteRouteControl_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
