@@ -290,8 +290,8 @@ namespace DanteUi
                 Tag = name,
             };
             label.Click += Button_Click;
-            // Tag is overwritten with the Device, which Button_Click reads; DelDevice matches only
-            // Label tags by name, so this button is not among the items it removes.
+            // Tag is overwritten with the Device, which Button_Click reads; DelDevice matches this
+            // button by its Device and removes it with the device's other items.
             label.Tag = device;
             WpfUtil.SetGrid(label, 
                 isX?DevRow : RowToGridRow(index),
@@ -398,6 +398,14 @@ namespace DanteUi
                         }
                     }
                 }
+                else if (elm is Button)
+                {
+                    Device tagDevice = (elm as Button).Tag as Device;
+                    if (tagDevice == device || (tagDevice != null && tagDevice.GetName() == deviceName))
+                    {
+                        dels.Add(elm);
+                    }
+                }
                 else if (elm is Border)
                 {
                     Border border = elm as Border;
@@ -433,11 +441,11 @@ namespace DanteUi
             int rowGap = rowB - rowT + 2;
             int colGap = colR - colL + 2;
             // 相关两个格子，处理剩下的没删除格子
-            for (int i = rowB + 2 -1; i >= rowT; i--)
+            for (int i = rowB + 2 -1; rowT >= 0 && i >= rowT; i--)
             {
                 grid_.RowDefinitions.RemoveAt(i);
             }
-            for (int i = colR + 2 -1; i >= colL; i--)
+            for (int i = colR + 2 -1; colL >= 0 && i >= colL; i--)
             {
                 grid_.ColumnDefinitions.RemoveAt(i);
             }
