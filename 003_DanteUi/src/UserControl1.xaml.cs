@@ -1056,7 +1056,7 @@ namespace DanteUi
                 double mul = (height1 - namlen) / (ActualHeight - namlen);
                 rBar.Visibility = Visibility.Visible;
                 rBar.Track.ViewportSize = double.NaN;
-                rBar.Track.Thumb.Height = (ActualHeight - namlen)/ mul - 40;
+                rBar.Track.Thumb.Height = Math.Max(0, (ActualHeight - namlen)/ mul - 40);
                 
                 
             }
