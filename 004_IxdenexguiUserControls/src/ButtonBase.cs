@@ -716,7 +716,7 @@ namespace Ixdenex.gui.UserControls
             // 开始绘制文本
             using (Brush brush = new SolidBrush(this.ForeColor))
             {
-                StringFormat format = new StringFormat { Alignment = this._textVAlign, LineAlignment = this._textHAlign };
+                StringFormat format = new StringFormat { Alignment = this._textHAlign, LineAlignment = this._textVAlign };
                 g.DrawString(str, this.Font, brush, recText, format);
                 format.Dispose();
             }
