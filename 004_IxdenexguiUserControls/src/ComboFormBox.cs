@@ -370,6 +370,14 @@ namespace Ixdenex.gui.UserControls
                 this.components.Dispose();
             }
 
+            if (disposing)
+            {
+                this._dropDownForm.DrowDownListSelectIndexChanged -= this.filterTypeForm_DrowDownListSelectIndexChanged;
+                this._dropDownForm.Deactivate -= this.FormHide;
+                this._dropDownForm.Scroll -= this.DropDownForm_Scroll;
+                this._dropDownForm.Dispose();
+            }
+
             base.Dispose(disposing);
         }
 
