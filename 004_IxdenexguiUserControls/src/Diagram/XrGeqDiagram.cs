@@ -323,9 +323,9 @@ namespace Ixdenex.gui.UserControls.Diagram
             double c = 2 * n;
             if (ftype == FilterType.LinkwitzRiley)
             {
-                // Integer division rounds an odd order down. Order 3 and order 2 therefore both
-                // use exponent 2, and order 1 gives exponent 0.
-                c = (n / 2) * 2;
+                // Each of the two cascaded stages has half the order, so the exponent equals
+                // the order.
+                c = n;
             }
             double d = (frep / cFrep);
             double e = 0;
@@ -377,7 +377,7 @@ namespace Ixdenex.gui.UserControls.Diagram
             double c = 2 * n;
             if (ftype == FilterType.LinkwitzRiley)
             {
-                c = (n / 2) * 2;
+                c = n;
             }
             double d = (cFrep / frep);
             double e = 0;
