@@ -240,12 +240,12 @@ public class EqDiagram : EqDiagramBase
 				index = i - 1;
 				break;
 			}
-			if (pt.X > pointList[i].X && pt.X < pointList[i - 1].X)
+			if (i < pointList.Count && pt.X > pointList[i].X && pt.X < pointList[i - 1].X)
 			{
 				index = i;
 				break;
 			}
-			if (pt.X == pointList[i].X || pt.X == pointList[i - 1].X)
+			if ((i < pointList.Count && pt.X == pointList[i].X) || pt.X == pointList[i - 1].X)
 			{
 				return;
 			}
@@ -916,11 +916,19 @@ public class EqDiagram : EqDiagramBase
 				{
 					if (eqLinePoint2.Y < eqLinePoint.Y && freq[j] >= (double)initFre)
 					{
+						if (pts.Count > 0 && ((EqLinePoint)pts[pts.Count - 1]).X == eqLinePoint2.X)
+						{
+							pts.RemoveAt(pts.Count - 1);
+						}
 						pts.Add(new EqLinePoint((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
 					}
 				}
 				else if (eqLinePoint2.Y > eqLinePoint.Y && freq[j] >= (double)initFre)
 				{
+					if (pts.Count > 0 && ((EqLinePoint)pts[pts.Count - 1]).X == eqLinePoint2.X)
+					{
+						pts.RemoveAt(pts.Count - 1);
+					}
 					pts.Add(new EqLinePoint((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
 				}
 			}
@@ -1057,7 +1065,7 @@ public class EqDiagram : EqDiagramBase
 		{
 			// Drag updates are limited to one per 20 ms. The mask keeps the tick count
 			// non-negative after Environment.TickCount wraps.
-			if ((Environment.TickCount & 0x7FFFFFFF) - TickCount < 20)
+			if ((((Environment.TickCount & 0x7FFFFFFF) - TickCount) & 0x7FFFFFFF) < 20)
 			{
 				return;
 			}
