@@ -375,7 +375,7 @@ namespace Ixdenex.gui.UserControls
                 int i = 0;
                 // Stops at the first point at or above the value, so i indexes the lower end of
                 // that segment; the loop never goes past the second-to-last point.
-                for (; i < DividedPoints.Length - 1; i++)
+                for (; i < DividedPoints.Length - 2; i++)
                 {
                     if (CurrentValue <= DividedPoints[i + 1])
                         break;
@@ -405,7 +405,8 @@ namespace Ixdenex.gui.UserControls
             // from the bottom with the lower part.
             if (IsUpToDown)//水->气
             {
-                e.Graphics.DrawImage(_drawUpToDown,new Rectangle(rect.X,rect.Y,rect.Width,height),new Rectangle(0,0,_drawUpToDown.Width,dwHeight) ,GraphicsUnit.Pixel);
+                if (_drawUpToDown != null)
+                    e.Graphics.DrawImage(_drawUpToDown,new Rectangle(rect.X,rect.Y,rect.Width,height),new Rectangle(0,0,_drawUpToDown.Width,dwHeight) ,GraphicsUnit.Pixel);
             }
             else//气->水
             {
