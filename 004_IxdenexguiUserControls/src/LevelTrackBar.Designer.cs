@@ -234,7 +234,7 @@ namespace Ixdenex.gui.UserControls
                     {
                         _backImage = new Rectangle(0, 0, 12, 171);
                         Width = _buttonImage.Width + (isHorLeftRirgt ? _markWidth : 0);
-                        Height = 10 + (isHorTopBottom ? _markWidth : 0);
+                        Height = _backImage.Height + (isHorTopBottom ? _markWidth : 0);
                     }
                     else
                     {
