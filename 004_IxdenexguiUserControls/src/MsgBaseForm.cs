@@ -18,6 +18,7 @@ namespace Ixdenex.gui.UserControls
             this.InitializeComponent();
 
             this.label1.Text = text;
+            this.Text = caption;
         }
 
         /// <summary>
