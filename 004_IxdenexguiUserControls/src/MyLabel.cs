@@ -126,8 +126,11 @@ namespace Ixdenex.gui.UserControls
 
             // Text and tooltip show the bound Value.Value, not necessarily what was assigned to
             // CurrentValue.
-            labelDis.Text = Value.Value.ToString();
-            this._tip.SetToolTip(this.labelDis, Value.Value.ToString());
+            if (this.Value != null)
+            {
+                labelDis.Text = Convert.ToString(Value.Value);
+                this._tip.SetToolTip(this.labelDis, Convert.ToString(Value.Value));
+            }
         }
 
         protected override void Value_Changed(object sender, PropertyChangedEventArgs e)
