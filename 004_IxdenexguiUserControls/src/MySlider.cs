@@ -192,8 +192,8 @@ namespace Ixdenex.gui.UserControls
                 // gives 41 / 42, which is 0, and X 30 gives 43 / 42, which is 1.
                 var value = (int)((e.X - 8 + dd / 2) / dd);
                 if (value <= MaxNum)
-                    Value = value > 0 ? value : 0;
-                else _value = MaxNum;
+                    Value = value > MinNum ? value : MinNum;
+                else Value = MaxNum;
             }
         }
 
@@ -222,8 +222,8 @@ namespace Ixdenex.gui.UserControls
                 var dd = (float)(Width - 16) / MaxNum;
                 var value = (int)((e.X - 8 + dd / 2) / dd);
                 if (value <= MaxNum)
-                    Value = value > 0 ? value : 0;
-                else _value = MaxNum;
+                    Value = value > MinNum ? value : MinNum;
+                else Value = MaxNum;
             }
 
             // Raised on every mouse release, whatever the button, with the value after the release
@@ -242,8 +242,8 @@ namespace Ixdenex.gui.UserControls
                 var dd = (float)(Width - 16) / MaxNum;
                 var value = (int)((e.X - 8 + dd / 2) / dd);
                 if (value <= MaxNum)
-                    Value = value > 0 ? value : 0;
-                else _value = MaxNum;
+                    Value = value > MinNum ? value : MinNum;
+                else Value = MaxNum;
             }
         }
 
