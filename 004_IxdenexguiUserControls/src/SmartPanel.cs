@@ -167,7 +167,7 @@ namespace Ixdenex.gui.UserControls
                 {
                     // The partner panel gets the mirrored X and the same Y, so the two lists
                     // scroll in opposite horizontal directions.
-                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,_uLayoutPanel.AutoScrollPosition.Y);
+                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,-_uLayoutPanel.AutoScrollPosition.Y);
                     _uLayoutPanel.OtherUFlowLayoutPanel.GetBeginIndex();
                 }
             }
@@ -367,7 +367,7 @@ namespace Ixdenex.gui.UserControls
                 double slideSpeed = GetSlideSpeed(_postTickPointXy - _preTickPointXy, _tickCountEnd - _tickCountBegin);
                 if (Math.Abs(slideSpeed) > SpeedThreshold)
                 {
-                    if ((_uLayoutPanel.OrientationHv == Orientation.Horizontal && (_uLayoutPanel.AutoScrollPosition.X<0&& _uLayoutPanel.AutoScrollPosition.X>-(_uLayoutPanel.ControlsWidthSum-_uLayoutPanel.Width))) || (_uLayoutPanel.OrientationHv == Orientation.Vertical && (_uLayoutPanel.AutoScrollPosition.Y > 0 && _uLayoutPanel.AutoScrollPosition.Y < (_uLayoutPanel.ControlsHeightSum - _uLayoutPanel.Height))))
+                    if ((_uLayoutPanel.OrientationHv == Orientation.Horizontal && (_uLayoutPanel.AutoScrollPosition.X<0&& _uLayoutPanel.AutoScrollPosition.X>-(_uLayoutPanel.ControlsWidthSum-_uLayoutPanel.Width))) || (_uLayoutPanel.OrientationHv == Orientation.Vertical && (_uLayoutPanel.AutoScrollPosition.Y < 0 && _uLayoutPanel.AutoScrollPosition.Y > -(_uLayoutPanel.ControlsHeightSum - _uLayoutPanel.Height))))
                     {
                         // Starts the glide only when the list is strictly inside its scroll range.
                         // At either end nothing is queued, so a flick there does not push past the
