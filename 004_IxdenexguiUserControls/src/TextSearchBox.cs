@@ -24,7 +24,7 @@ namespace Ixdenex.gui.UserControls
         {
             InitializeComponent();
             SetButton(btn);
-            btn.Image = BtnImg;
+            if (BtnImg != null) btn.Image = BtnImg;
             btn.MouseDown += Btn_MouseDown;
             btn.MouseUp += Btn_MouseUp;
             tb.TextChanged += MyTbTextChanged;
