@@ -115,9 +115,8 @@ namespace Ixdenex.gui.UserControls
                     MaxValue = tDividedPoint[tDividedPoint.Length - 1];
                     MinValue = tDividedPoint[0];
                     // Integer division: a range of 100 over 60 steps gives a step of 1. A range
-                    // smaller than StepCount gives a step of 0, and then the knob cannot be moved
-                    // by dragging or by a step-based wheel.
-                    StepValue = (MaxValue - MinValue) / StepCount;
+                    // smaller than StepCount still gets a step of 1.
+                    StepValue = Math.Max(1, (MaxValue - MinValue) / StepCount);
                     _dividedPoint = new int[tDividedPoint.Length];
                     for (int i = 0; i < tDividedPoint.Length; i++)
                     {
@@ -205,7 +204,12 @@ namespace Ixdenex.gui.UserControls
                 _turnTransKnobImage = DrawHelper.GetEllipseImage((Bitmap) TurnKnobImage, 0, 1);
                 _realTurnKnobImage = _turnTransKnobImage;
             }
+            Image oldRealImage = _realTurnKnobImage;
             _realTurnKnobImage = DrawHelper.RotateImage(_turnTransKnobImage, degrees);
+            if (oldRealImage != null && oldRealImage != _turnTransKnobImage && oldRealImage != _realTurnKnobImage)
+            {
+                oldRealImage.Dispose();
+            }
             Invalidate();
         }
 
@@ -260,7 +264,7 @@ namespace Ixdenex.gui.UserControls
                         {
                             // Each segment gets StepCount divided by the number of points as its
                             // step count. A StepCount below the number of points divides by zero.
-                            StepValue = (dmax - dmin) / (StepCount / _dividedPoint.Length);
+                            StepValue = Math.Max(1, (dmax - dmin) / (StepCount / _dividedPoint.Length));
                         }
                     }
                 }           
@@ -425,7 +429,7 @@ namespace Ixdenex.gui.UserControls
                     {
                         // With an explicit step setting, the step is kept. Otherwise it comes from
                         // the bound range.
-                        StepValue = (MaxValue - MinValue) / StepCount;
+                        StepValue = Math.Max(1, (MaxValue - MinValue) / StepCount);
                     }
                 }
                 base.Value = value;
