@@ -347,10 +347,9 @@ namespace Ixdenex.gui.UserControls
                 if (_orientationHv == Orientation.Horizontal)
                 {
                     // Steps only while the last control still sticks out past the panel's right
-                    // edge, so stepping stops once the end is fully in view. Right is in the
-                    // parent's coordinates while the child's Right is in this panel's, so the two
-                    // agree only when the panel sits at the parent's origin.
-                    if (Controls[Controls.Count - 1].Right > Right)
+                    // edge, so stepping stops once the end is fully in view. Both sides are in
+                    // this panel's client coordinates.
+                    if (Controls[Controls.Count - 1].Right > ClientSize.Width)
                     {
                         BeginShowIndex++;
                     }
@@ -747,7 +746,7 @@ namespace Ixdenex.gui.UserControls
                                 {
                                     if (Controls[j].Visible)
                                     {
-                                        Controls[j].Top += deltaDistance;
+                                        Controls[j].Left += deltaDistance;
                                     }
                                 }
                             }
@@ -990,7 +989,7 @@ namespace Ixdenex.gui.UserControls
             // happens.
             if (_isAddScroll) return;
             // Every resize runs a full layout and a repaint.
-            OnRegionChanged(e);
+            base.OnResize(e);
             UpdatePanelStatus();
             Refresh();
         }
@@ -1190,8 +1189,15 @@ namespace Ixdenex.gui.UserControls
                 }
                 for (int i = 0; i < controlsTemp.Length; i++)
                 {
-                    // Re-adding expects IDragDrop controls, so a plain control here gives null.
-                    AdddragControl(controlsTemp[i] as IDragDrop);
+                    // IDragDrop controls are re-added with their drag wiring; other controls are re-added plainly.
+                    if (controlsTemp[i] is IDragDrop)
+                    {
+                        AdddragControl(controlsTemp[i] as IDragDrop);
+                    }
+                    else
+                    {
+                        AddControl(controlsTemp[i]);
+                    }
                 }
                 UpdatePanelStatus();
                 Invalidate(RecreDraw);
