@@ -116,11 +116,12 @@ namespace Ixdenex.gui.UserControls
             // The background is stretched over the whole item before the progress slice is drawn
             // on top of it.
             e.Graphics.DrawImage(BackImage, display);
-            // Width is in source-image pixels: Value 50 in a 0 to 100 range with a 200 px wide
-            // image gives 100, used for both the drawn and the cropped rectangle. MaxValue must
-            // differ from MinValue for a finite width.
-            float width = Value * ProcessImage.Width / (MaxValue - MinValue);
-            e.Graphics.DrawImage(ProcessImage, new Rectangle(display.X, display.Y, (int)width, display.Height),
+            // Fraction is the filled share of the range: Value 50 in a 0 to 100 range gives 0.5,
+            // which scales the drawn rectangle to the item width and the cropped rectangle to the
+            // image width. MaxValue must differ from MinValue for a finite width.
+            float fraction = (Value - MinValue) / (MaxValue - MinValue);
+            float width = fraction * ProcessImage.Width;
+            e.Graphics.DrawImage(ProcessImage, new Rectangle(display.X, display.Y, (int)(fraction * display.Width), display.Height),
                 new Rectangle(0, 0, (int)width, ProcessImage.Height), GraphicsUnit.Pixel);
         }
 
