@@ -306,9 +306,12 @@ namespace Ixdenex.app.View.SimpleView.CollectionView
             PageFlowLayoutPanelSuspendLayout();
             this.SuspendLayout();
             UnBinding();
+            SelectedBinding.UnBinding("Outputs", DanteViewList.Where(info => info is OutputView).ToArray());
+            CurrentIoView.UnBinding("Outputs", DanteViewList.Where(info => info is OutputView).ToArray());
             ViewList.Clear();
             ViewAllList.Clear();
             DcaviewList.Clear();
+            DanteViewList.Clear();
             this.ClearView();
             for (int gId = 0; gId < 16; gId++)
             {
