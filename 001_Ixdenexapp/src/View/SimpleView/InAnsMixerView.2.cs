@@ -35,10 +35,9 @@ namespace Ixdenex.app.View.SimpleView
                     }
                     if (BasicConfig.ModuleInfo.IsUnNormal)
                     {
-                        // On this model kind, only channels 0 to 3 and 8 upward are shown; 4 to 7
-                        // stay hidden even when they are below InChnnNum. This overrides the
-                        // count-based visibility set above, so it must run after it.
-                        _myCheckButtonList[i].Visible = i < 4 || (i < 8) == false;
+                        // On this model kind, only channels 0 to 3 and 8 upward below InChnnNum
+                        // are shown; 4 to 7 stay hidden even when they are below InChnnNum.
+                        _myCheckButtonList[i].Visible = i < BasicConfig.ModuleInfo.InChnnNum && (i < 4 || (i < 8) == false);
                     }
                 }
                 for (var i = 0; i < _danteInBtnList.Count; i++)
@@ -75,7 +74,7 @@ namespace Ixdenex.app.View.SimpleView
                     if (BasicConfig.ModuleInfo.IsUnNormal)
                     {
                         // The same rule applies to outputs: indices 4 to 7 are hidden.
-                        _checkedOutButtonList[i].Visible = i < 4 || (i < 8) == false;
+                        _checkedOutButtonList[i].Visible = i < BasicConfig.ModuleInfo.OutChnnNum && (i < 4 || (i < 8) == false);
                     }
                 }
             }
