@@ -431,15 +431,14 @@ namespace Ixdenex.app.View.SimpleView
             _checkedButtonList[18].Visible = BasicConfig.ModuleInfo.IsHaveSPL && !BasicConfig.ModuleInfo.IsHaveAutoMixer;
             for (int i = 0; i < _remoteCheckedList.Count; i++)
             {
-                // A channel shows only if its index is below InChnnNum. With IsUnNormal, the next
-                // line replaces that rule: 4–7 are hidden and every other index is shown whatever
-                // the channel count.
+                // A channel shows only if its index is below InChnnNum. With IsUnNormal, 4–7 are
+                // hidden as well.
                 _checkedButtonList[i].Visible = BasicConfig.ModuleInfo.InChnnNum > i;
                 _remoteCheckedList[i].Visible = BasicConfig.ModuleInfo.InChnnNum > i;
                 if (BasicConfig.ModuleInfo.IsUnNormal == true)
                 {
-                    _checkedButtonList[i].Visible = !(i >= 4 && i < 8);
-                    _remoteCheckedList[i].Visible = !(i >= 4 && i < 8);
+                    _checkedButtonList[i].Visible = BasicConfig.ModuleInfo.InChnnNum > i && !(i >= 4 && i < 8);
+                    _remoteCheckedList[i].Visible = BasicConfig.ModuleInfo.InChnnNum > i && !(i >= 4 && i < 8);
                 }
             }
         }
