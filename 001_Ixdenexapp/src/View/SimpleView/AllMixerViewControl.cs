@@ -655,7 +655,7 @@ namespace Ixdenex.app.View.SimpleView
 				{
 					if (BasicConfig.ModuleConfig.ModuleInfo.IsUnNormal)
 					{
-						if (j < 4 || j >= 8)
+						if ((j < 4 || j >= 8) && j < BasicConfig.ModuleInfo.OutChnnNum)
 						{
 							return true;
 						}
@@ -708,7 +708,7 @@ namespace Ixdenex.app.View.SimpleView
 				{
 					if (BasicConfig.ModuleConfig.ModuleInfo.IsUnNormal)
 					{
-						if (i < 4 || i >= 8)
+						if ((i < 4 || i >= 8) && i < BasicConfig.ModuleInfo.InChnnNum)
 						{
 							return true;
 						}
