@@ -798,6 +798,8 @@ namespace Ixdenex.app.View.SimpleView
     }
     public override void ViewDispose()
     {
+      CurrentIoView.InOrOutChannelChange -= UpdateAllMixerData;
+      DevManager.DeviceLogined -= DevLoginedHandle;
       base.ViewDispose();
       Dispose();
     }
