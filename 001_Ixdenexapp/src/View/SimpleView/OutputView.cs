@@ -256,6 +256,10 @@ namespace Ixdenex.app.View.SimpleView
         #region //释放资源
         public override void ViewDispose()
         {
+            DevManager.DeviceLogined -= DevLoginedHandle;
+            Service.CurrentIoView.InOrOutChannelChange -= UpdateAllMixerData;
+            DevManager.DeviceLogined -= DevManager_DeviceLogined;
+            DevManager.DeviceLogoff -= DevManager_DeviceLogined;
             base.ViewDispose();
             UnBindValue();
             base.Dispose();
