@@ -101,8 +101,9 @@ namespace Ixdenex.app.View.SimpleView
         /// <returns></returns>
         public override object Clone()
         {
-            // The clone has every array unset, so it holds no matrix values.
-            var vd = new AllMixerViewData();
+            // Returns a member-wise copy of this instance. The arrays and their values are shared
+            // with this instance.
+            var vd = (AllMixerViewData)MemberwiseClone();
             return vd;
         }
 
