@@ -122,6 +122,8 @@ namespace DanteUi
             // Background priority lets rendering and input go first. The one-second interval sets
             // the refresh rate for devices, names and connections.
             timer_ = new DispatcherTimer(new TimeSpan(0, 0, 1), DispatcherPriority.Background,  UpdateNetwork,   this.Dispatcher);
+            this.Loaded += (s, e) => timer_.Start();
+            this.Unloaded += (s, e) => timer_.Stop();
             
 
         }
@@ -654,7 +656,24 @@ namespace DanteUi
 
             set
             {
+                devices.CollectionChanged -= Devices_CollectionChanged;
                 devices = value;
+                routeControls.Clear();
+                rDeviceControls.Clear();
+                tDeviceControls.Clear();
+                for (int i = 0; i < devices.Count; i++)
+                {
+                    var row = new List<RouteControl>();
+                    for (int j = 0; j < devices.Count; j++)
+                    {
+                        row.Add(new RouteControl(devices[i], devices[j], network_));
+                    }
+                    routeControls.Add(row);
+                    rDeviceControls.Add(new DeviceControl(devices[i], true));
+                    tDeviceControls.Add(new DeviceControl(devices[i], false));
+                }
+                devices.CollectionChanged += Devices_CollectionChanged;
+                InvalidateVisual();
             }
         }
 
@@ -1043,7 +1062,7 @@ namespace DanteUi
                 bBar.Visibility = Visibility.Visible;
                 double mul = (width1 - namlen) / (ActualWidth - namlen);
                 bBar.Track.ViewportSize = double.NaN;
-                bBar.Track.Thumb.Width = (ActualWidth - namlen)/ mul - 40;
+                bBar.Track.Thumb.Width = Math.Max(0, (ActualWidth - namlen)/ mul - 40);
             }
             else
             {
