@@ -634,7 +634,7 @@ namespace Ixdenex.gui.UserControls
             {
                 if (GetButtonRect().Contains(e.Location))
                 {
-                    if (((Environment.TickCount & Int32.MaxValue) - _tickCount) < 100)
+                    if ((((Environment.TickCount & Int32.MaxValue) - _tickCount) & Int32.MaxValue) < 100)
                     {
                         return;
                     }
@@ -669,7 +669,7 @@ namespace Ixdenex.gui.UserControls
         {
             if (e.Button == MouseButtons.Left && _bInButton)
             {
-                if (((Environment.TickCount & Int32.MaxValue) - _tickCount) < 10)
+                if ((((Environment.TickCount & Int32.MaxValue) - _tickCount) & Int32.MaxValue) < 10)
                 {
                     return;
                 }
@@ -704,7 +704,7 @@ namespace Ixdenex.gui.UserControls
             if (keyData == Keys.Up
                 )
             {
-                if (((Environment.TickCount & Int32.MaxValue) - _tickCount) < 100)
+                if ((((Environment.TickCount & Int32.MaxValue) - _tickCount) & Int32.MaxValue) < 100)
                 {
                     return true;
                 }
@@ -714,7 +714,7 @@ namespace Ixdenex.gui.UserControls
             else if (
               keyData == Keys.Down)
             {
-                if (((Environment.TickCount & Int32.MaxValue) - _tickCount) < 100)
+                if ((((Environment.TickCount & Int32.MaxValue) - _tickCount) & Int32.MaxValue) < 100)
                 {
                     return true;
                 }
@@ -724,7 +724,7 @@ namespace Ixdenex.gui.UserControls
             else if (
          keyData == Keys.Right)
             {
-                if (((Environment.TickCount & Int32.MaxValue) - _tickCount) < 100)
+                if ((((Environment.TickCount & Int32.MaxValue) - _tickCount) & Int32.MaxValue) < 100)
                 {
                     return true;
                 }
@@ -734,7 +734,7 @@ namespace Ixdenex.gui.UserControls
             else if (
           keyData == Keys.Left)
             {
-                if (((Environment.TickCount & Int32.MaxValue) - _tickCount) < 100)
+                if ((((Environment.TickCount & Int32.MaxValue) - _tickCount) & Int32.MaxValue) < 100)
                 {
                     return true;
                 }
