@@ -240,7 +240,7 @@ namespace Ixdenex.gui.UserControls
             if (e.Button == MouseButtons.Left)
             {
                 // Masking with Int32.MaxValue keeps the tick count non-negative across the wrap.
-                if ((Environment.TickCount & Int32.MaxValue) - _lastTime < 5)
+                if ((((Environment.TickCount & Int32.MaxValue) - _lastTime) & Int32.MaxValue) < 5)
                 {
                     // 五毫秒以下的刷新动作是不必要的。
                     return;
@@ -281,7 +281,7 @@ namespace Ixdenex.gui.UserControls
                 {
                     // ValueChanged is throttled here, but the CurrentValue setter has already
                     // raised it, so this is an extra raise at most every 30 ms.
-                    if ((Environment.TickCount & Int32.MaxValue) - _lastTime1 > 30) // 最低更新频率 30毫秒
+                    if ((((Environment.TickCount & Int32.MaxValue) - _lastTime1) & Int32.MaxValue) > 30) // 最低更新频率 30毫秒
                     {
                         ValueChanged(this, EventArgs.Empty);
                         _lastTime1 = Environment.TickCount & Int32.MaxValue;
@@ -335,7 +335,7 @@ namespace Ixdenex.gui.UserControls
                 }
                 if (ValueChanged != null)
                 {
-                    if ((Environment.TickCount & Int32.MaxValue) - _lastTime1 > 30) // 最低更新频率 30毫秒
+                    if ((((Environment.TickCount & Int32.MaxValue) - _lastTime1) & Int32.MaxValue) > 30) // 最低更新频率 30毫秒
                     {
                         ValueChanged(this, EventArgs.Empty);
                         _lastTime1 = Environment.TickCount & Int32.MaxValue;
