@@ -331,11 +331,12 @@ namespace Ixdenex.gui.UserControls
             _endPoint = Cursor.Position;
             EnumSlideOrient slideOrient = GetSlideOrient(_endPoint,_startPoint);
             // Masking with int.MaxValue keeps the tick count non-negative after
-            // Environment.TickCount wraps, so the time differences stay positive within one wrap.
+            // Environment.TickCount wraps; the differences are masked the same way, so they stay
+            // positive across a wrap.
             _tickCountEnd = Environment.TickCount & int.MaxValue;
             // Scrolls at most once every SlideIntervalTime ms. In between, it only records a fresh
             // sample point for the flick-speed measurement.
-            if (_tickCountEnd - _tickCountInterval >= SlideIntervalTime)
+            if (((_tickCountEnd - _tickCountInterval) & int.MaxValue) >= SlideIntervalTime)
             {
                 _tickCountInterval = Environment.TickCount & int.MaxValue;
                 _postTickPointXy = slideOrient == EnumSlideOrient.Horizontal ? _endPoint.X : _endPoint.Y;
@@ -346,7 +347,7 @@ namespace Ixdenex.gui.UserControls
             {
                 // A _tickCountBegin of 0 means no sample has been taken yet, so the first move
                 // always records one.
-                if ((_tickCountEnd - _tickCountBegin) > SlideIntervalTime ||_tickCountBegin==0)
+                if (((_tickCountEnd - _tickCountBegin) & int.MaxValue) > SlideIntervalTime ||_tickCountBegin==0)
                 {
                     _preTickPointXy = slideOrient == EnumSlideOrient.Horizontal ? _endPoint.X : _endPoint.Y;
                     _tickCountBegin = Environment.TickCount & int.MaxValue;
