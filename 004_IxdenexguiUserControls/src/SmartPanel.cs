@@ -142,12 +142,12 @@ namespace Ixdenex.gui.UserControls
                     // distance. _scrollPointX holds AutoScrollPosition, which is zero or negative,
                     // so subtracting it gives a positive offset. That is what the
                     // AutoScrollPosition setter expects.
-                    SlideMoveDistance(_uLayoutPanel, _startPoint.X - _endPoint.X - _scrollPointX, _uLayoutPanel.AutoScrollPosition.Y, quickSlideCount, bsetSingal);
+                    SlideMoveDistance(_uLayoutPanel, _startPoint.X - _endPoint.X - _scrollPointX, -_uLayoutPanel.AutoScrollPosition.Y, quickSlideCount, bsetSingal);
                 }
                 else if (slideOrient == EnumSlideOrient.Vertical && _startPoint.Y != _endPoint.Y &&
                          _uLayoutPanel.IsVerticalSlide)
                 {
-                    SlideMoveDistance(_uLayoutPanel, _uLayoutPanel.AutoScrollPosition.X,
+                    SlideMoveDistance(_uLayoutPanel, -_uLayoutPanel.AutoScrollPosition.X,
                         _startPoint.Y - _endPoint.Y - _scrollPointY, quickSlideCount, bsetSingal);
                 }
             }
@@ -194,7 +194,7 @@ namespace Ixdenex.gui.UserControls
                 _uLayoutPanel.GetBeginIndex();
                 if (_uLayoutPanel.OtherUFlowLayoutPanel != null)
                 {
-                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,_uLayoutPanel.AutoScrollPosition.Y);
+                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,-_uLayoutPanel.AutoScrollPosition.Y);
                     _uLayoutPanel.OtherUFlowLayoutPanel.GetBeginIndex();
                 }
             }
