@@ -1479,7 +1479,7 @@ namespace Ixdenex.gui.UserControls
             {
 
                 _otherUFlowLayoutPanel.AutoScrollPosition = new Point(-AutoScrollPosition.X,
-                    AutoScrollPosition.Y);
+                    -AutoScrollPosition.Y);
                 _otherUFlowLayoutPanel.GetBeginIndex();
             }
         }
