@@ -356,7 +356,7 @@ namespace Ixdenex.gui.UserControls
                 }
                 else
                 {
-                    if (Controls[Controls.Count - 1].Bottom > Bottom)
+                    if (Controls[Controls.Count - 1].Bottom > ClientSize.Height)
                     {
                         BeginShowIndex++;
                     }
@@ -1136,13 +1136,13 @@ namespace Ixdenex.gui.UserControls
             int indexTarget = Controls.IndexOf(targetControl);
             if (indexTarget >= 0)
             {
-                // Pages toward the target if it lies outside the panel edges, with the same mixing
-                // of parent and child coordinates as RightMove.
-                if (Controls[indexTarget].Left < Left)
+                // Pages toward the target if it lies outside the panel edges, in this panel's
+                // client coordinates as in RightMove.
+                if (Controls[indexTarget].Left < 0)
                 {
                     PageUp();
                 }
-                else if (Controls[indexTarget].Right > Right)
+                else if (Controls[indexTarget].Right > ClientSize.Width)
                 {
                     PageDown();
                 }
