@@ -178,7 +178,7 @@ namespace Ixdenex.gui.UserControls
                 int curPoint = 0;
                 // The search stops at the first segment whose upper point is at or above the
                 // value. Values beyond the last point therefore extrapolate in the last segment.
-                for (; curPoint < _dividedPoint.Length - 1; curPoint++)
+                for (; curPoint < _dividedPoint.Length - 2; curPoint++)
                 {
                     if (_mValue <= _dividedPoint[curPoint + 1])
                     {
