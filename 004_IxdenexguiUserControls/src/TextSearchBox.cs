@@ -110,14 +110,14 @@ namespace Ixdenex.gui.UserControls
 
         private void Btn_MouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left) btn.Image = BtnHotImg;
+            if (e.Button == MouseButtons.Left && BtnHotImg != null) btn.Image = BtnHotImg;
             // Starts for any mouse button, although the image only swaps for the left one.
             _timer.Start();
         }
 
         private void Btn_MouseUp(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left) btn.Image = _btnImg;
+            if (e.Button == MouseButtons.Left && _btnImg != null) btn.Image = _btnImg;
             _timer.Stop();
         }
 
