@@ -299,6 +299,8 @@ namespace Ixdenex.Tests.Bas
             _link.Ui(() => Param<DCA>(111).ChanValueList[31].Value = true);
             string xml = Path.GetTempFileName(), dat = Path.GetTempFileName();
             _link.Ui(() => { DevManager.CurrentVertex.SaveToXmlFile(xml); DevManager.CurrentVertex.Save(dat); });
+            // The echo canceller's vertices follow control 4's in the topology and are still written under their control 2.
+            Assert.Equal("2", System.Xml.Linq.XDocument.Load(xml).Descendants("proc").Single(p => (string)p.Attribute("id") == "119").Parent.Attribute("id").Value);
             _link.Ui(() => Param<InputCtrl>(2).ChanGain.Value = 0);
             Logout();
 

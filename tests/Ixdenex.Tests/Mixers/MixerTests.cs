@@ -158,6 +158,14 @@ namespace Ixdenex.Tests.Mixers
                 Assert.True(cell.Enabled && MixerStore.Mixer.MixerValues[0][3].Value);
                 data.ExtMixer[2][3].Value = false;
                 Click(cell);
+
+                // A bypassed block's column stays locked when its input selection changes.
+                data.ExtMixer[2][3].Value = true;
+                data.ExtBypass[2].Value = true;
+                data.ExtMixer[2][4].Value = true;
+                Assert.False(F<CheckedButton[,]>(view, "_checkedButton")[0, 18].Enabled);
+                data.ExtBypass[2].Value = false;
+                data.ExtMixer[2][4].Value = data.ExtMixer[2][3].Value = false;
             });
         }
 

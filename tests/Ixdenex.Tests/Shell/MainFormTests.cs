@@ -109,6 +109,8 @@ namespace Ixdenex.Tests.Shell
             Assert.IsType<UFlowLayoutPanel>(form.panelInput.Controls[0].Controls[0]);
             Assert.True(form.panelInput.Controls[0].Controls[0].Controls.Count >= 8);
             Assert.True(form.panelOutput.Controls[0].Controls[0].Controls.Count >= 8);
+            // The collections are initialised twice at start; each keeps its 16 Dante strips once.
+            Assert.Equal((16, 16), (ViewCollection.GetView<InputCollectionView>().DanteViewList.Count, ViewCollection.GetView<OutputCollectionView>().DanteViewList.Count));
             var flow = _shell.Get<Control>("_panelDetail");
             Assert.Same(form, flow.Parent);
             Assert.True(flow.Height > 0 && form.panelInput.Top >= flow.Bottom);
