@@ -142,12 +142,12 @@ namespace Ixdenex.gui.UserControls
                     // distance. _scrollPointX holds AutoScrollPosition, which is zero or negative,
                     // so subtracting it gives a positive offset. That is what the
                     // AutoScrollPosition setter expects.
-                    SlideMoveDistance(_uLayoutPanel, _startPoint.X - _endPoint.X - _scrollPointX, _uLayoutPanel.AutoScrollPosition.Y, quickSlideCount, bsetSingal);
+                    SlideMoveDistance(_uLayoutPanel, _startPoint.X - _endPoint.X - _scrollPointX, -_uLayoutPanel.AutoScrollPosition.Y, quickSlideCount, bsetSingal);
                 }
                 else if (slideOrient == EnumSlideOrient.Vertical && _startPoint.Y != _endPoint.Y &&
                          _uLayoutPanel.IsVerticalSlide)
                 {
-                    SlideMoveDistance(_uLayoutPanel, _uLayoutPanel.AutoScrollPosition.X,
+                    SlideMoveDistance(_uLayoutPanel, -_uLayoutPanel.AutoScrollPosition.X,
                         _startPoint.Y - _endPoint.Y - _scrollPointY, quickSlideCount, bsetSingal);
                 }
             }
@@ -167,7 +167,7 @@ namespace Ixdenex.gui.UserControls
                 {
                     // The partner panel gets the mirrored X and the same Y, so the two lists
                     // scroll in opposite horizontal directions.
-                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,_uLayoutPanel.AutoScrollPosition.Y);
+                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,-_uLayoutPanel.AutoScrollPosition.Y);
                     _uLayoutPanel.OtherUFlowLayoutPanel.GetBeginIndex();
                 }
             }
@@ -194,7 +194,7 @@ namespace Ixdenex.gui.UserControls
                 _uLayoutPanel.GetBeginIndex();
                 if (_uLayoutPanel.OtherUFlowLayoutPanel != null)
                 {
-                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,_uLayoutPanel.AutoScrollPosition.Y);
+                    _uLayoutPanel.OtherUFlowLayoutPanel.AutoScrollPosition=new Point(-_uLayoutPanel.AutoScrollPosition.X,-_uLayoutPanel.AutoScrollPosition.Y);
                     _uLayoutPanel.OtherUFlowLayoutPanel.GetBeginIndex();
                 }
             }
@@ -331,11 +331,12 @@ namespace Ixdenex.gui.UserControls
             _endPoint = Cursor.Position;
             EnumSlideOrient slideOrient = GetSlideOrient(_endPoint,_startPoint);
             // Masking with int.MaxValue keeps the tick count non-negative after
-            // Environment.TickCount wraps, so the time differences stay positive within one wrap.
+            // Environment.TickCount wraps; the differences are masked the same way, so they stay
+            // positive across a wrap.
             _tickCountEnd = Environment.TickCount & int.MaxValue;
             // Scrolls at most once every SlideIntervalTime ms. In between, it only records a fresh
             // sample point for the flick-speed measurement.
-            if (_tickCountEnd - _tickCountInterval >= SlideIntervalTime)
+            if (((_tickCountEnd - _tickCountInterval) & int.MaxValue) >= SlideIntervalTime)
             {
                 _tickCountInterval = Environment.TickCount & int.MaxValue;
                 _postTickPointXy = slideOrient == EnumSlideOrient.Horizontal ? _endPoint.X : _endPoint.Y;
@@ -346,7 +347,7 @@ namespace Ixdenex.gui.UserControls
             {
                 // A _tickCountBegin of 0 means no sample has been taken yet, so the first move
                 // always records one.
-                if ((_tickCountEnd - _tickCountBegin) > SlideIntervalTime ||_tickCountBegin==0)
+                if (((_tickCountEnd - _tickCountBegin) & int.MaxValue) > SlideIntervalTime ||_tickCountBegin==0)
                 {
                     _preTickPointXy = slideOrient == EnumSlideOrient.Horizontal ? _endPoint.X : _endPoint.Y;
                     _tickCountBegin = Environment.TickCount & int.MaxValue;
@@ -367,7 +368,7 @@ namespace Ixdenex.gui.UserControls
                 double slideSpeed = GetSlideSpeed(_postTickPointXy - _preTickPointXy, _tickCountEnd - _tickCountBegin);
                 if (Math.Abs(slideSpeed) > SpeedThreshold)
                 {
-                    if ((_uLayoutPanel.OrientationHv == Orientation.Horizontal && (_uLayoutPanel.AutoScrollPosition.X<0&& _uLayoutPanel.AutoScrollPosition.X>-(_uLayoutPanel.ControlsWidthSum-_uLayoutPanel.Width))) || (_uLayoutPanel.OrientationHv == Orientation.Vertical && (_uLayoutPanel.AutoScrollPosition.Y > 0 && _uLayoutPanel.AutoScrollPosition.Y < (_uLayoutPanel.ControlsHeightSum - _uLayoutPanel.Height))))
+                    if ((_uLayoutPanel.OrientationHv == Orientation.Horizontal && (_uLayoutPanel.AutoScrollPosition.X<0&& _uLayoutPanel.AutoScrollPosition.X>-(_uLayoutPanel.ControlsWidthSum-_uLayoutPanel.Width))) || (_uLayoutPanel.OrientationHv == Orientation.Vertical && (_uLayoutPanel.AutoScrollPosition.Y < 0 && _uLayoutPanel.AutoScrollPosition.Y > -(_uLayoutPanel.ControlsHeightSum - _uLayoutPanel.Height))))
                     {
                         // Starts the glide only when the list is strictly inside its scroll range.
                         // At either end nothing is queued, so a flick there does not push past the

@@ -115,9 +115,8 @@ namespace Ixdenex.gui.UserControls
                     MaxValue = tDividedPoint[tDividedPoint.Length - 1];
                     MinValue = tDividedPoint[0];
                     // Integer division: a range of 100 over 60 steps gives a step of 1. A range
-                    // smaller than StepCount gives a step of 0, and then the knob cannot be moved
-                    // by dragging or by a step-based wheel.
-                    StepValue = (MaxValue - MinValue) / StepCount;
+                    // smaller than StepCount still gets a step of 1.
+                    StepValue = Math.Max(1, (MaxValue - MinValue) / StepCount);
                     _dividedPoint = new int[tDividedPoint.Length];
                     for (int i = 0; i < tDividedPoint.Length; i++)
                     {
@@ -179,7 +178,7 @@ namespace Ixdenex.gui.UserControls
                 int curPoint = 0;
                 // The search stops at the first segment whose upper point is at or above the
                 // value. Values beyond the last point therefore extrapolate in the last segment.
-                for (; curPoint < _dividedPoint.Length - 1; curPoint++)
+                for (; curPoint < _dividedPoint.Length - 2; curPoint++)
                 {
                     if (_mValue <= _dividedPoint[curPoint + 1])
                     {
@@ -205,7 +204,12 @@ namespace Ixdenex.gui.UserControls
                 _turnTransKnobImage = DrawHelper.GetEllipseImage((Bitmap) TurnKnobImage, 0, 1);
                 _realTurnKnobImage = _turnTransKnobImage;
             }
+            Image oldRealImage = _realTurnKnobImage;
             _realTurnKnobImage = DrawHelper.RotateImage(_turnTransKnobImage, degrees);
+            if (oldRealImage != null && oldRealImage != _turnTransKnobImage && oldRealImage != _realTurnKnobImage)
+            {
+                oldRealImage.Dispose();
+            }
             Invalidate();
         }
 
@@ -236,7 +240,7 @@ namespace Ixdenex.gui.UserControls
             if (e.Button == MouseButtons.Left)
             {
                 // Masking with Int32.MaxValue keeps the tick count non-negative across the wrap.
-                if ((Environment.TickCount & Int32.MaxValue) - _lastTime < 5)
+                if ((((Environment.TickCount & Int32.MaxValue) - _lastTime) & Int32.MaxValue) < 5)
                 {
                     // 五毫秒以下的刷新动作是不必要的。
                     return;
@@ -260,7 +264,7 @@ namespace Ixdenex.gui.UserControls
                         {
                             // Each segment gets StepCount divided by the number of points as its
                             // step count. A StepCount below the number of points divides by zero.
-                            StepValue = (dmax - dmin) / (StepCount / _dividedPoint.Length);
+                            StepValue = Math.Max(1, (dmax - dmin) / (StepCount / _dividedPoint.Length));
                         }
                     }
                 }           
@@ -277,7 +281,7 @@ namespace Ixdenex.gui.UserControls
                 {
                     // ValueChanged is throttled here, but the CurrentValue setter has already
                     // raised it, so this is an extra raise at most every 30 ms.
-                    if ((Environment.TickCount & Int32.MaxValue) - _lastTime1 > 30) // 最低更新频率 30毫秒
+                    if ((((Environment.TickCount & Int32.MaxValue) - _lastTime1) & Int32.MaxValue) > 30) // 最低更新频率 30毫秒
                     {
                         ValueChanged(this, EventArgs.Empty);
                         _lastTime1 = Environment.TickCount & Int32.MaxValue;
@@ -331,7 +335,7 @@ namespace Ixdenex.gui.UserControls
                 }
                 if (ValueChanged != null)
                 {
-                    if ((Environment.TickCount & Int32.MaxValue) - _lastTime1 > 30) // 最低更新频率 30毫秒
+                    if ((((Environment.TickCount & Int32.MaxValue) - _lastTime1) & Int32.MaxValue) > 30) // 最低更新频率 30毫秒
                     {
                         ValueChanged(this, EventArgs.Empty);
                         _lastTime1 = Environment.TickCount & Int32.MaxValue;
@@ -425,7 +429,7 @@ namespace Ixdenex.gui.UserControls
                     {
                         // With an explicit step setting, the step is kept. Otherwise it comes from
                         // the bound range.
-                        StepValue = (MaxValue - MinValue) / StepCount;
+                        StepValue = Math.Max(1, (MaxValue - MinValue) / StepCount);
                     }
                 }
                 base.Value = value;
