@@ -541,7 +541,7 @@ namespace Ixdenex.bas.Core
         /// </summary>
         public static bool GetPresetInfo(IPAddress targetIp, uint topo)
         {
-            return SendData(targetIp, (EInfoType)0x3A, (ushort)topo);
+            return SendData(targetIp, EInfoType.MsgGetPresetReq, (ushort)topo);
         }
         #endregion
 
@@ -559,7 +559,7 @@ namespace Ixdenex.bas.Core
             // Message type 0x5C is shared by the preset calls here. The following argument selects
             // the operation: 0 for preset info, 6 for the startup preset and 3 for setting the
             // name.
-            return SendData(DevManager.Ip, (int)0x00, (EInfoType)0x5C, 0, 0, num, 1);
+            return SendData(DevManager.Ip, 0, EInfoType.MsgDspTopoManageReq, 0, 0, num, 1);
         }
         public static bool GetStartPreset(ushort num)
         {
@@ -567,7 +567,7 @@ namespace Ixdenex.bas.Core
             {
                 return false;
             }
-            return SendData(DevManager.Ip, (int)0x00, (EInfoType)0x5C, 6, 0, num, 1);
+            return SendData(DevManager.Ip, 0, EInfoType.MsgDspTopoManageReq, 6, 0, num, 1);
         }
         #endregion
 
@@ -582,7 +582,7 @@ namespace Ixdenex.bas.Core
             {
                 return;
             }
-            SendData(DevManager.Ip, pnInfo, (EInfoType)0x5C, 3, 0, 0, 1);
+            SendData(DevManager.Ip, pnInfo, EInfoType.MsgDspTopoManageReq, 3, 0, 0, 1);
         }
         public static bool SetPresetName(IPAddress targetIp, uint topo, uint preset, string presetName, byte defaultpreset, uint tag)
         {
@@ -598,14 +598,14 @@ namespace Ixdenex.bas.Core
                                                                    defaultpreset,
                                                                    thisHrT
                                                                   );
-            return SendData(targetIp, outData, (EInfoType)0x3C, (ushort)tag);
+            return SendData(targetIp, outData, EInfoType.MsgSetPresetNameReq, (ushort)tag);
         }
         #endregion
 
         #region 系统静音查询
         public static bool GetSysMute(IPAddress targetIp)
         {
-            return SendData(targetIp, (EInfoType)0x7C);
+            return SendData(targetIp, EInfoType.MsgSysmuteGetReq);
         }
         #endregion
 
@@ -613,14 +613,14 @@ namespace Ixdenex.bas.Core
         public static bool SetSysMute(IPAddress targetIp, uint isMute)
         {
             // isMute is first cut to its low byte, then widened. For example, 256 is sent as 0.
-            return SendData(targetIp, (EInfoType)0x7E, (ushort)(byte)isMute);
+            return SendData(targetIp, EInfoType.MsgSysmuteSetReq, (ushort)(byte)isMute);
         }
         #endregion
 
         #region 获取串口设置
         public static bool GetSerialInfo(IPAddress targetIp)
         {
-            return SendData(targetIp, (EInfoType)0x18);
+            return SendData(targetIp, EInfoType.MsgGetSerialReq);
         }
 
         #endregion
