@@ -365,9 +365,9 @@ namespace Ixdenex.app.View.SimpleView
                 bool isDanteEnable = false;
                 if (BasicConfig.ModuleInfo.InDigitChnNum > 0)//如果有选中的dante输入，则dante得输出可以选择
                 {
-                    isDanteEnable = _localAecMixerData.DanteMixerValues.ToList().GetRange(0,(int)BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value == true);
+                    isDanteEnable = _localAecMixerData.DanteMixerValues.ToList().GetRange(0,BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value == true);
                 }
-                bool isEnable = _localAecMixerData.LocalMixerValues.ToList().GetRange(0, (int)BasicConfig.ModuleInfo.InChnnNum).Exists(d => d.Value == true) || isDanteEnable || _localAecMixerData.DuckerMixerValues.Value || _localAecMixerData.SplMixerValues.Value;  //输入是否有勾选
+                bool isEnable = _localAecMixerData.LocalMixerValues.ToList().GetRange(0, BasicConfig.ModuleInfo.InChnnNum).Exists(d => d.Value == true) || isDanteEnable || _localAecMixerData.DuckerMixerValues.Value || _localAecMixerData.SplMixerValues.Value;  //输入是否有勾选
                 for (int i = 0; i < _checkedOutButtonList.Count; i++)
                 {
                     _checkedOutButtonList[i].Enabled = isEnable;
@@ -484,7 +484,7 @@ namespace Ixdenex.app.View.SimpleView
             bool isDanteEnable = false;
             if (BasicConfig.ModuleInfo.InDigitChnNum > 0)//如果有选中的dante输入，则dante得输出可以选择
             {
-                isDanteEnable = _localAecMixerData.DanteInAutoMixerValues.ToList().GetRange(0, (int)BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value == true);
+                isDanteEnable = _localAecMixerData.DanteInAutoMixerValues.ToList().GetRange(0, BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value == true);
             }
             // && binds tighter than ||. This reads as "any analog auto-mixer entry" OR "a Dante
             // auto-mixer entry with external mixer 0 not bypassed".
@@ -529,7 +529,7 @@ namespace Ixdenex.app.View.SimpleView
             bool isDanteEnable = false;
             if (BasicConfig.ModuleInfo.InDigitChnNum > 0)//如果有选中的dante输入，则dante得输出可以选择
             {
-                isDanteEnable = _localAecMixerData.DanteInAutoMixerValues.ToList().GetRange(0, (int)BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value == true);
+                isDanteEnable = _localAecMixerData.DanteInAutoMixerValues.ToList().GetRange(0, BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value == true);
             }
             // The non-short-circuit | evaluates both sides. For bools the result is the same as
             // ||.

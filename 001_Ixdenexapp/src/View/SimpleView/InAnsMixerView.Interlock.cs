@@ -205,8 +205,8 @@ namespace Ixdenex.app.View.SimpleView
             {
                 // Only the first InDigitChnNum entries count; GetRange throws if the list holds
                 // fewer.
-                isByPass = _ansMixerViewData.DanteInAutoMixerValues.ToList().GetRange(0, (int)BasicConfig.ModuleInfo.InDigitChnNum).All(v => !v.Value);
-                hasAutoMixerDanteIn = _ansMixerViewData.DanteInAutoMixerValues.ToList().GetRange(0, (int)BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value);
+                isByPass = _ansMixerViewData.DanteInAutoMixerValues.ToList().GetRange(0, BasicConfig.ModuleInfo.InDigitChnNum).All(v => !v.Value);
+                hasAutoMixerDanteIn = _ansMixerViewData.DanteInAutoMixerValues.ToList().GetRange(0, BasicConfig.ModuleInfo.InDigitChnNum).Exists(d => d.Value);
             }
 
             IsAutoMixerEnable = !_ansMixerViewData.InAutoMixerValues.All(v => !v.Value) || (hasAutoMixerDanteIn && !_ansMixerViewData.ByPass.Value);

@@ -751,13 +751,13 @@ namespace Ixdenex.app.View.SimpleView
                 // throws if InDigitChnNum exceeds the number of DanteMixerValues, and a null entry
                 // in that range would throw in the Exists lambda even though the ViewData setter
                 // tolerates nulls when subscribing.
-                isHaveDanteData = _ansMixerViewData.DanteMixerValues.ToList().GetRange(0, (int)BasicConfig.ModuleInfo.InDigitChnNum)
+                isHaveDanteData = _ansMixerViewData.DanteMixerValues.ToList().GetRange(0, BasicConfig.ModuleInfo.InDigitChnNum)
                     .Exists(d => d.Value);
               
             }
 
             //判断当前语音通道控件
-            var listBool = _ansMixerViewData.MixerValues.ToList().GetRange(0, (int)BasicConfig.ModuleInfo.InChnnNum)
+            var listBool = _ansMixerViewData.MixerValues.ToList().GetRange(0, BasicConfig.ModuleInfo.InChnnNum)
               .Exists(d => d.Value)
               || isHaveDanteData //Dante
               || _ansMixerViewData.DuckerMixerValues.Value //Ducker
