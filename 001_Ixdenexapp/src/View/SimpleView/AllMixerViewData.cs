@@ -103,8 +103,7 @@ namespace Ixdenex.app.View.SimpleView
         {
             // Returns a member-wise copy of this instance. The arrays and their values are shared
             // with this instance.
-            var vd = (AllMixerViewData)MemberwiseClone();
-            return vd;
+            return MemberwiseClone();
         }
 
         /// <summary>

@@ -83,8 +83,7 @@ namespace Ixdenex.app.View.SimpleView
         {
             // Returns a member-wise copy of this instance. The arrays and their values are shared
             // with this instance.
-            var vd = (DanteChnViewData)MemberwiseClone();
-            return vd;
+            return MemberwiseClone();
         }
     }
 }
