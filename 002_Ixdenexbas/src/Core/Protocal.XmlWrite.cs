@@ -25,7 +25,7 @@ namespace Ixdenex.bas.Core
             XElement element = new XElement(type.Name);
             foreach (FieldInfo fieldinfo in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                XElement element2 = new XElement(fieldinfo.Name);
+                XElement fieldElement = new XElement(fieldinfo.Name);
                 object objVal = fieldinfo.GetValue(tstruct);
                 // A null field value is neither a ValueType nor an Array, so null fields and other
                 // reference types such as strings produce no element.
@@ -35,8 +35,8 @@ namespace Ixdenex.bas.Core
                     {
                         if (objVal.GetType().IsPrimitive)
                         {
-                            element2.Value = objVal.ToString();
-                            element.Add(element2);
+                            fieldElement.Value = objVal.ToString();
+                            element.Add(fieldElement);
                         }
                         else
                         {
@@ -66,8 +66,8 @@ namespace Ixdenex.bas.Core
                             {
                                 str = str + objArray[j] + ",";
                             }
-                            element2.Value = str;
-                            element.Add(element2);
+                            fieldElement.Value = str;
+                            element.Add(fieldElement);
                         }
                         else
                         {
@@ -103,54 +103,54 @@ namespace Ixdenex.bas.Core
                 content.SetAttributeValue("dev", topoFileData.TotalDevNum.ToString());
                 content.SetAttributeValue("dsp", topoFileData.TotalDspNum.ToString());
                 content.SetAttributeValue("elem", topoFileData.ElementNum.ToString());
-                XElement element2 = null;
+                XElement controlElement = null;
                 for (int i = 0; i < topoFileData.VertexArray.Length; i++)
                 {
                     if (VertexCollection.TypeDic.ContainsKey(topoFileData.VertexArray[i].PType))
                     {
                         // Adds a control element only the first time a CIndex is seen; later
-                        // vertices with the same CIndex reuse element2.
-                        element2 = Enumerable.FirstOrDefault<XElement>(content.Elements("control"),
-                                    d => (Convert.ToInt32(d.Attribute("id").Value) == ((long)topoFileData.VertexArray[i].CIndex)));
-                        if (element2 == null)
+                        // vertices with the same CIndex reuse controlElement.
+                        controlElement = content.Elements("control").FirstOrDefault(
+                                    d => Convert.ToInt32(d.Attribute("id").Value) == topoFileData.VertexArray[i].CIndex);
+                        if (controlElement == null)
                         {
-                            element2 = new XElement("control");
-                            element2.SetAttributeValue("id", topoFileData.VertexArray[i].CIndex.ToString());
-                            element2.SetAttributeValue("x", "0");
-                            element2.SetAttributeValue("y", "0");
-                            element2.SetAttributeValue("w", "0");
-                            element2.SetAttributeValue("h", "0");
-                            element2.SetAttributeValue("i", "0");
-                            element2.SetAttributeValue("o", "0");
-                            element2.SetAttributeValue("lable",
+                            controlElement = new XElement("control");
+                            controlElement.SetAttributeValue("id", topoFileData.VertexArray[i].CIndex.ToString());
+                            controlElement.SetAttributeValue("x", "0");
+                            controlElement.SetAttributeValue("y", "0");
+                            controlElement.SetAttributeValue("w", "0");
+                            controlElement.SetAttributeValue("h", "0");
+                            controlElement.SetAttributeValue("i", "0");
+                            controlElement.SetAttributeValue("o", "0");
+                            controlElement.SetAttributeValue("lable",
                                                        topoFileData.VertexArray[i].PType.ToString());
-                            content.Add(element2);
+                            content.Add(controlElement);
                         }
-                        // element2 is the control element matching this vertex's CIndex.
-                        if (element2 != null)
+                        // controlElement is the control element matching this vertex's CIndex.
+                        if (controlElement != null)
                         {
-                            XElement element3 = new XElement("proc");
-                            element3.SetAttributeValue("id", topoFileData.VertexArray[i].PIndex);
-                            element3.SetAttributeValue("type", ((int)topoFileData.VertexArray[i].PType).ToString());
+                            XElement procElement = new XElement("proc");
+                            procElement.SetAttributeValue("id", topoFileData.VertexArray[i].PIndex);
+                            procElement.SetAttributeValue("type", ((int)topoFileData.VertexArray[i].PType).ToString());
                             // The channel byte arrays are decoded with the system default code
                             // page, and their zero padding is stripped.
-                            element3.SetAttributeValue("input",
+                            procElement.SetAttributeValue("input",
                                                        Encoding.Default.GetString(topoFileData.VertexArray[i].InputChannel).Replace(
                                                            "\0", ""));
-                            element3.SetAttributeValue("output",
+                            procElement.SetAttributeValue("output",
                                                        Encoding.Default.GetString(topoFileData.VertexArray[i].OutChannel).Replace(
                                                            "\0", ""));
-                            element3.SetAttributeValue("pos",
+                            procElement.SetAttributeValue("pos",
                                                        topoFileData.VertexArray[i].Position.ToString());
-                            element3.SetAttributeValue("dsp",
+                            procElement.SetAttributeValue("dsp",
                                                        ((int)topoFileData.VertexArray[i].DspIndex).ToString());
-                            element3.SetAttributeValue("channel",
+                            procElement.SetAttributeValue("channel",
                                                        topoFileData.VertexArray[i].PhyChann.ToString());
                             // The property element receives the vertex's fields through DataToXml.
-                            XElement element4 = new XElement("property");
-                            DataToXml(ref element4, topoFileData.VertexArray[i]);
-                            element3.Add(element4);
-                            element2.Add(element3);
+                            XElement propertyElement = new XElement("property");
+                            DataToXml(ref propertyElement, topoFileData.VertexArray[i]);
+                            procElement.Add(propertyElement);
+                            controlElement.Add(procElement);
                         }
                     }
                 }
