@@ -230,15 +230,15 @@ namespace Ixdenex.bas.Core
                         automixer.Mute= Convert.ToUInt32(procElement.Element("property").Element("mute").Value);
                         // Priority and gain are parallel comma-separated lists, each bounded by
                         // its own array length.
-                        string[] str1 = procElement.Element("property").Element("priority").Value.Split(',');
-                        for (int i = 0; i < str1.Length; i++)
+                        string[] priorities = procElement.Element("property").Element("priority").Value.Split(',');
+                        for (int i = 0; i < priorities.Length; i++)
                         {
-                            automixer.Priority[i] = Convert.ToInt16(str1[i]);
+                            automixer.Priority[i] = Convert.ToInt16(priorities[i]);
                         }
-                        string[] str2 = procElement.Element("property").Element("gain").Value.Split(',');
-                        for (int i = 0; i < str2.Length; i++)
+                        string[] gains = procElement.Element("property").Element("gain").Value.Split(',');
+                        for (int i = 0; i < gains.Length; i++)
                         {
-                            automixer.Gain[i] = Convert.ToInt16(str2[i]);
+                            automixer.Gain[i] = Convert.ToInt16(gains[i]);
                         }
                         topoSt.TopoFileData.VertexArray[index].ProcrAttr = DataPack.ToBytes(automixer);
                         break;
@@ -247,34 +247,34 @@ namespace Ixdenex.bas.Core
                         mixer.InputNums = Convert.ToUInt16(procElement.Element("property").Element("InputNum").Value);
                         mixer.OutputNums = Convert.ToUInt16(procElement.Element("property").Element("OutputNum").Value);
                         // The InputMask list fills mixer.OutputMask in order.
-                        string[] str3 = procElement.Element("property").Element("InputMask").Value.Split(',');
-                        for (int i = 0; i < str3.Length; i++)
+                        string[] inputMasks = procElement.Element("property").Element("InputMask").Value.Split(',');
+                        for (int i = 0; i < inputMasks.Length; i++)
                         {
-                            mixer.OutputMask[i] = Convert.ToUInt32(str3[i]);
+                            mixer.OutputMask[i] = Convert.ToUInt32(inputMasks[i]);
                         }
                         // Each <input> child's text is joined with no separator. Each chunk must
                         // end with a comma except the last, or two numbers run together. For
                         // example, "1,2," and "3" give "1,2,3".
-                        string str7 = "";
-                        foreach (var item2 in procElement.Element("property").Element("InputGain").Elements("input"))
+                        string inputGainText = "";
+                        foreach (var inputElement in procElement.Element("property").Element("InputGain").Elements("input"))
                         {
-                            str7 += item2.Value;
+                            inputGainText += inputElement.Value;
                         }
 
                         // A trailing comma leaves an empty last entry, and Convert.ToInt16 fails
                         // on it.
-                        string[] str4 = str7.Split(',');
-                        for (int i = 0; i < str4.Length; i++)
+                        string[] inputGains = inputGainText.Split(',');
+                        for (int i = 0; i < inputGains.Length; i++)
                         {
-                            mixer.InputGain[i] = Convert.ToInt16(str4[i]);
+                            mixer.InputGain[i] = Convert.ToInt16(inputGains[i]);
                         }
                         // Output gains share the InputGain array starting at slot 32, so at most
                         // 32 input gains fit before they overlap. For example, output gain 0 goes
                         // to InputGain[32].
-                        string[] str5 = procElement.Element("property").Element("OutputGain").Value.Split(',');
-                        for (int i = 0; i < str5.Length; i++)
+                        string[] outputGains = procElement.Element("property").Element("OutputGain").Value.Split(',');
+                        for (int i = 0; i < outputGains.Length; i++)
                         {
-                            mixer.InputGain[i + 32] = Convert.ToInt16(str5[i]);
+                            mixer.InputGain[i + 32] = Convert.ToInt16(outputGains[i]);
                         }
                         topoSt.TopoFileData.VertexArray[index].ProcrAttr = DataPack.ToBytes(mixer);
                         break;
@@ -443,10 +443,10 @@ namespace Ixdenex.bas.Core
                         mixerAux.OutEnd = Convert.ToInt16(procElement.Element("property").Element("OutEnd").Value);
                         // Comma-separated gains fill mixerAux.Gain in order. InNum, OutOff and
                         // OutEnd are not checked against the count.
-                        string[] str8 = procElement.Element("property").Element("Gain").Value.Split(',');
-                        for (int i = 0; i < str8.Length; i++)
+                        string[] auxGains = procElement.Element("property").Element("Gain").Value.Split(',');
+                        for (int i = 0; i < auxGains.Length; i++)
                         {
-                            mixerAux.Gain[i] = Convert.ToInt16(str8[i]);
+                            mixerAux.Gain[i] = Convert.ToInt16(auxGains[i]);
                         }
                         topoSt.TopoFileData.VertexArray[index].ProcrAttr = DataPack.ToBytes(mixerAux);
                         break;
