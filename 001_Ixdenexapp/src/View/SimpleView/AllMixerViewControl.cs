@@ -143,24 +143,24 @@ namespace Ixdenex.app.View.SimpleView
 							_allMixerData.Gain[i][j].PropertyChanged -= GainValue_Changed;
 						}
 					}
-					for (uint num = 0u; num < _inNum; num++)
+					for (uint inIndex = 0u; inIndex < _inNum; inIndex++)
 					{
-						_allMixerData.InputChanName[num].PropertyChanged -= InputNameChanged;
+						_allMixerData.InputChanName[inIndex].PropertyChanged -= InputNameChanged;
 					}
-					for (uint num2 = 0u; num2 < _outNum; num2++)
+					for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 					{
-						_allMixerData.OutputChanName[num2].PropertyChanged -= OutputNameChanged;
+						_allMixerData.OutputChanName[outIndex].PropertyChanged -= OutputNameChanged;
 					}
 				}
 				// The four processing rows are taken to sit consecutively from afcIndex upward,
 				// covering afc, ans, aec and am.
 				for (int k = 0; _allMixerData != null && k < 4; k++)
 				{
-					for (uint num3 = 0u; num3 < _outNum; num3++)
+					for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 					{
-						if (_allMixerData.MixMatrixValues[afcIndex + k, (int)num3] != null)
+						if (_allMixerData.MixMatrixValues[afcIndex + k, (int)outIndex] != null)
 						{
-							_allMixerData.MixMatrixValues[afcIndex + k, (int)num3].PropertyChanged -= Mixer_PropertyChanged;
+							_allMixerData.MixMatrixValues[afcIndex + k, (int)outIndex].PropertyChanged -= Mixer_PropertyChanged;
 						}
 					}
 				}
@@ -173,67 +173,67 @@ namespace Ixdenex.app.View.SimpleView
 					ansIndex = _allMixerData.AnsIndex.Value;
 					aecIndex = _allMixerData.AecIndex.Value;
 					amIndex = _allMixerData.AmIndex.Value;
-					for (uint num4 = 0u; num4 < _inNum; num4++)
+					for (uint inIndex = 0u; inIndex < _inNum; inIndex++)
 					{
-						for (uint j2 = 0u; j2 < _outNum; j2++)
+						for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 						{
-							_allMixerData.MixerValues[num4][j2].PropertyChanged += MixerValues_Changed;
+							_allMixerData.MixerValues[inIndex][outIndex].PropertyChanged += MixerValues_Changed;
 							// Each handler is called once right after subscribing so the buttons
 							// reflect the current values without waiting for a change.
-							MixerValues_Changed(_allMixerData.MixerValues[num4][j2], null);
+							MixerValues_Changed(_allMixerData.MixerValues[inIndex][outIndex], null);
 						}
-						for (uint j3 = 0u; j3 < _outNum; j3++)
+						for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 						{
-							_allMixerData.Gain[num4][j3].PropertyChanged += GainValue_Changed;
-							GainValue_Changed(_allMixerData.Gain[num4][j3], null);
+							_allMixerData.Gain[inIndex][outIndex].PropertyChanged += GainValue_Changed;
+							GainValue_Changed(_allMixerData.Gain[inIndex][outIndex], null);
 						}
 					}
-					for (uint j4 = 0u; j4 < _inNum; j4++)
+					for (uint inIndex = 0u; inIndex < _inNum; inIndex++)
 					{
-						_lblIn[(int)j4].Value = _allMixerData.InputChanName[j4];
-						_allMixerData.InputChanName[j4].PropertyChanged += InputNameChanged;
+						_lblIn[(int)inIndex].Value = _allMixerData.InputChanName[inIndex];
+						_allMixerData.InputChanName[inIndex].PropertyChanged += InputNameChanged;
 					}
-					for (uint j5 = 0u; j5 < _outNum; j5++)
+					for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 					{
-						_lblOut[(int)j5].Value = _allMixerData.OutputChanName[j5];
-						_allMixerData.OutputChanName[j5].PropertyChanged += OutputNameChanged;
+						_lblOut[(int)outIndex].Value = _allMixerData.OutputChanName[outIndex];
+						_allMixerData.OutputChanName[outIndex].PropertyChanged += OutputNameChanged;
 					}
 					// This loop uses the output count to index the input labels as well; that only
 					// works while both counts are equal (19).
-					for (uint j6 = 0u; j6 < _outNum; j6++)
+					for (uint labelIndex = 0u; labelIndex < _outNum; labelIndex++)
 					{
 						if (DeviceConfig.SysConfig.IsChangeMixerSize)
 						{
-							((INotifyPropertyChanged)_lblIn[(int)j6].Value).PropertyChanged -= LblIn_Changed;
-							((INotifyPropertyChanged)_lblOut[(int)j6].Value).PropertyChanged -= LblOut_Changed;
-							((INotifyPropertyChanged)_lblIn[(int)j6].Value).PropertyChanged += LblIn_Changed;
-							((INotifyPropertyChanged)_lblOut[(int)j6].Value).PropertyChanged += LblOut_Changed;
+							((INotifyPropertyChanged)_lblIn[(int)labelIndex].Value).PropertyChanged -= LblIn_Changed;
+							((INotifyPropertyChanged)_lblOut[(int)labelIndex].Value).PropertyChanged -= LblOut_Changed;
+							((INotifyPropertyChanged)_lblIn[(int)labelIndex].Value).PropertyChanged += LblIn_Changed;
+							((INotifyPropertyChanged)_lblOut[(int)labelIndex].Value).PropertyChanged += LblOut_Changed;
 						}
 					}
-					foreach (NotifyValue<bool> item in _allMixerData.ExtBypass)
+					foreach (NotifyValue<bool> extBypassFlag in _allMixerData.ExtBypass)
 					{
-						if (item != null)
+						if (extBypassFlag != null)
 						{
-							item.PropertyChanged += Ext_PropertyChanged;
+							extBypassFlag.PropertyChanged += Ext_PropertyChanged;
 						}
 					}
-					foreach (NotifyValue<bool>[] item2 in _allMixerData.ExtMixer)
+					foreach (NotifyValue<bool>[] extMixerFlags in _allMixerData.ExtMixer)
 					{
-						foreach (NotifyValue<bool> item3 in item2)
+						foreach (NotifyValue<bool> extMixerFlag in extMixerFlags)
 						{
-							if (item3 != null)
+							if (extMixerFlag != null)
 							{
-								item3.PropertyChanged += Ext_PropertyChanged;
+								extMixerFlag.PropertyChanged += Ext_PropertyChanged;
 							}
 						}
 					}
-					for (int k2 = 0; k2 < 4; k2++)
+					for (int processRow = 0; processRow < 4; processRow++)
 					{
-						for (int k3 = 0; k3 < _allMixerData.MixMatrixValues.GetLength(1); k3++)
+						for (int outIndex = 0; outIndex < _allMixerData.MixMatrixValues.GetLength(1); outIndex++)
 						{
-							if (_allMixerData.MixMatrixValues[afcIndex + k2, k3] != null)
+							if (_allMixerData.MixMatrixValues[afcIndex + processRow, outIndex] != null)
 							{
-								_allMixerData.MixMatrixValues[afcIndex + k2, k3].PropertyChanged += Mixer_PropertyChanged;
+								_allMixerData.MixMatrixValues[afcIndex + processRow, outIndex].PropertyChanged += Mixer_PropertyChanged;
 							}
 						}
 					}
@@ -248,35 +248,35 @@ namespace Ixdenex.app.View.SimpleView
 			NotifyValue<string> mystring = sender as NotifyValue<string>;
 			// Labels are matched by reference to their NotifyValue, so the sender has to be the
 			// same instance assigned in ViewData.
-			int num = _lblOut.FindIndex((MyLabel d) => (object)d.Value == mystring);
-			if (num >= 0)
+			int labelIndex = _lblOut.FindIndex((MyLabel d) => (object)d.Value == mystring);
+			if (labelIndex >= 0)
 			{
-				myLabel = _lblOut[num];
+				myLabel = _lblOut[labelIndex];
 			}
 			if (myLabel == null)
 			{
 				return;
 			}
-			int num2 = (int)myLabel.Tag;
+			int outIndex = (int)myLabel.Tag;
 			Size size = TextRenderer.MeasureText(myLabel.MyText, myLabel.Font);
-			int num3 = size.Width;
+			int maxTextWidth = size.Width;
 			// All output labels share one width, so the widest text decides it. Text no wider than
 			// _lblWidth falls back to _lblWidth.
 			for (int i = 0; i < _lblOut.Count; i++)
 			{
-				Size size2 = TextRenderer.MeasureText(_lblOut[i].MyText, myLabel.Font);
-				if (size2.Width > num3)
+				Size labelTextSize = TextRenderer.MeasureText(_lblOut[i].MyText, myLabel.Font);
+				if (labelTextSize.Width > maxTextWidth)
 				{
-					num3 = size2.Width;
+					maxTextWidth = labelTextSize.Width;
 				}
 			}
-			if (num3 > _lblWidth)
+			if (maxTextWidth > _lblWidth)
 			{
-				UpdateUibyOutText(num2, num3);
+				UpdateUibyOutText(outIndex, maxTextWidth);
 			}
-			else if (num3 != _btnWidth)
+			else if (maxTextWidth != _btnWidth)
 			{
-				UpdateUibyOutText(num2, _lblWidth);
+				UpdateUibyOutText(outIndex, _lblWidth);
 			}
 		}
 
@@ -284,28 +284,28 @@ namespace Ixdenex.app.View.SimpleView
 		{
 			// The width change is computed against the current width before the labels are
 			// resized; this delta then shifts the input labels and every button to the right.
-			int num = width - _lblOut[startCol].Width;
-			for (uint num2 = 0u; num2 < _outNum; num2++)
+			int widthDelta = width - _lblOut[startCol].Width;
+			for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 			{
-				_lblOut[(int)num2].Width = width;
+				_lblOut[(int)outIndex].Width = width;
 			}
 			lbl_reset.Width = width;
-			for (uint num3 = 0u; num3 < _inNum; num3++)
+			for (uint inIndex = 0u; inIndex < _inNum; inIndex++)
 			{
-				_lblIn[(int)num3].Left = _lblIn[(int)num3].Left + num;
+				_lblIn[(int)inIndex].Left = _lblIn[(int)inIndex].Left + widthDelta;
 			}
-			for (uint num4 = 0u; num4 < _outNum; num4++)
+			for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 			{
-				for (uint num5 = 0u; num5 < _inNum; num5++)
+				for (uint inIndex = 0u; inIndex < _inNum; inIndex++)
 				{
-					_listMixerButtons[(int)num5][(int)num4].MixRect = new Rectangle(_listMixerButtons[(int)num5][(int)num4].MixRect.X + num, _listMixerButtons[(int)num5][(int)num4].MixRect.Y, _listMixerButtons[(int)num5][(int)num4].MixRect.Width, _listMixerButtons[(int)num5][(int)num4].MixRect.Height);
+					_listMixerButtons[(int)inIndex][(int)outIndex].MixRect = new Rectangle(_listMixerButtons[(int)inIndex][(int)outIndex].MixRect.X + widthDelta, _listMixerButtons[(int)inIndex][(int)outIndex].MixRect.Y, _listMixerButtons[(int)inIndex][(int)outIndex].MixRect.Width, _listMixerButtons[(int)inIndex][(int)outIndex].MixRect.Height);
 				}
 			}
 			// addWidth is remembered so that UpdateData can widen disPlayRec by the same amount
 			// after a re-layout.
-			addWidth = num;
-			Width += num;
-			disPlayRec = new Rectangle(disPlayRec.X, disPlayRec.Y, disPlayRec.Width + num, disPlayRec.Height);
+			addWidth = widthDelta;
+			Width += widthDelta;
+			disPlayRec = new Rectangle(disPlayRec.X, disPlayRec.Y, disPlayRec.Width + widthDelta, disPlayRec.Height);
 			if (Parent != null)
 			{
 				Parent.Width = Width;
@@ -317,24 +317,24 @@ namespace Ixdenex.app.View.SimpleView
 		{
 			MyLabel myLabel = null;
 			NotifyValue<string> mystring = sender as NotifyValue<string>;
-			int num = _lblIn.FindIndex((MyLabel d) => (object)d.Value == mystring);
-			if (num >= 0)
+			int labelIndex = _lblIn.FindIndex((MyLabel d) => (object)d.Value == mystring);
+			if (labelIndex >= 0)
 			{
-				myLabel = _lblIn[num];
+				myLabel = _lblIn[labelIndex];
 			}
 			if (myLabel == null)
 			{
 				return;
 			}
-			int num2 = (int)myLabel.Tag;
+			int inIndex = (int)myLabel.Tag;
 			Size size = TextRenderer.MeasureText(myLabel.MyText, myLabel.Font);
 			if (size.Width > _btnWidth)
 			{
-				UpdateUibyText(num2, size.Width);
+				UpdateUibyText(inIndex, size.Width);
 			}
 			else if (myLabel.Width != _btnWidth)
 			{
-				UpdateUibyText(num2, _btnWidth);
+				UpdateUibyText(inIndex, _btnWidth);
 			}
 		}
 
@@ -342,26 +342,26 @@ namespace Ixdenex.app.View.SimpleView
 		{
 			// Only the edited input column grows. Labels and buttons to its right shift by the
 			// difference, for example 45 to 60 moves them 15 pixels.
-			int num = width - _lblIn[startCol].Width;
+			int widthDelta = width - _lblIn[startCol].Width;
 			_lblIn[startCol].Width = width;
-			for (uint num2 = (uint)(startCol + 1); num2 < _inNum; num2++)
+			for (uint inIndex = (uint)(startCol + 1); inIndex < _inNum; inIndex++)
 			{
-				_lblIn[(int)num2].Left = _lblIn[(int)num2].Left + num;
+				_lblIn[(int)inIndex].Left = _lblIn[(int)inIndex].Left + widthDelta;
 			}
-			for (uint num3 = 0u; num3 < _outNum; num3++)
+			for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
 			{
-				int num4 = width - _listMixerButtons[startCol][(int)num3].MixRect.Width;
-				_listMixerButtons[startCol][(int)num3].MixRect.Width = width;
+				int buttonWidthDelta = width - _listMixerButtons[startCol][(int)outIndex].MixRect.Width;
+				_listMixerButtons[startCol][(int)outIndex].MixRect.Width = width;
 				_levelTrackBars[startCol].Width = width;
 				_myTextBoxs[startCol].Width = width;
-				for (uint num5 = (uint)(startCol + 1); num5 < _outNum; num5++)
+				for (uint inIndex = (uint)(startCol + 1); inIndex < _outNum; inIndex++)
 				{
-					_listMixerButtons[(int)num5][(int)num3].MixRect = new Rectangle(_listMixerButtons[(int)num5][(int)num3].MixRect.X + num4, _listMixerButtons[(int)num5][(int)num3].MixRect.Y, _listMixerButtons[(int)num5][(int)num3].MixRect.Width, _listMixerButtons[(int)num5][(int)num3].MixRect.Height);
+					_listMixerButtons[(int)inIndex][(int)outIndex].MixRect = new Rectangle(_listMixerButtons[(int)inIndex][(int)outIndex].MixRect.X + buttonWidthDelta, _listMixerButtons[(int)inIndex][(int)outIndex].MixRect.Y, _listMixerButtons[(int)inIndex][(int)outIndex].MixRect.Width, _listMixerButtons[(int)inIndex][(int)outIndex].MixRect.Height);
 				}
 			}
-			addWidth = num;
-			Width += num;
-			disPlayRec = new Rectangle(disPlayRec.X, disPlayRec.Y, disPlayRec.Width + num, disPlayRec.Height);
+			addWidth = widthDelta;
+			Width += widthDelta;
+			disPlayRec = new Rectangle(disPlayRec.X, disPlayRec.Y, disPlayRec.Width + widthDelta, disPlayRec.Height);
 			if (Parent != null)
 			{
 				Parent.Width = Width;
@@ -443,10 +443,10 @@ namespace Ixdenex.app.View.SimpleView
 		{
 			if (_allMixerData != null)
 			{
-				int num = Array.IndexOf(_allMixerData.InputName, sender);
-				if (num >= 0)
+				int inIndex = Array.IndexOf(_allMixerData.InputName, sender);
+				if (inIndex >= 0)
 				{
-					_listInTitle[num].Content = _allMixerData.InputName[num].Value;
+					_listInTitle[inIndex].Content = _allMixerData.InputName[inIndex].Value;
 					Invalidate();
 				}
 			}
@@ -481,45 +481,45 @@ namespace Ixdenex.app.View.SimpleView
 				};
 				Controls.Add(_myTextBoxs[i]);
 				_myTextBoxs[i].BringToFront();
-				var val = new MyLabel();
-				val.Value=new NotifyValue<string>();
-				val.ForeColor = Color.White;
-				val.BackColor = Color.Gray;
-				val.labelDis.Tag = i;
-				val.Padding=new Padding(0);
-				val.Size = new Size(_btnWidth, _btnHight);
-				val.Tag = i;
-				val.Font = _formattedText;
-				var item =val;
+				var newInLabel = new MyLabel();
+				newInLabel.Value=new NotifyValue<string>();
+				newInLabel.ForeColor = Color.White;
+				newInLabel.BackColor = Color.Gray;
+				newInLabel.labelDis.Tag = i;
+				newInLabel.Padding=new Padding(0);
+				newInLabel.Size = new Size(_btnWidth, _btnHight);
+				newInLabel.Tag = i;
+				newInLabel.Font = _formattedText;
+				var inLabel =newInLabel;
 				// Inputs and outputs from 16 on are the special channels and are shown in blue
 				// instead of gray.
 				if (i>=16)
 				{
-					item.BackColor = Color.FromArgb(77, 156, 228);
+					inLabel.BackColor = Color.FromArgb(77, 156, 228);
 				}
-				_lblIn.Add(item);
-				Controls.Add(item);
+				_lblIn.Add(inLabel);
+				Controls.Add(inLabel);
 			}
 			_lblOut = new List<MyLabel>();
 			for (int j = 0; j < _outNum; j++)
 			{
-				var val2 = new MyLabel();
-				val2.Size = new Size(_lblWidth, _btnHight);
-				val2.BackColor = Color.Gray;
-				val2.ForeColor = Color.White;
-				val2.Value=new NotifyValue<string>();
-				val2.Font = _formattedText;
-				val2.Tag = j;
-				val2.labelDis.Tag = j;
-				var item2 =val2;
-				item2.labelDis.MouseDown += Lbl_MouseDown;
-				item2.labelDis.MouseEnter += Lbl_MouseEnter;
-				item2.labelDis.MouseLeave += lbl_MouseLeave;
-				_lblOut.Add(item2);
-				Controls.Add(item2);
+				var newOutLabel = new MyLabel();
+				newOutLabel.Size = new Size(_lblWidth, _btnHight);
+				newOutLabel.BackColor = Color.Gray;
+				newOutLabel.ForeColor = Color.White;
+				newOutLabel.Value=new NotifyValue<string>();
+				newOutLabel.Font = _formattedText;
+				newOutLabel.Tag = j;
+				newOutLabel.labelDis.Tag = j;
+				var outLabel =newOutLabel;
+				outLabel.labelDis.MouseDown += Lbl_MouseDown;
+				outLabel.labelDis.MouseEnter += Lbl_MouseEnter;
+				outLabel.labelDis.MouseLeave += lbl_MouseLeave;
+				_lblOut.Add(outLabel);
+				Controls.Add(outLabel);
 				if (j>=16)
 				{
-					item2.BackColor = Color.FromArgb(77, 156, 228);
+					outLabel.BackColor = Color.FromArgb(77, 156, 228);
 				}
 			}
 			lbl_reset = new Label
@@ -563,22 +563,22 @@ namespace Ixdenex.app.View.SimpleView
 		private void Lbl_MouseDown(object sender, MouseEventArgs e)
 		{
 			Label label = sender as Label;
-			// A click that matches no label leaves num equal to the label count, which is one past
+			// A click that matches no label leaves clickedIndex equal to the label count, which is one past
 			// the last valid index.
-			int num = _lblOut.Count;
+			int clickedIndex = _lblOut.Count;
 			if (label != null)
 			{
 				for (int i = 0; i < _lblOut.Count; i++)
 				{
 					if (label.Parent.Equals(_lblOut[i]))
 					{
-						num = i;
+						clickedIndex = i;
 						break;
 					}
 				}
 			}
-			_curOutIndex = num;
-			UpdateGain(num);
+			_curOutIndex = clickedIndex;
+			UpdateGain(clickedIndex);
 			// The special outputs 16 to 18 are placed right after the device's analog outputs, so
 			// the sliders line up with where those rows are drawn.
 			_curOutIndex = ((_curOutIndex == 16) ? (int)BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
@@ -591,35 +591,35 @@ namespace Ixdenex.app.View.SimpleView
 			{
 				y = _startY + (_curOutIndex + 1) * (_hdistance + 1);
 			}
-			int num2 = 0;
+			int visibleInCount = 0;
 			for (int j = 0; j < _inNum; j++)
 			{
 				bool visible = _levelTrackBars[j].Visible;
-				bool flag = IsInView(j);
+				bool inputInView = IsInView(j);
 				_levelTrackBars[j].Location = new Point(_listMixerButtons[j][0].MixRect.X, y - _lvHeight);
 				_myTextBoxs[j].Location = new Point(_listMixerButtons[j][0].MixRect.X, y);
 				if (IsInView(j))
 				{
-					num2++;
+					visibleInCount++;
 				}
 				// Clicking the same output label again toggles the sliders; clicking a different
 				// one shows them.
-				if (_lastOutIndex == num)
+				if (_lastOutIndex == clickedIndex)
 				{
-					_levelTrackBars[j].Visible = (!visible & flag);
-					_myTextBoxs[j].Visible = (!visible & flag);
+					_levelTrackBars[j].Visible = (!visible & inputInView);
+					_myTextBoxs[j].Visible = (!visible & inputInView);
 				}
 				else
 				{
-					_levelTrackBars[j].Visible = flag;
-					_myTextBoxs[j].Visible = flag;
+					_levelTrackBars[j].Visible = inputInView;
+					_myTextBoxs[j].Visible = inputInView;
 				}
-				_levelTrackBars[j].Enabled = _listMixerButtons[j][num].IsEnabled;
-				_myTextBoxs[j].Enabled = _listMixerButtons[j][num].IsEnabled;
+				_levelTrackBars[j].Enabled = _listMixerButtons[j][clickedIndex].IsEnabled;
+				_myTextBoxs[j].Enabled = _listMixerButtons[j][clickedIndex].IsEnabled;
 			}
 			for (int k = 0; k < _outNum; k++)
 			{
-				if (k == num)
+				if (k == clickedIndex)
 				{
 					if (k < 16)
 					{
@@ -639,7 +639,7 @@ namespace Ixdenex.app.View.SimpleView
 					_lblOut[k].BackColor = Color.FromArgb(77, 156, 228);
 				}
 			}
-			_lastOutIndex = num;
+			_lastOutIndex = clickedIndex;
 		}
 
 		/// <summary>
@@ -759,116 +759,116 @@ namespace Ixdenex.app.View.SimpleView
 			// The virtual grid has spare room beyond the 32 by 32 used by UpdateMixerStatus.
 			for (int i = 0; i < 34; i++)
 			{
-				List<VirtualButton> list = new List<VirtualButton>();
+				List<VirtualButton> virtualRow = new List<VirtualButton>();
 				for (int j = 0; j < 34; j++)
 				{
-					VirtualButton item = new VirtualButton();
-					list.Add(item);
+					VirtualButton virtualButton = new VirtualButton();
+					virtualRow.Add(virtualButton);
 				}
-				_listVirtualButtons.Add(list);
+				_listVirtualButtons.Add(virtualRow);
 			}
-			int num = (int)(_outSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.OutChnnNum : BasicConfig.ModuleInfo.OutDigitChnNum);
-			int num2 = (int)(_inSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.InChnnNum : BasicConfig.ModuleInfo.InDigitChnNum);
-			Width = num2 * _wdistance + 250;
+			int outCount = (int)(_outSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.OutChnnNum : BasicConfig.ModuleInfo.OutDigitChnNum);
+			int inCount = (int)(_inSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.InChnnNum : BasicConfig.ModuleInfo.InDigitChnNum);
+			Width = inCount * _wdistance + 250;
 			if (Parent != null)
 			{
 				Parent.Width = Width;
 			}
-			_startY = (Height - num * _hdistance) / 2 - 20;
+			_startY = (Height - outCount * _hdistance) / 2 - 20;
 			_listMixerButtons.Clear();
 			_listInTitle.Clear();
 			_listOutTitle.Clear();
 			// Visible columns are counted separately from channel indices, so hidden channels
 			// leave no gaps. The +1 pixel spacing separates the cells.
-			int num3 = 1;
-			int num4 = 1;
-			int num5 = -1;
+			int colGap = 1;
+			int rowGap = 1;
+			int visibleTitleIndex = -1;
 			for (int k = 0; k < _inNum; k++)
 			{
-				MixerButton item2 = new MixerButton();
+				MixerButton inTitle = new MixerButton();
 				if (IsInView(k))
 				{
-					item2.Visible = true;
-					num5++;
+					inTitle.Visible = true;
+					visibleTitleIndex++;
 				}
 				else
 				{
-					item2.Visible = false;
+					inTitle.Visible = false;
 				}
-				_listInTitle.Add(item2);
+				_listInTitle.Add(inTitle);
 			}
-			num5 = -1;
+			visibleTitleIndex = -1;
 			for (int l = 0; l < _outNum; l++)
 			{
-				MixerButton item3 = new MixerButton();
+				MixerButton outTitle = new MixerButton();
 				if (IsOutView(l))
 				{
-					item3.Visible = true;
-					num5++;
+					outTitle.Visible = true;
+					visibleTitleIndex++;
 				}
 				else
 				{
-					item3.Visible = false;
+					outTitle.Visible = false;
 				}
-				_listOutTitle.Add(item3);
+				_listOutTitle.Add(outTitle);
 			}
-			int num6 = -1;
-			int num7 = 0;
-			bool flag = true;
-			bool flag2 = true;
+			int visibleInIndex = -1;
+			int visibleOutIndex = 0;
+			bool inVisible = true;
+			bool outVisible = true;
 			for (int m = 0; m < _inNum; m++)
 			{
 				if (IsInView(m))
 				{
-					flag = true;
-					num6++;
+					inVisible = true;
+					visibleInIndex++;
 				}
 				else
 				{
-					flag = false;
+					inVisible = false;
 				}
-				List<MixerButton> list2 = new List<MixerButton>();
-				num7 = 0;
+				List<MixerButton> inButtons = new List<MixerButton>();
+				visibleOutIndex = 0;
 				for (int n = 0; n < _outNum; n++)
 				{
-					MixerButton item4 = new MixerButton
+					MixerButton cellButton = new MixerButton
 					{
-						MixRect = new Rectangle(_startX + (num6 + 1) * (_wdistance + num3), _startY + (num7 + 1) * (_hdistance + num4), _wdistance, _hdistance),
+						MixRect = new Rectangle(_startX + (visibleInIndex + 1) * (_wdistance + colGap), _startY + (visibleOutIndex + 1) * (_hdistance + rowGap), _wdistance, _hdistance),
 						InIndex = m,
 						OutIndex = n
 					};
 					if (IsOutView(n))
 					{
-						flag2 = true;
-						num7++;
+						outVisible = true;
+						visibleOutIndex++;
 					}
 					else
 					{
-						flag2 = false;
+						outVisible = false;
 					}
-					item4.Visible = (flag & flag2);
-					list2.Add(item4);
+					cellButton.Visible = (inVisible & outVisible);
+					inButtons.Add(cellButton);
 				}
-				_listMixerButtons.Add(list2);
+				_listMixerButtons.Add(inButtons);
 			}
 		}
 
 		private void UpdateData()
 		{
-			int num = (int)(_outSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.OutChnnNum : BasicConfig.ModuleInfo.OutDigitChnNum);
-			int num2 = (int)(_inSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.InChnnNum : BasicConfig.ModuleInfo.InDigitChnNum);
+			int outCount = (int)(_outSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.OutChnnNum : BasicConfig.ModuleInfo.OutDigitChnNum);
+			int inCount = (int)(_inSel.SelectedIndex == 0 ? BasicConfig.ModuleInfo.InChnnNum : BasicConfig.ModuleInfo.InDigitChnNum);
 			if (BasicConfig.ModuleConfig.ModuleInfo.IsDante1616)
 			{
-				Width = num2 * _wdistance + 250 + 50;
+				Width = inCount * _wdistance + 250 + 50;
 				if (Parent != null)
 				{
 					Parent.Width = Width;
 				}
 				_startX = 90;
-				int num3 = Height - 22;
-				_inSel.Location = new Point(128, num3);
+				int selectorY = Height - 22;
+				_inSel.Location = new Point(128, selectorY);
 				_outSel.Location = new Point(26, 117);
-				labelInput.Location = new Point(28, num3);
+				labelInput.Location = new Point(28, selectorY);
 				labelOutput.Location = new Point(26, 30);
 			}
 			else
@@ -877,13 +877,13 @@ namespace Ixdenex.app.View.SimpleView
 				_outSel.Location = new Point(-20, -20);
 				labelInput.Location = new Point(-100, -100);
 				labelOutput.Location = new Point(-100, -100);
-				Width = num2 * _wdistance + 250;
+				Width = inCount * _wdistance + 250;
 				if (Parent != null)
 				{
 					Parent.Width = Width;
 				}
 			}
-			_startY = (Height - num * _hdistance) / 2 - 30;
+			_startY = (Height - outCount * _hdistance) / 2 - 30;
 			if (lbl_reset != null)
 			{
 				lbl_reset.Location = new Point(_startX - (_lblWidth - _wdistance), _startY);
@@ -891,20 +891,20 @@ namespace Ixdenex.app.View.SimpleView
 			}
 			if (_allMixerData != null)
 			{
-				int num4 = 1;
-				int num5 = 1;
-				int num6 = -1;
+				int colGap = 1;
+				int rowGap = 1;
+				int visibleIndex = -1;
 				for (int i = 0; i < _inNum; i++)
 				{
 					MixerButton mixerButton = _listInTitle[i];
 					mixerButton.Content = _allMixerData.InputName[i].Value;
 					// The rectangle is set before the visible counter advances, so a hidden
 					// channel shares its position with the next visible one.
-					mixerButton.MixRect = new Rectangle(_startX + (num6 + 1) * (_wdistance + num4), _startY, _wdistance, _hdistance);
+					mixerButton.MixRect = new Rectangle(_startX + (visibleIndex + 1) * (_wdistance + colGap), _startY, _wdistance, _hdistance);
 					if (IsInView(i))
 					{
 						mixerButton.Visible = true;
-						num6++;
+						visibleIndex++;
 					}
 					else
 					{
@@ -913,7 +913,7 @@ namespace Ixdenex.app.View.SimpleView
 					_lblIn[i].Size = new Size(_wdistance, _hdistance);
 					_myTextBoxs[i].Size = new Size(_btnWidth, _btnHight);
 					_levelTrackBars[i].Size = new Size(_btnWidth, _lvHeight);
-					_lblIn[i].Location = new Point(_startX + (num6 + 1) * (_wdistance + num4), _startY);
+					_lblIn[i].Location = new Point(_startX + (visibleIndex + 1) * (_wdistance + colGap), _startY);
 					int y = _startY + (_curOutIndex + 1) * (_hdistance + 1) + _lvHeight;
 					// The limit here is the grid bottom, whereas the mouse handler uses the
 					// control height; the two can place the sliders differently.
@@ -921,65 +921,65 @@ namespace Ixdenex.app.View.SimpleView
 					{
 						y = _startY + (_curOutIndex + 1) * (_hdistance + 1);
 					}
-					_levelTrackBars[i].Location = new Point(_startX + (num6 + 1) * (_wdistance + num4), y - _lvHeight);
-					_myTextBoxs[i].Location = new Point(_startX + (num6 + 1) * (_wdistance + num4), y);
+					_levelTrackBars[i].Location = new Point(_startX + (visibleIndex + 1) * (_wdistance + colGap), y - _lvHeight);
+					_myTextBoxs[i].Location = new Point(_startX + (visibleIndex + 1) * (_wdistance + colGap), y);
 				}
-				num6 = -1;
+				visibleIndex = -1;
 				for (int j = 0; j < _outNum; j++)
 				{
-					MixerButton mixerButton2 = _listOutTitle[j];
-					mixerButton2.Content = _allMixerData.OutputName[j].Value;
-					mixerButton2.MixRect = new Rectangle(_startX, _startY + (num6 + 1) * (_hdistance + num5), _wdistance, _hdistance);
+					MixerButton outTitle = _listOutTitle[j];
+					outTitle.Content = _allMixerData.OutputName[j].Value;
+					outTitle.MixRect = new Rectangle(_startX, _startY + (visibleIndex + 1) * (_hdistance + rowGap), _wdistance, _hdistance);
 					if (IsOutView(j))
 					{
-						mixerButton2.Visible = true;
-						num6++;
+						outTitle.Visible = true;
+						visibleIndex++;
 					}
 					else
 					{
-						mixerButton2.Visible = false;
+						outTitle.Visible = false;
 					}
 					_lblOut[j].Size = new Size(_lblWidth, _hdistance);
-					_lblOut[j].Location = new Point(_startX - (_lblWidth - _wdistance), _startY + (num6 + 1) * (_hdistance + num5));
+					_lblOut[j].Location = new Point(_startX - (_lblWidth - _wdistance), _startY + (visibleIndex + 1) * (_hdistance + rowGap));
 				}
-				int num7 = -1;
-				int num8 = 0;
-				bool flag = true;
-				bool flag2 = true;
+				int visibleInIndex = -1;
+				int visibleOutIndex = 0;
+				bool inVisible = true;
+				bool outVisible = true;
 				for (int k = 0; k < _inNum; k++)
 				{
 					if (IsInView(k))
 					{
-						flag = true;
-						num7++;
+						inVisible = true;
+						visibleInIndex++;
 					}
 					else
 					{
-						flag = false;
+						inVisible = false;
 					}
-					num8 = 0;
+					visibleOutIndex = 0;
 					for (int l = 0; l < _outNum; l++)
 					{
-						MixerButton mixerButton3 = _listMixerButtons[k][l];
+						MixerButton cellButton = _listMixerButtons[k][l];
 						// Gains are stored in hundredths, so 1250 shows as 12.5.
-						mixerButton3.Content = (_allMixerData.Gain[k][l].Value / 100f).ToString("F1");
-						mixerButton3.IsChecked = _allMixerData.MixerValues[k][l].Value;
-						mixerButton3.MixRect = new Rectangle(_startX + (num7 + 1) * (_wdistance + num4), _startY + (num8 + 1) * (_hdistance + num5), _wdistance, _hdistance);
-						mixerButton3.InIndex = k;
-						mixerButton3.OutIndex = l;
+						cellButton.Content = (_allMixerData.Gain[k][l].Value / 100f).ToString("F1");
+						cellButton.IsChecked = _allMixerData.MixerValues[k][l].Value;
+						cellButton.MixRect = new Rectangle(_startX + (visibleInIndex + 1) * (_wdistance + colGap), _startY + (visibleOutIndex + 1) * (_hdistance + rowGap), _wdistance, _hdistance);
+						cellButton.InIndex = k;
+						cellButton.OutIndex = l;
 						if (IsOutView(l))
 						{
-							flag2 = true;
-							num8++;
+							outVisible = true;
+							visibleOutIndex++;
 						}
 						else
 						{
-							flag2 = false;
+							outVisible = false;
 						}
-						mixerButton3.Visible = (flag & flag2);
+						cellButton.Visible = (inVisible & outVisible);
 					}
 				}
-				disPlayRec = new Rectangle(_startX, _startY, _startX + (num7 + 1) * (_wdistance + num4) + addWidth, _startY + (num8 - 1) * (_hdistance + num5));
+				disPlayRec = new Rectangle(_startX, _startY, _startX + (visibleInIndex + 1) * (_wdistance + colGap) + addWidth, _startY + (visibleOutIndex - 1) * (_hdistance + rowGap));
 			}
 			// The save buffer is recreated on each layout, which drops any stored states.
 			_saveStatus = new bool[_inNum, _outNum];
@@ -999,16 +999,16 @@ namespace Ixdenex.app.View.SimpleView
 			// The virtual grid is 32 wide when the device carries 16 network channels alongside 16
 			// analog ones, and 16 otherwise. The grid must never be smaller than the button index
 			// range used below.
-			int num = 16;
+			int gridSize = 16;
 			int maxOutNum = 16;
 			if (isDante1616)
 			{
-				num = 32;
+				gridSize = 32;
 				maxOutNum = 32;
 			}
 			else
 			{
-				num = 16;
+				gridSize = 16;
 				maxOutNum = 16;
 			}
 			// The sizes above are chosen first, but nothing is evaluated without view data; an
@@ -1017,39 +1017,39 @@ namespace Ixdenex.app.View.SimpleView
 			{
 				return;
 			}
-			int value = _allMixerData.AlgIndex.Value;
-			for (int i = 0; i < num; i++)
+			int algIndex = _allMixerData.AlgIndex.Value;
+			for (int i = 0; i < gridSize; i++)
 			{
 				for (int j = 0; j < maxOutNum; j++)
 				{
-					List<Color> list = new List<Color>();
-					int num2 = j;
-					int num3 = i;
-					int num4 = num2;
-					int num5 = num4;
-					int num6 = num3;
+					List<Color> lockColors = new List<Color>();
+					int inIndex = j;
+					int outIndex = i;
+					int amInIndex = inIndex;
+					int procInIndex = amInIndex;
+					int procOutIndex = outIndex;
 					// Yellow marks a point locked because a processing block (feedback, noise or
 					// echo) is active on the algorithm row given by AlgIndex and routed on this
 					// column, while automixing is also on for this row.
-					if (((_allMixerData.ExtMixer[0][value].Value && _allMixerData.MixMatrixValues[afcIndex, num6].Value) || (_allMixerData.ExtMixer[1][value].Value && _allMixerData.MixMatrixValues[ansIndex, num6].Value) || (_allMixerData.ExtMixer[2][value].Value && _allMixerData.MixMatrixValues[aecIndex, num6].Value)) && _allMixerData.ExtMixer[3][num4].Value)
+					if (((_allMixerData.ExtMixer[0][algIndex].Value && _allMixerData.MixMatrixValues[afcIndex, procOutIndex].Value) || (_allMixerData.ExtMixer[1][algIndex].Value && _allMixerData.MixMatrixValues[ansIndex, procOutIndex].Value) || (_allMixerData.ExtMixer[2][algIndex].Value && _allMixerData.MixMatrixValues[aecIndex, procOutIndex].Value)) && _allMixerData.ExtMixer[3][amInIndex].Value)
 					{
-						list.Add(Color.FromArgb(231, 217, 144));
+						lockColors.Add(Color.FromArgb(231, 217, 144));
 					}
-					if (_allMixerData.ExtMixer[3][num4] != null && _allMixerData.MixMatrixValues[amIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					if (_allMixerData.ExtMixer[3][amInIndex] != null && _allMixerData.MixMatrixValues[amIndex, procOutIndex].Value && _allMixerData.ExtMixer[3][amInIndex].Value)
 					{
-						list.Add(Color.FromArgb(231, 217, 144));
+						lockColors.Add(Color.FromArgb(231, 217, 144));
 					}
-					if (_allMixerData.MixMatrixValues[afcIndex, num6].Value && _allMixerData.ExtMixer[0][num5].Value)
+					if (_allMixerData.MixMatrixValues[afcIndex, procOutIndex].Value && _allMixerData.ExtMixer[0][procInIndex].Value)
 					{
-						list.Add(Color.FromArgb(11, 234, 206));
+						lockColors.Add(Color.FromArgb(11, 234, 206));
 					}
-					if (_allMixerData.MixMatrixValues[aecIndex, num6].Value && _allMixerData.ExtMixer[2][num5].Value)
+					if (_allMixerData.MixMatrixValues[aecIndex, procOutIndex].Value && _allMixerData.ExtMixer[2][procInIndex].Value)
 					{
-						list.Add(Color.FromArgb(255, 128, 128));
+						lockColors.Add(Color.FromArgb(255, 128, 128));
 					}
-					if (_allMixerData.MixMatrixValues[ansIndex, num6].Value && _allMixerData.ExtMixer[1][num5].Value)
+					if (_allMixerData.MixMatrixValues[ansIndex, procOutIndex].Value && _allMixerData.ExtMixer[1][procInIndex].Value)
 					{
-						list.Add(Color.FromArgb(162, 239, 125));
+						lockColors.Add(Color.FromArgb(162, 239, 125));
 					}
 					bool enabled = _listVirtualButtons[j][i].Enabled;
 
@@ -1057,19 +1057,19 @@ namespace Ixdenex.app.View.SimpleView
 					// conditions holds; v collects that and is then inverted, so Enabled ends up
 					// true only when none of the conditions match.
 					var v =false;
-					if(_allMixerData.MixMatrixValues[amIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					if(_allMixerData.MixMatrixValues[amIndex, procOutIndex].Value && _allMixerData.ExtMixer[3][amInIndex].Value)
 					    v = true;
-					if(_allMixerData.MixMatrixValues[afcIndex, num6].Value && _allMixerData.ExtMixer[0][num5].Value)
+					if(_allMixerData.MixMatrixValues[afcIndex, procOutIndex].Value && _allMixerData.ExtMixer[0][procInIndex].Value)
 					    v = true;
-					if(_allMixerData.MixMatrixValues[ansIndex, num6].Value && _allMixerData.ExtMixer[1][num5].Value)
+					if(_allMixerData.MixMatrixValues[ansIndex, procOutIndex].Value && _allMixerData.ExtMixer[1][procInIndex].Value)
 					    v = true;
-					if(_allMixerData.MixMatrixValues[aecIndex, num6].Value && _allMixerData.ExtMixer[2][num5].Value)
+					if(_allMixerData.MixMatrixValues[aecIndex, procOutIndex].Value && _allMixerData.ExtMixer[2][procInIndex].Value)
 					    v = true;
-					if(_allMixerData.ExtMixer[0][value].Value && _allMixerData.MixMatrixValues[afcIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					if(_allMixerData.ExtMixer[0][algIndex].Value && _allMixerData.MixMatrixValues[afcIndex, procOutIndex].Value && _allMixerData.ExtMixer[3][amInIndex].Value)
 					    v = true;
-					if(_allMixerData.ExtMixer[1][value].Value && _allMixerData.MixMatrixValues[ansIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					if(_allMixerData.ExtMixer[1][algIndex].Value && _allMixerData.MixMatrixValues[ansIndex, procOutIndex].Value && _allMixerData.ExtMixer[3][amInIndex].Value)
 					    v = true;
-					if(_allMixerData.ExtMixer[2][value].Value && _allMixerData.MixMatrixValues[aecIndex, num6].Value && _allMixerData.ExtMixer[3][num4].Value)
+					if(_allMixerData.ExtMixer[2][algIndex].Value && _allMixerData.MixMatrixValues[aecIndex, procOutIndex].Value && _allMixerData.ExtMixer[3][amInIndex].Value)
 					    v = true;
 
 					if(!v)
@@ -1077,9 +1077,9 @@ namespace Ixdenex.app.View.SimpleView
 					else
 					    v = false;
 
-					var this1 = _listVirtualButtons[j][i];
-					this1.Enabled = v;
-					_listVirtualButtons[j][i].UnEnabledColors = list;
+					var virtualButton = _listVirtualButtons[j][i];
+					virtualButton.Enabled = v;
+					_listVirtualButtons[j][i].UnEnabledColors = lockColors;
 					// The virtual grid runs up to 32 by 32 when network channels exist. Each
 					// quadrant maps onto the 16 by 16 visible button grid through modulo 16, and
 					// only the quadrant that matches the current analog or network selection on
@@ -1090,7 +1090,7 @@ namespace Ixdenex.app.View.SimpleView
 						if (_inSel.SelectedIndex == 0 && _outSel.SelectedIndex == 0)
 						{
 							_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
-							_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+							_listMixerButtons[j % 16][i % 16].UnEnabledColors = lockColors;
 						}
 					}
 					else if (j < 16 && i >= 16)
@@ -1098,7 +1098,7 @@ namespace Ixdenex.app.View.SimpleView
 						if (_inSel.SelectedIndex == 0 && _outSel.SelectedIndex == 1)
 						{
 							_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
-							_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+							_listMixerButtons[j % 16][i % 16].UnEnabledColors = lockColors;
 						}
 					}
 					else if (j >= 16 && i < 16)
@@ -1106,13 +1106,13 @@ namespace Ixdenex.app.View.SimpleView
 						if (_inSel.SelectedIndex == 1 && _outSel.SelectedIndex == 0)
 						{
 							_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
-							_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+							_listMixerButtons[j % 16][i % 16].UnEnabledColors = lockColors;
 						}
 					}
 					else if (j >= 16 && i >= 16 && _inSel.SelectedIndex == 1 && _outSel.SelectedIndex == 1)
 					{
 						_listMixerButtons[j % 16][i % 16].IsEnabled = _listVirtualButtons[j][i].Enabled;
-						_listMixerButtons[j % 16][i % 16].UnEnabledColors = list;
+						_listMixerButtons[j % 16][i % 16].UnEnabledColors = lockColors;
 					}
 					// When a crosspoint goes from enabled to locked, its routing value is stashed
 					// and cleared; when it unlocks, a stashed on is restored (the flow row's mixer
@@ -1123,12 +1123,12 @@ namespace Ixdenex.app.View.SimpleView
 					// other side.
 					if (enabled && !_listVirtualButtons[j][i].Enabled && !_isInSelChange && !_isOutSelChange)
 					{
-						_listVirtualButtons[num2][num3].SaveValue = _allMixerData.MixMatrixValues[num2, num3].Value;
-						_allMixerData.MixMatrixValues[num2, num3].Value = false;
+						_listVirtualButtons[inIndex][outIndex].SaveValue = _allMixerData.MixMatrixValues[inIndex, outIndex].Value;
+						_allMixerData.MixMatrixValues[inIndex, outIndex].Value = false;
 					}
 					if (!enabled && _listVirtualButtons[j][i].Enabled && !_isInSelChange && !_isOutSelChange)
 					{
-						_allMixerData.MixMatrixValues[num2, num3].Value |= _listVirtualButtons[num2][num3].SaveValue;
+						_allMixerData.MixMatrixValues[inIndex, outIndex].Value |= _listVirtualButtons[inIndex][outIndex].SaveValue;
 					}
 				}
 			}
@@ -1169,10 +1169,10 @@ namespace Ixdenex.app.View.SimpleView
 					// Locked points are split into equal vertical stripes, one per cause. Because
 					// the division is integer, a 45-pixel button with 2 colours gets 22-pixel
 					// stripes and leaves 1 pixel unpainted.
-					int num = mbt.MixRect.Width / mbt.UnEnabledColors.Count;
+					int stripeWidth = mbt.MixRect.Width / mbt.UnEnabledColors.Count;
 					for (int i = 0; i < mbt.UnEnabledColors.Count; i++)
 					{
-						Rectangle rect = new Rectangle(mbt.MixRect.X + i * num, mbt.MixRect.Y, num, mbt.MixRect.Height);
+						Rectangle rect = new Rectangle(mbt.MixRect.X + i * stripeWidth, mbt.MixRect.Y, stripeWidth, mbt.MixRect.Height);
 						if (((mbt.MixRect.X < cp.X && cp.X - mbt.MixRect.X < mbt.MixRect.Width && mbt.MixRect.X + mbt.MixRect.Width > cp.X) || (mbt.MixRect.Y < cp.Y && cp.Y - mbt.MixRect.Y < mbt.MixRect.Height && mbt.MixRect.Y + mbt.MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
 						{
 							using (Brush brush = new SolidBrush(Color.FromArgb(120, mbt.UnEnabledColors[i])))
@@ -1181,9 +1181,9 @@ namespace Ixdenex.app.View.SimpleView
 							}
 							continue;
 						}
-						using (Brush brush2 = new SolidBrush(mbt.UnEnabledColors[i]))
+						using (Brush stripeBrush = new SolidBrush(mbt.UnEnabledColors[i]))
 						{
-							drawingContext.FillRectangle(brush2, rect);
+							drawingContext.FillRectangle(stripeBrush, rect);
 						}
 					}
 				}
@@ -1244,16 +1244,16 @@ namespace Ixdenex.app.View.SimpleView
 							}
 							else if (!_listMixerButtons[i][j].IsChecked)
 							{
-								using (Brush brush3 = new SolidBrush(Color.White))
+								using (Brush whiteBrush = new SolidBrush(Color.White))
 								{
-									drawingContext.FillRectangle(brush3, _listMixerButtons[i][j].MixRect);
+									drawingContext.FillRectangle(whiteBrush, _listMixerButtons[i][j].MixRect);
 								}
 							}
 							else
 							{
-								using (Brush brush4 = new SolidBrush(Color.FromArgb(51, 202, 111)))
+								using (Brush checkedBrush = new SolidBrush(Color.FromArgb(51, 202, 111)))
 								{
-									drawingContext.FillRectangle(brush4, _listMixerButtons[i][j].MixRect);
+									drawingContext.FillRectangle(checkedBrush, _listMixerButtons[i][j].MixRect);
 								}
 							}
 						}
@@ -1261,10 +1261,10 @@ namespace Ixdenex.app.View.SimpleView
 						{
 							if (_listMixerButtons[i][j].UnEnabledColors.Count > 0)
 							{
-								int num = _listMixerButtons[i][j].MixRect.Width / _listMixerButtons[i][j].UnEnabledColors.Count;
+								int stripeWidth = _listMixerButtons[i][j].MixRect.Width / _listMixerButtons[i][j].UnEnabledColors.Count;
 								for (int k = 0; k < _listMixerButtons[i][j].UnEnabledColors.Count; k++)
 								{
-									Rectangle rect = new Rectangle(_listMixerButtons[i][j].MixRect.X + k * num, _listMixerButtons[i][j].MixRect.Y, num, _listMixerButtons[i][j].MixRect.Height);
+									Rectangle rect = new Rectangle(_listMixerButtons[i][j].MixRect.X + k * stripeWidth, _listMixerButtons[i][j].MixRect.Y, stripeWidth, _listMixerButtons[i][j].MixRect.Height);
 									if (((_listMixerButtons[i][j].MixRect.X < cp.X && cp.X - _listMixerButtons[i][j].MixRect.X < _listMixerButtons[i][j].MixRect.Width && _listMixerButtons[i][j].MixRect.X + _listMixerButtons[i][j].MixRect.Width > cp.X) || (_listMixerButtons[i][j].MixRect.Y < cp.Y && cp.Y - _listMixerButtons[i][j].MixRect.Y < _listMixerButtons[i][j].MixRect.Height && _listMixerButtons[i][j].MixRect.Y + _listMixerButtons[i][j].MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
 									{
 										using (Brush brush = new SolidBrush(Color.FromArgb(120, _listMixerButtons[i][j].UnEnabledColors[k])))
@@ -1273,9 +1273,9 @@ namespace Ixdenex.app.View.SimpleView
 										}
 										continue;
 									}
-									using (Brush brush2 = new SolidBrush(_listMixerButtons[i][j].UnEnabledColors[k]))
+									using (Brush stripeBrush = new SolidBrush(_listMixerButtons[i][j].UnEnabledColors[k]))
 									{
-										drawingContext.FillRectangle(brush2, rect);
+										drawingContext.FillRectangle(stripeBrush, rect);
 									}
 								}
 							}
@@ -1325,8 +1325,8 @@ namespace Ixdenex.app.View.SimpleView
 
 		private void AllMixerViewControl_Resize(object sender, EventArgs e)
 		{
-			int num = 30;
-			int num2 = 16;
+			int verticalMargin = 30;
+			int minRowPitch = 16;
 			_wdistance = 55;
 			_hdistance = 20;
 			_btnHight = 20;
@@ -1338,8 +1338,8 @@ namespace Ixdenex.app.View.SimpleView
 			// The row pitch fills the control height across the output rows plus two header rows,
 			// with a minimum of 16. For example, a height of 365 gives (365-30)/21 = 15, which is
 			// below 16, so 16 is used.
-			_hdistance = (((Height - num) / (int)(_outNum + 2u) > num2) ? ((Height - num) / (int)(_outNum + 2u)) : num2);
-			_btnHight = (((Height - num) / (int)(_outNum + 2u) > num2) ? ((Height - num) / (int)(_outNum + 2u)) : num2);
+			_hdistance = (((Height - verticalMargin) / (int)(_outNum + 2u) > minRowPitch) ? ((Height - verticalMargin) / (int)(_outNum + 2u)) : minRowPitch);
+			_btnHight = (((Height - verticalMargin) / (int)(_outNum + 2u) > minRowPitch) ? ((Height - verticalMargin) / (int)(_outNum + 2u)) : minRowPitch);
 			UpdateData();
 			Invalidate();
 		}
@@ -1494,14 +1494,14 @@ namespace Ixdenex.app.View.SimpleView
 		/// </summary>
 		private MixerButton GetMixButton()
 		{
-			int num = -1;
-			int num2 = -1;
+			int inIndex = -1;
+			int outIndex = -1;
 			for (int i = 0; i < _lblIn.Count; i++)
 			{
 				Rectangle bounds = _lblIn[i].Bounds;
 				if (bounds.Contains(new Point(_curPoint.X, _lblIn[i].Bounds.Y)))
 				{
-					num = i;
+					inIndex = i;
 					break;
 				}
 			}
@@ -1510,13 +1510,13 @@ namespace Ixdenex.app.View.SimpleView
 				Rectangle bounds = _lblOut[j].Bounds;
 				if (bounds.Contains(new Point(_lblOut[j].Bounds.X, _curPoint.Y)))
 				{
-					num2 = j;
+					outIndex = j;
 					break;
 				}
 			}
-			if (num > -1 && num2 > -1)
+			if (inIndex > -1 && outIndex > -1)
 			{
-				return _listMixerButtons[num][num2];
+				return _listMixerButtons[inIndex][outIndex];
 			}
 			return null;
 		}
