@@ -581,9 +581,9 @@ namespace Ixdenex.app.View.SimpleView
 			UpdateGain(clickedIndex);
 			// The special outputs 16 to 18 are placed right after the device's analog outputs, so
 			// the sliders line up with where those rows are drawn.
-			_curOutIndex = ((_curOutIndex == 16) ? (int)BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
-			_curOutIndex = ((_curOutIndex == 17) ? (int)BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
-			_curOutIndex = ((_curOutIndex == 18) ? (int)BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
+			_curOutIndex = ((_curOutIndex == 16) ? BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
+			_curOutIndex = ((_curOutIndex == 17) ? BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
+			_curOutIndex = ((_curOutIndex == 18) ? BasicConfig.ModuleInfo.OutChnnNum : _curOutIndex);
 			// Sliders go just above the entry box under the clicked row. If that would fall off
 			// the bottom, the box moves onto the row itself.
 			int y = _startY + (_curOutIndex + 1) * (_hdistance + 1) + _lvHeight;
