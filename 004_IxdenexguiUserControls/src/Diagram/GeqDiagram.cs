@@ -190,8 +190,8 @@ namespace Ixdenex.gui.UserControls.Diagram
         {
             if (_xoverParam != null)
             {
-                // The high corner is applied as a low-pass and the low corner as a high-pass, the
-                // order matching the isHighPass flag each call passes.
+                // The high corner is the high-pass and the low corner the low-pass, as the isLowPass
+                // flag each call passes says.
                 GetFilterPoints(LinePoints, _xoverParam.HighCorner, false);
                 GetFilterPoints(LinePoints, _xoverParam.LowCorner, true);
                 //限制Y值
@@ -294,7 +294,7 @@ namespace Ixdenex.gui.UserControls.Diagram
             }
         }
 
-        private void GetFilterPoints(Point[] points, MonoFilter filter, bool isHighPass)
+        private void GetFilterPoints(Point[] points, MonoFilter filter, bool isLowPass)
         {
             if (filter.ByPass.Value == true)
             {
@@ -314,7 +314,7 @@ namespace Ixdenex.gui.UserControls.Diagram
                 points[i].Y += off;
             }
 
-            if (isHighPass)
+            if (isLowPass)
             {
                 cPoint.X = cPoint.X - GridValueRect.Left;
                 cPoint.X -= bParam;

@@ -336,20 +336,20 @@ namespace Ixdenex.gui.UserControls.Diagram
                     // The ratio is rounded to 3 decimals before the polynomial is evaluated. GetHy
                     // rounds to 4.
                     d = Math.Round(frep / cFrep, 3);
-                    double a1 = 0;
-                    double a2 = 0;
+                    double realPart = 0;
+                    double imagPart = 0;
                     for (int i = 0; i <= n; i += 2)
                     {
                         // The real part keeps the even powers, with the sign alternating every
                         // second term. The imaginary part below keeps the odd powers. The
                         // magnitude is then normalised by the constant coefficient.
-                        a1 = ((i % 4) == 0) ? a1 + (_bln[i] * Math.Pow(d, i)) : a1 - (_bln[i] * Math.Pow(d, i));
+                        realPart = ((i % 4) == 0) ? realPart + (_bln[i] * Math.Pow(d, i)) : realPart - (_bln[i] * Math.Pow(d, i));
                     }
                     for (int j = 1; j <= n; j += 2)
                     {
-                        a2 = (((j - 1) % 4) == 0) ? a2 + (_bln[j] * Math.Pow(d, j)) : a2 - (_bln[j] * Math.Pow(d, j));
+                        imagPart = (((j - 1) % 4) == 0) ? imagPart + (_bln[j] * Math.Pow(d, j)) : imagPart - (_bln[j] * Math.Pow(d, j));
                     }
-                    e = Math.Log(Math.Sqrt(Math.Pow(a1, 2) + Math.Pow(a2, 2)) / _bln[0], 10);
+                    e = Math.Log(Math.Sqrt(Math.Pow(realPart, 2) + Math.Pow(imagPart, 2)) / _bln[0], 10);
                     f = -20 * e;
                     break;
                 case FilterType.Butterworth:
@@ -386,17 +386,17 @@ namespace Ixdenex.gui.UserControls.Diagram
             {
                 case FilterType.Bessel:
                     d = Math.Round(cFrep / frep, 4);
-                    double a1 = 0;
-                    double a2 = 0;
+                    double realPart = 0;
+                    double imagPart = 0;
                     for (int i = 0; i <= n; i += 2)
                     {
-                        a1 = ((i % 4) == 0) ? a1 + (_bhn[i] * Math.Pow(d, i)) : a1 - (_bhn[i] * Math.Pow(d, i));
+                        realPart = ((i % 4) == 0) ? realPart + (_bhn[i] * Math.Pow(d, i)) : realPart - (_bhn[i] * Math.Pow(d, i));
                     }
                     for (int j = 1; j <= n; j += 2)
                     {
-                        a2 = (((j - 1) % 4) == 0) ? a2 + (_bhn[j] * Math.Pow(d, j)) : a2 - (_bhn[j] * Math.Pow(d, j));
+                        imagPart = (((j - 1) % 4) == 0) ? imagPart + (_bhn[j] * Math.Pow(d, j)) : imagPart - (_bhn[j] * Math.Pow(d, j));
                     }
-                    e = Math.Log(Math.Sqrt(Math.Pow(a1, 2) + Math.Pow(a2, 2)) / _bhn[0], 10);
+                    e = Math.Log(Math.Sqrt(Math.Pow(realPart, 2) + Math.Pow(imagPart, 2)) / _bhn[0], 10);
                     f = -20 * e;
                     break;
                 case FilterType.Butterworth:
