@@ -198,49 +198,49 @@ namespace Ixdenex.gui.UserControls.Diagram
                 Invalidate();
             }
         }
-        private bool _allBypass = false;
-        public bool AllBypass
+        private bool _allActive = false;
+        public bool AllActive
         {
             get
             {
-                return _allBypass;
+                return _allActive;
             }
             set
             {
-                _allBypass = value;
+                _allActive = value;
                 Invalidate();
             }
         }
-        private bool _hBypass = false;
-        public bool HBypass
+        private bool _hActive = false;
+        public bool HActive
         {
             get
             {
-                return _hBypass;
+                return _hActive;
             }
             set
             {
-                _hBypass = value;
+                _hActive = value;
                 Invalidate();
             }
         }
-        private bool _lBypass = false;
-        public bool LBypass
+        private bool _lActive = false;
+        public bool LActive
         {
             get
             {
-                return _lBypass;
+                return _lActive;
             }
             set
             {
-                _lBypass = value;
+                _lActive = value;
                 Invalidate();
             }
         }
         public List<Filter> QegFilter = new List<Filter>();
         public Equalizer_G geqParam;
         /// <summary>
-        /// The backing fields are set directly, except AllBypass, so only one Invalidate is queued
+        /// The backing fields are set directly, except AllActive, so only one Invalidate is queued
         /// during construction.
         /// </summary>
         public XrGeqDiagram()
@@ -249,14 +249,14 @@ namespace Ixdenex.gui.UserControls.Diagram
             QValueDecimalOffset = 0;
             // 31 segments, one per graphic EQ band.
             SegmentNumber = 31;
-            AllBypass = false;
+            AllActive = false;
             _highFrep = 0;
             _highOct = 1;
-            _hBypass = false;
+            _hActive = false;
             _hFilterType = FilterType.LinkwitzRiley;
             _lowFrep = 0;
             _lowOct = 1;
-            _lBypass = false;
+            _lActive = false;
             _lFilterType = FilterType.LinkwitzRiley;
         }
         /// <summary>
@@ -451,13 +451,13 @@ namespace Ixdenex.gui.UserControls.Diagram
             {
                 ly = 0;
                 hy = 0;
-                // The high-pass curve contributes only when HBypass is true. LBypass controls the
+                // The high-pass curve contributes only when HActive is true. LActive controls the
                 // low-pass curve in the same way.
-                if (HBypass)
+                if (HActive)
                 {
                     hy = GetHy(a[i], HighFrep, HighOct, HFilterType);
                 }
-                if (LBypass)
+                if (LActive)
                 {
                     ly = GetLy(a[i], LowFrep, LowOct, LFilterType);
                 }

@@ -236,7 +236,7 @@ namespace Ixdenex.Tests.Views
             });
             Settle();
             Assert.Equal((Topo_S.FilterType_e.TR18, (ushort)5000, !bypassed), (param.HighCorner.SubType.Value, param.HighCorner.Freq.Value, param.HighCorner.ByPass.Value));
-            Assert.Equal((FilterType.Bessel, 5000d, 3, bypassed), (plot.HFilterType, plot.HighFrep, plot.HighOct, plot.HBypass));
+            Assert.Equal((FilterType.Bessel, 5000d, 3, bypassed), (plot.HFilterType, plot.HighFrep, plot.HighOct, plot.HActive));
 
             // Linkwitz-Riley (AES) takes even orders only: order 3 becomes 4 and the list offers 2, 4, 6, 8.
             _f.Link.Ui(() =>

@@ -201,8 +201,8 @@ namespace Ixdenex.app.View.SimpleView
             if (this.XoverViewData != null)
             {
                 // The diagram flags take the negation of the stored ByPass values, here and for
-                // LBypass and HBypass below.
-                this.xoverDiagram1.AllBypass = !this.XoverViewData.XoverParam.ByPass.Value;
+                // LActive and HActive below.
+                this.xoverDiagram1.AllActive = !this.XoverViewData.XoverParam.ByPass.Value;
 
 
                 // An FType outside these three cases leaves the diagram's filter type as it was.
@@ -230,7 +230,7 @@ namespace Ixdenex.app.View.SimpleView
                 // Folds SubType into orders 1 to 8, repeating every 8: 1 gives 1, 8 gives 8, 9
                 // gives 1 and 12 gives 4. A SubType of 0 gives 0.
                 this.xoverDiagram1.LowOct = (Convert.ToInt32(monoFilterControl_Low.MonoFilterParam.SubType.Value)-1) % 8 + 1;
-                this.xoverDiagram1.LBypass = !this.monoFilterControl_Low.MonoFilterParam.ByPass.Value;
+                this.xoverDiagram1.LActive = !this.monoFilterControl_Low.MonoFilterParam.ByPass.Value;
 
                 switch (monoFilterControl_High.MonoFilterParam.FType.Value)
                 {
@@ -255,7 +255,7 @@ namespace Ixdenex.app.View.SimpleView
                 this.monoFilterControl_Low.Type_PropertyChanging(null, null);
                 this.xoverDiagram1.HighFrep = this.monoFilterControl_High.MonoFilterParam.Freq.Value;
                 this.xoverDiagram1.HighOct = (Convert.ToInt32(monoFilterControl_High.MonoFilterParam.SubType.Value) - 1) % 8 + 1;
-                this.xoverDiagram1.HBypass = !this.monoFilterControl_High.MonoFilterParam.ByPass.Value;
+                this.xoverDiagram1.HActive = !this.monoFilterControl_High.MonoFilterParam.ByPass.Value;
              
 
             }
@@ -383,7 +383,7 @@ namespace Ixdenex.app.View.SimpleView
             // xoverDiagram1
             // 
             this.xoverDiagram1.ActivedFilter = 0;
-            this.xoverDiagram1.AllBypass = false;
+            this.xoverDiagram1.AllActive = false;
             this.xoverDiagram1.BgMargin = new System.Windows.Forms.Padding(28, 6, 16, 16);
             this.xoverDiagram1.Filter = "200,-12,2;600,12,20;1000,12,20;2000,0,20;";
             this.xoverDiagram1.FilterNum = 5;
@@ -393,11 +393,11 @@ namespace Ixdenex.app.View.SimpleView
             this.xoverDiagram1.GridColor = System.Drawing.Color.Green;
             this.xoverDiagram1.GridNotMarkWidth = 10;
             this.xoverDiagram1.GridPadding = new System.Windows.Forms.Padding(5, 4, 4, 4);
-            this.xoverDiagram1.HBypass = false;
+            this.xoverDiagram1.HActive = false;
             this.xoverDiagram1.HFilterType = Ixdenex.gui.UserControls.FilterType.Aes;
             this.xoverDiagram1.HighFrep = 0D;
             this.xoverDiagram1.HighOct = 1;
-            this.xoverDiagram1.LBypass = false;
+            this.xoverDiagram1.LActive = false;
             this.xoverDiagram1.LFilterType = Ixdenex.gui.UserControls.FilterType.Aes;
             this.xoverDiagram1.LineColor = System.Drawing.Color.White;
             this.xoverDiagram1.Location = new System.Drawing.Point(10, 25);
