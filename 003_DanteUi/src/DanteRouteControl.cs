@@ -78,16 +78,13 @@ namespace DanteUi
 
         public DanteRouteControl()
         {
-            Pen pen1;
-            Pen pen2;
-            Pen pen3;
             // The check-mark image is loaded from the Images folder next to the application, not
             // from a pack resource. It must be deployed alongside the executable.
             imagese = new BitmapImage(new Uri(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"Images\greencheck.png", UriKind.Absolute));
             devices.CollectionChanged += Devices_CollectionChanged;
-            pen = pen1 = new Pen(new SolidColorBrush(Color.FromArgb(255, 180, 180, 180)), 1);//外边框
-            blackPen = pen2 = new Pen(new SolidColorBrush(Color.FromArgb(255, 20, 20, 20)), 1);
-            redPen = pen3 = new Pen(new SolidColorBrush(Color.FromArgb(255, 255, 0, 0)), 1);
+            pen = new Pen(new SolidColorBrush(Color.FromArgb(255, 180, 180, 180)), 1);//外边框
+            blackPen = new Pen(new SolidColorBrush(Color.FromArgb(255, 20, 20, 20)), 1);
+            redPen = new Pen(new SolidColorBrush(Color.FromArgb(255, 255, 0, 0)), 1);
             brush = new SolidColorBrush(Color.FromArgb(255, 133, 133, 133));
             fbrush = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
             backBrush = new SolidColorBrush(Color.FromArgb(255, 204, 221, 240));
