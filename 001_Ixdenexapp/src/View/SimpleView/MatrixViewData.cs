@@ -23,8 +23,8 @@ namespace Ixdenex.app.View.SimpleView
         public override void Load(ViewDataArgs args)
         {
             var mixer = MixerStore.Mixer;
-            var ins = Enumerable.Range(args.Matrix.CurInIndex == 1 ? 16 : 0, 16).Concat(new[] { 32, 33, MixerStore.Tel }).ToArray();
-            var outs = Enumerable.Range(args.Matrix.CurOutIndex == 1 ? 16 : 0, 16).Concat(new[] { 32, 33, MixerStore.Tel }).ToArray();
+            var ins = Enumerable.Range(args.Matrix.CurInIndex == 1 ? 16 : 0, 16).Concat(new[] { MixerStore.Play, MixerStore.Play + 1, MixerStore.Tel }).ToArray();
+            var outs = Enumerable.Range(args.Matrix.CurOutIndex == 1 ? 16 : 0, 16).Concat(new[] { MixerStore.Rec, MixerStore.Rec + 1, MixerStore.Tel }).ToArray();
             MixerValues = ins.Select(i => outs.Select(o => MixerStore.Cross(mixer, i, o)).ToArray()).ToArray();
             Gain = ins.Select(i => outs.Select(o => MixerStore.Gain(mixer, i, o)).ToArray()).ToArray();
             InputChanName = InputName = MixerStore.Names(false, ins);
