@@ -263,20 +263,20 @@ public class EqDiagram : EqDiagramBase
 		{
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			Rectangle gridValueRect = GridValueRect;
-			GraphicsPath graphicsPath = new GraphicsPath();
-			Point pt = new Point((int)((EqLinePoint)_pointsCur[0]).X, (int)((EqLinePoint)_pointsCur[0]).Y);
-			Point pt2 = new Point((int)((EqLinePoint)_pointsCur[_pointsCur.Count - 1]).X, (int)((EqLinePoint)_pointsCur[_pointsCur.Count - 1]).Y);
-			graphicsPath.AddLine(pt, new Point(gridValueRect.Left, gridValueRect.Bottom));
-			graphicsPath.AddLine(new Point(gridValueRect.Left, gridValueRect.Bottom), new Point(pt2.X, gridValueRect.Bottom));
-			graphicsPath.AddLine(new Point(pt2.X, gridValueRect.Bottom), pt2);
-			Point[] array = new Point[_pointsCur.Count];
+			GraphicsPath areaPath = new GraphicsPath();
+			Point firstPoint = new Point((int)((EqLinePoint)_pointsCur[0]).X, (int)((EqLinePoint)_pointsCur[0]).Y);
+			Point lastPoint = new Point((int)((EqLinePoint)_pointsCur[_pointsCur.Count - 1]).X, (int)((EqLinePoint)_pointsCur[_pointsCur.Count - 1]).Y);
+			areaPath.AddLine(firstPoint, new Point(gridValueRect.Left, gridValueRect.Bottom));
+			areaPath.AddLine(new Point(gridValueRect.Left, gridValueRect.Bottom), new Point(lastPoint.X, gridValueRect.Bottom));
+			areaPath.AddLine(new Point(lastPoint.X, gridValueRect.Bottom), lastPoint);
+			Point[] curvePoints = new Point[_pointsCur.Count];
 			for (int i = 0; i < _pointsCur.Count; i++)
 			{
-				array[i] = new Point((int)((EqLinePoint)_pointsCur[i]).X, (int)((EqLinePoint)_pointsCur[i]).Y);
+				curvePoints[i] = new Point((int)((EqLinePoint)_pointsCur[i]).X, (int)((EqLinePoint)_pointsCur[i]).Y);
 			}
-			graphicsPath.AddCurve(array);
-			Region region = new Region(graphicsPath);
-			g.FillRegion(new SolidBrush(Color.FromArgb(125, 0, 95, 130)), region);
+			areaPath.AddCurve(curvePoints);
+			Region areaRegion = new Region(areaPath);
+			g.FillRegion(new SolidBrush(Color.FromArgb(125, 0, 95, 130)), areaRegion);
 		}
 	}
 
@@ -312,14 +312,14 @@ public class EqDiagram : EqDiagramBase
 	/// </summary>
 	protected virtual void UpdateLinePoints()
 	{
-		Point point = new Point((int)GetX(20.0), (int)GetY(0.0));
+		Point baselinePoint = new Point((int)GetX(20.0), (int)GetY(0.0));
 		Rectangle gridValueRect = GridValueRect;
-		List<Point> list = new List<Point>(gridValueRect.Right - gridValueRect.Left);
+		List<Point> baselinePoints = new List<Point>(gridValueRect.Right - gridValueRect.Left);
 		for (int i = gridValueRect.Left; i <= gridValueRect.Right; i++)
 		{
-			list.Add(new Point(i, point.Y));
+			baselinePoints.Add(new Point(i, baselinePoint.Y));
 		}
-		LinePoints = list.ToArray();
+		LinePoints = baselinePoints.ToArray();
 	}
 
 	/// <summary>
@@ -336,71 +336,71 @@ public class EqDiagram : EqDiagramBase
 			{
 				continue;
 			}
-			int value = filterParam.Freq.Value;
-			float num = TransferValueToRealValue(filterParam.Gain.Value, LevelDecimalOffset);
-			float num2 = TransferValueToRealValue(filterParam.QValue.Value, QValueDecimalOffset);
-			Point point = new Point((int)GetX(20.0), (int)GetY(0.0));
-			Point point2 = new Point((int)GetX(value), (int)GetY(num));
-			int y = point.Y - (point.Y - point2.Y) / 2;
-			Point point3 = new Point(point2.X - (int)(num2 * 10f), y);
-			Point point4 = new Point(point2.X + (int)(num2 * 10f), y);
-			int num3 = Math.Abs(point.Y - point2.Y);
-			double num4 = (double)num2 * 10.0;
-			// A Q of zero would make the width zero and cause a divide by zero in num7.
-			if (num4 == 0.0)
+			int frequency = filterParam.Freq.Value;
+			float gainDb = TransferValueToRealValue(filterParam.Gain.Value, LevelDecimalOffset);
+			float qValue = TransferValueToRealValue(filterParam.QValue.Value, QValueDecimalOffset);
+			Point baselinePoint = new Point((int)GetX(20.0), (int)GetY(0.0));
+			Point peakPoint = new Point((int)GetX(frequency), (int)GetY(gainDb));
+			int halfGainY = baselinePoint.Y - (baselinePoint.Y - peakPoint.Y) / 2;
+			Point leftWidthPoint = new Point(peakPoint.X - (int)(qValue * 10f), halfGainY);
+			Point rightWidthPoint = new Point(peakPoint.X + (int)(qValue * 10f), halfGainY);
+			int peakHeight = Math.Abs(baselinePoint.Y - peakPoint.Y);
+			double qWidth = (double)qValue * 10.0;
+			// A Q of zero would make the width zero and cause a divide by zero in parabolaFactor.
+			if (qWidth == 0.0)
 			{
-				num4 = 1.0;
+				qWidth = 1.0;
 			}
-			double num5 = 3.414 * num4;
-			int num6 = (int)(num5 + 1.0);
-			// Chosen so that num7*num5*num5 == num3, which makes the parabola equal the full
-			// height at distance 0. For example, Q 1 gives num5 34.14; with a height of 40 px, a
+			double falloffDistance = 3.414 * qWidth;
+			int rangeHalfWidth = (int)(falloffDistance + 1.0);
+			// Chosen so that parabolaFactor*falloffDistance*falloffDistance == peakHeight, which makes the parabola equal the full
+			// height at distance 0. For example, Q 1 gives falloffDistance 34.14; with a height of 40 px, a
 			// point 10 px away gets 40/1165.5*24.14^2, which is about 20 px.
-			double num7 = (double)num3 / num5 / num5;
-			int num8 = point2.X - num6;
-			int num9 = point2.X + num6;
+			double parabolaFactor = (double)peakHeight / falloffDistance / falloffDistance;
+			int rangeLeft = peakPoint.X - rangeHalfWidth;
+			int rangeRight = peakPoint.X + rangeHalfWidth;
 			for (int i = 0; i < pointList.Count; i++)
 			{
 				Point p = new Point(pointList[i].X, pointList[i].Y);
-				int num10 = 0;
-				if (p.X >= num8 && p.X <= num9)
+				int yOffset = 0;
+				if (p.X >= rangeLeft && p.X <= rangeRight)
 				{
-					if (p.X == point2.X)
+					if (p.X == peakPoint.X)
 					{
-						num10 = num3;
+						yOffset = peakHeight;
 					}
-					else if (p.X == point3.X || p.X == point4.X)
+					else if (p.X == leftWidthPoint.X || p.X == rightWidthPoint.X)
 					{
-						num10 = num3 / 2;
+						yOffset = peakHeight / 2;
 					}
 					else
 					{
-						int num11 = point2.X - p.X;
-						num11 = ((num11 <= 0) ? (num11 * -1) : num11);
-						num10 = (int)(num7 * (num11 - num5) * (num11 - num5));
-						if (num10 > num3)
+						int distanceFromPeak = peakPoint.X - p.X;
+						distanceFromPeak = ((distanceFromPeak <= 0) ? (distanceFromPeak * -1) : distanceFromPeak);
+						yOffset = (int)(parabolaFactor * (distanceFromPeak - falloffDistance) * (distanceFromPeak - falloffDistance));
+						if (yOffset > peakHeight)
 						{
-							num10 = num3;
+							yOffset = peakHeight;
 						}
-						if (num10 < 0)
+						if (yOffset < 0)
 						{
-							num10 = 0;
+							yOffset = 0;
 						}
 					}
 				}
-				if (num10 == 0)
+				if (yOffset == 0)
 				{
 					continue;
 				}
 				// The sign of the gain decides the direction. Screen Y grows downward, so a boost
 				// subtracts.
-				if ((int)(num * 10f / 2f) >= 0)
+				if ((int)(gainDb * 10f / 2f) >= 0)
 				{
-					p.Y -= num10;
+					p.Y -= yOffset;
 				}
 				else
 				{
-					p.Y += num10;
+					p.Y += yOffset;
 				}
 				// Clamped so a large gain cannot push the point outside the grid.
 				p.Y = Math.Max(gridRect.Y, Math.Min(p.Y, gridRect.Bottom));
@@ -416,31 +416,31 @@ public class EqDiagram : EqDiagramBase
 	/// </summary>
 	private Point[] GetCtrlPoints(Filter filterParam)
 	{
-		Point point = new Point((int)GetX(20.0), (int)GetY(0.0));
+		Point baselinePoint = new Point((int)GetX(20.0), (int)GetY(0.0));
 		Rectangle gridValueRect = GridValueRect;
-		Point[] array = new Point[3];
-		int value = filterParam.Freq.Value;
-		float num = TransferValueToRealValue(filterParam.Gain.Value, LevelDecimalOffset);
-		float num2 = TransferValueToRealValue(filterParam.QValue.Value, QValueDecimalOffset);
-		array[0] = new Point((int)GetX(value), (int)GetY(num));
-		int y = point.Y - (point.Y - array[0].Y) / 2;
-		array[1] = new Point(array[0].X - (int)(num2 * 10f), y);
-		array[2] = new Point(array[0].X + (int)(num2 * 10f), y);
-		array[0] = new Point(array[0].X - CenterPointRadius, array[0].Y - CenterPointRadius);
+		Point[] ctrlPoints = new Point[3];
+		int frequency = filterParam.Freq.Value;
+		float gainDb = TransferValueToRealValue(filterParam.Gain.Value, LevelDecimalOffset);
+		float qValue = TransferValueToRealValue(filterParam.QValue.Value, QValueDecimalOffset);
+		ctrlPoints[0] = new Point((int)GetX(frequency), (int)GetY(gainDb));
+		int halfGainY = baselinePoint.Y - (baselinePoint.Y - ctrlPoints[0].Y) / 2;
+		ctrlPoints[1] = new Point(ctrlPoints[0].X - (int)(qValue * 10f), halfGainY);
+		ctrlPoints[2] = new Point(ctrlPoints[0].X + (int)(qValue * 10f), halfGainY);
+		ctrlPoints[0] = new Point(ctrlPoints[0].X - CenterPointRadius, ctrlPoints[0].Y - CenterPointRadius);
 		// A bypassed band keeps its width markers on the 0 dB row.
 		if (filterParam.ByPass.Value)
 		{
-			array[1] = new Point(array[1].X - SidePointRadius, point.Y - SidePointRadius);
-			array[2] = new Point(array[2].X - SidePointRadius, point.Y - SidePointRadius);
+			ctrlPoints[1] = new Point(ctrlPoints[1].X - SidePointRadius, baselinePoint.Y - SidePointRadius);
+			ctrlPoints[2] = new Point(ctrlPoints[2].X - SidePointRadius, baselinePoint.Y - SidePointRadius);
 		}
 		else
 		{
-			array[1] = new Point(array[1].X - SidePointRadius, array[1].Y - SidePointRadius);
-			array[2] = new Point(array[2].X - SidePointRadius, array[2].Y - SidePointRadius);
+			ctrlPoints[1] = new Point(ctrlPoints[1].X - SidePointRadius, ctrlPoints[1].Y - SidePointRadius);
+			ctrlPoints[2] = new Point(ctrlPoints[2].X - SidePointRadius, ctrlPoints[2].Y - SidePointRadius);
 		}
-		array[1].X = ((array[1].X < gridValueRect.Left) ? (-10) : array[1].X);
-		array[2].X = ((array[2].X > gridValueRect.Right) ? (-10) : array[2].X);
-		return array;
+		ctrlPoints[1].X = ((ctrlPoints[1].X < gridValueRect.Left) ? (-10) : ctrlPoints[1].X);
+		ctrlPoints[2].X = ((ctrlPoints[2].X > gridValueRect.Right) ? (-10) : ctrlPoints[2].X);
+		return ctrlPoints;
 	}
 
 	protected void UpdateControl()
@@ -455,41 +455,41 @@ public class EqDiagram : EqDiagramBase
 		{
 			return;
 		}
-		Pen pen = new Pen(new SolidBrush(Color.White), 1f)
+		Pen widthLinePen = new Pen(new SolidBrush(Color.White), 1f)
 		{
 			DashStyle = DashStyle.Dot
 		};
 		// Only centre entries are visited. Their two width entries follow at i+1 and i+2.
 		for (int i = 0; i < EqCircularPointList.Length; i++)
 		{
-			EqCircularPointS eqCircularPointS = EqCircularPointList[i];
-			if (eqCircularPointS.Ismidnumber != 0)
+			EqCircularPointS marker = EqCircularPointList[i];
+			if (marker.Ismidnumber != 0)
 			{
 				continue;
 			}
-			if (eqCircularPointS == CurrentMidEq && IsShowSubCtrlPoint)
+			if (marker == CurrentMidEq && IsShowSubCtrlPoint)
 			{
-				int num = EqCircularPointList[i + 1].Diameter / 2;
-				g.DrawLine(pen, new Point(EqCircularPointList[i + 1].Location.X + num, EqCircularPointList[i + 1].Location.Y + num), new Point(EqCircularPointList[i + 2].Location.X + num, EqCircularPointList[i + 2].Location.Y + num));
+				int halfDiameter = EqCircularPointList[i + 1].Diameter / 2;
+				g.DrawLine(widthLinePen, new Point(EqCircularPointList[i + 1].Location.X + halfDiameter, EqCircularPointList[i + 1].Location.Y + halfDiameter), new Point(EqCircularPointList[i + 2].Location.X + halfDiameter, EqCircularPointList[i + 2].Location.Y + halfDiameter));
 				DrawEqCircularPoint(g, EqCircularPointList[i + 1]);
 				DrawEqCircularPoint(g, EqCircularPointList[i + 2]);
 			}
-			DrawEqCircularPoint(g, eqCircularPointS);
+			DrawEqCircularPoint(g, marker);
 		}
 	}
 
-	private void DrawEqCircularPoint(Graphics g, EqCircularPointS con)
+	private void DrawEqCircularPoint(Graphics g, EqCircularPointS marker)
 	{
-		GraphicsPath graphicsPath = new GraphicsPath();
-		graphicsPath.AddEllipse(con.Location.X, con.Location.Y, con.Diameter, con.Diameter);
-		PathGradientBrush fillBrush = new PathGradientBrush(graphicsPath)
+		GraphicsPath circlePath = new GraphicsPath();
+		circlePath.AddEllipse(marker.Location.X, marker.Location.Y, marker.Diameter, marker.Diameter);
+		PathGradientBrush fillBrush = new PathGradientBrush(circlePath)
 		{
-			CenterColor = ((con.Ismidnumber == 0) ? con.MainCtrlColor : con.SubCtrlColor),
+			CenterColor = ((marker.Ismidnumber == 0) ? marker.MainCtrlColor : marker.SubCtrlColor),
 			SurroundColors = new Color[1] { Color.FromArgb(219, 223, 230) }
 		};
 		// Clipping to the value area hides markers that lie partly outside the grid.
 		g.Clip = new Region(GridValueRect);
-		DrawHelper.FillPath(g, fillBrush, graphicsPath);
+		DrawHelper.FillPath(g, fillBrush, circlePath);
 	}
 
 	protected void UpdateCtrlPoints()
@@ -511,30 +511,30 @@ public class EqDiagram : EqDiagramBase
 	/// </summary>
 	private Point[] GetCtrlPoints(Filter filterParam, int index)
 	{
-		Point point = new Point((int)GetX(20.0), (int)GetY(0.0));
+		Point baselinePoint = new Point((int)GetX(20.0), (int)GetY(0.0));
 		_ = GridValueRect;
-		Point[] array = new Point[3];
-		int value = filterParam.Freq.Value;
-		float num = TransferValueToRealValue(filterParam.Gain.Value, LevelDecimalOffset);
-		float num2 = TransferValueToRealValue(filterParam.QValue.Value, QValueDecimalOffset);
-		array[0] = new Point((int)GetX(value), (int)GetY(num));
-		int y = point.Y;
-		int y2 = (point.Y - array[0].Y) / 2;
-		array[1] = new Point(array[0].X - (int)(num2 * 10f) - 20, array[0].Y);
-		array[2] = new Point(array[0].X + (int)(num2 * 10f) + 20, array[0].Y);
-		array[0] = new Point(array[0].X - CenterPointRadius, array[0].Y - CenterPointRadius);
+		Point[] ctrlPoints = new Point[3];
+		int frequency = filterParam.Freq.Value;
+		float gainDb = TransferValueToRealValue(filterParam.Gain.Value, LevelDecimalOffset);
+		float qValue = TransferValueToRealValue(filterParam.QValue.Value, QValueDecimalOffset);
+		ctrlPoints[0] = new Point((int)GetX(frequency), (int)GetY(gainDb));
+		int baselineY = baselinePoint.Y;
+		int halfGainOffset = (baselinePoint.Y - ctrlPoints[0].Y) / 2;
+		ctrlPoints[1] = new Point(ctrlPoints[0].X - (int)(qValue * 10f) - 20, ctrlPoints[0].Y);
+		ctrlPoints[2] = new Point(ctrlPoints[0].X + (int)(qValue * 10f) + 20, ctrlPoints[0].Y);
+		ctrlPoints[0] = new Point(ctrlPoints[0].X - CenterPointRadius, ctrlPoints[0].Y - CenterPointRadius);
 		BypassAll = ParamByPassAll.Value;
 		if (filterParam.ByPass.Value)
 		{
-			array[1] = new Point(array[1].X - SidePointRadius, point.Y - SidePointRadius);
-			array[2] = new Point(array[2].X - SidePointRadius, point.Y - SidePointRadius);
+			ctrlPoints[1] = new Point(ctrlPoints[1].X - SidePointRadius, baselinePoint.Y - SidePointRadius);
+			ctrlPoints[2] = new Point(ctrlPoints[2].X - SidePointRadius, baselinePoint.Y - SidePointRadius);
 		}
 		else
 		{
-			array[1] = new Point(array[1].X - SidePointRadius, array[1].Y - SidePointRadius);
-			array[2] = new Point(array[2].X - SidePointRadius, array[2].Y - SidePointRadius);
+			ctrlPoints[1] = new Point(ctrlPoints[1].X - SidePointRadius, ctrlPoints[1].Y - SidePointRadius);
+			ctrlPoints[2] = new Point(ctrlPoints[2].X - SidePointRadius, ctrlPoints[2].Y - SidePointRadius);
 		}
-		return array;
+		return ctrlPoints;
 	}
 
 	protected void ResetCurrentMidEq(Filter filterParam, int index)
@@ -557,33 +557,33 @@ public class EqDiagram : EqDiagramBase
 			return;
 		}
 		PointToClient(Control.MousePosition);
-		EqCircularPointS[] eqCircularPointList = EqCircularPointList;
-		foreach (EqCircularPointS eqCircularPointS in eqCircularPointList)
+		EqCircularPointS[] markers = EqCircularPointList;
+		foreach (EqCircularPointS marker in markers)
 		{
-			new Rectangle(eqCircularPointS.Location, new Size(eqCircularPointS.Diameter, eqCircularPointS.Diameter));
-			if (eqCircularPointS.Location.X <= p.X && eqCircularPointS.Location.X + eqCircularPointS.Diameter >= p.X && eqCircularPointS.Location.Y <= p.Y && eqCircularPointS.Location.Y + eqCircularPointS.Diameter >= p.Y)
+			new Rectangle(marker.Location, new Size(marker.Diameter, marker.Diameter));
+			if (marker.Location.X <= p.X && marker.Location.X + marker.Diameter >= p.X && marker.Location.Y <= p.Y && marker.Location.Y + marker.Diameter >= p.Y)
 			{
 				if (!isOnlySetCurrentMidEq)
 				{
-					if (eqCircularPointS.Ismidnumber == 0)
+					if (marker.Ismidnumber == 0)
 					{
 						IsDrawingPoint = true;
 						UFlowLayoutPanel.IsDrawingPoint = IsDrawingPoint;
-						MouseEq = eqCircularPointS;
-						CurrentMidEq = eqCircularPointS;
+						MouseEq = marker;
+						CurrentMidEq = marker;
 						break;
 					}
-					if (IsShowSubCtrlPoint && eqCircularPointS.Band == _gdCurrentEqIndex)
+					if (IsShowSubCtrlPoint && marker.Band == _gdCurrentEqIndex)
 					{
 						IsDrawingPoint = true;
 						UFlowLayoutPanel.IsDrawingPoint = IsDrawingPoint;
-						MouseEq = eqCircularPointS;
+						MouseEq = marker;
 						break;
 					}
 				}
-				else if (eqCircularPointS.Ismidnumber == 0)
+				else if (marker.Ismidnumber == 0)
 				{
-					CurrentMidEq = eqCircularPointS;
+					CurrentMidEq = marker;
 					break;
 				}
 			}
@@ -613,9 +613,9 @@ public class EqDiagram : EqDiagramBase
 			b[i] -= sub[i] * b[i - 1];
 		}
 		b[n] /= diag[n];
-		for (int num = n - 1; num >= 1; num--)
+		for (int row = n - 1; row >= 1; row--)
 		{
-			b[num] = (b[num] - sup[num] * b[num + 1]) / diag[num];
+			b[row] = (b[row] - sup[row] * b[row + 1]) / diag[row];
 		}
 	}
 
@@ -627,13 +627,13 @@ public class EqDiagram : EqDiagramBase
 	{
 		g.SmoothingMode = SmoothingMode.AntiAlias;
 		new Pen(Color.YellowGreen);
-		Pen pen = new Pen(Color.YellowGreen, 2f);
-		Pen pen2 = new Pen(Color.YellowGreen, 2f);
-		Pen pen3 = null;
-		Pen pen4 = pen;
+		Pen firstPen = new Pen(Color.YellowGreen, 2f);
+		Pen secondPen = new Pen(Color.YellowGreen, 2f);
+		Pen previousPen = null;
+		Pen currentPen = firstPen;
 		int count = _pointsCur.Count;
-		float[] array = new float[count];
-		float[] array2 = new float[count];
+		float[] pointYs = new float[count];
+		float[] pointXs = new float[count];
 		float y = 0f;
 		float x = 0f;
 		_ = _precision;
@@ -643,72 +643,72 @@ public class EqDiagram : EqDiagramBase
 		}
 		for (int i = 0; i < count; i++)
 		{
-			array2[i] = ((EqLinePoint)_pointsCur[i]).X;
-			array[i] = ((EqLinePoint)_pointsCur[i]).Y;
+			pointXs[i] = ((EqLinePoint)_pointsCur[i]).X;
+			pointYs[i] = ((EqLinePoint)_pointsCur[i]).Y;
 		}
 		if (count <= 1)
 		{
 			return;
 		}
-		float[] array3 = new float[count];
+		float[] secondDerivatives = new float[count];
 		float[] array4 = new float[count];
-		float[] array5 = new float[count];
+		float[] xSteps = new float[count];
 		for (int j = 1; j <= count - 1; j++)
 		{
-			// array5[j] is the X step between neighbouring points, which is 1 px for adjacent
+			// xSteps[j] is the X step between neighbouring points, which is 1 px for adjacent
 			// columns. A repeated X would make it 0 and the slope divisions below would fail.
-			array5[j] = array2[j] - array2[j - 1];
+			xSteps[j] = pointXs[j] - pointXs[j - 1];
 		}
 		if (count > 2)
 		{
-			float[] array6 = new float[count - 1];
-			float[] array7 = new float[count - 1];
-			float[] b = new float[count - 1];
+			float[] subDiag = new float[count - 1];
+			float[] mainDiag = new float[count - 1];
+			float[] superDiag = new float[count - 1];
 			for (int k = 1; k <= count - 2; k++)
 			{
 				// Spline system row k: h[k]/6*M[k-1] + (h[k]+h[k+1])/3*M[k] + h[k+1]/6*M[k+1] =
 				// the difference of the neighbouring slopes.
-				array7[k] = (array5[k] + array5[k + 1]) / 3f;
-				b[k] = array5[k + 1] / 6f;
-				array6[k] = array5[k] / 6f;
-				array3[k] = (array[k + 1] - array[k]) / array5[k + 1] - (array[k] - array[k - 1]) / array5[k];
+				mainDiag[k] = (xSteps[k] + xSteps[k + 1]) / 3f;
+				superDiag[k] = xSteps[k + 1] / 6f;
+				subDiag[k] = xSteps[k] / 6f;
+				secondDerivatives[k] = (pointYs[k + 1] - pointYs[k]) / xSteps[k + 1] - (pointYs[k] - pointYs[k - 1]) / xSteps[k];
 			}
-			SolveTridiag(array6, array7, b, ref array3, count - 2);
+			SolveTridiag(subDiag, mainDiag, superDiag, ref secondDerivatives, count - 2);
 		}
-		x = array2[0];
-		y = array[0];
+		x = pointXs[0];
+		y = pointYs[0];
 		try
 		{
-			g.DrawLine(pen4, (int)x, (int)y, (int)x, (int)y);
+			g.DrawLine(currentPen, (int)x, (int)y, (int)x, (int)y);
 		}
-		catch (Exception ex2)
+		catch (Exception startPointError)
 		{
-			Console.WriteLine(ex2.Message + " x1={0} y1={1} x2={0} y2={1}", x, y);
+			Console.WriteLine(startPointError.Message + " x1={0} y1={1} x2={0} y2={1}", x, y);
 		}
 		for (int l = 1; l <= count - 1; l++)
 		{
 			// With _precision 1, each interval is drawn as one straight segment to the next point.
 			for (int m = 1; m <= _precision; m++)
 			{
-				float num3 = array5[l] * (float)m / (float)_precision;
-				float num4 = array5[l] - num3;
-				// Spline value at offset num3 inside interval l, built from the end values and the
-				// second derivatives array3.
-				float num5 = ((0f - array3[l - 1]) / 6f * (num4 + array5[l]) * num3 + array[l - 1]) * num4 + ((0f - array3[l]) / 6f * (num3 + array5[l]) * num4 + array[l]) * num3;
-				num5 /= array5[l];
-				float num6 = array2[l - 1] + num3;
-				pen4 = ((pen3 == null || pen3 == pen2) ? pen : pen2);
-				pen3 = pen4;
+				float stepOffset = xSteps[l] * (float)m / (float)_precision;
+				float stepRemainder = xSteps[l] - stepOffset;
+				// Spline value at offset stepOffset inside interval l, built from the end values and the
+				// second derivatives in secondDerivatives.
+				float splineY = ((0f - secondDerivatives[l - 1]) / 6f * (stepRemainder + xSteps[l]) * stepOffset + pointYs[l - 1]) * stepRemainder + ((0f - secondDerivatives[l]) / 6f * (stepOffset + xSteps[l]) * stepRemainder + pointYs[l]) * stepOffset;
+				splineY /= xSteps[l];
+				float splineX = pointXs[l - 1] + stepOffset;
+				currentPen = ((previousPen == null || previousPen == secondPen) ? firstPen : secondPen);
+				previousPen = currentPen;
 				try
 				{
-					g.DrawLine(pen4, (int)x, (int)y, (int)num6, (int)num5);
+					g.DrawLine(currentPen, (int)x, (int)y, (int)splineX, (int)splineY);
 				}
-				catch (Exception ex3)
+				catch (Exception segmentError)
 				{
-					Console.WriteLine(ex3.Message + " x1={0} y1={1} x2={2} y2={3}", x, y, num6, num5);
+					Console.WriteLine(segmentError.Message + " x1={0} y1={1} x2={2} y2={3}", x, y, splineX, splineY);
 				}
-				x = num6;
-				y = num5;
+				x = splineX;
+				y = splineY;
 			}
 		}
 	}
@@ -726,96 +726,96 @@ public class EqDiagram : EqDiagramBase
 		// The curve is sampled from 10 Hz to 32 kHz, one frequency per pixel column. The 2048-slot
 		// buffers assume the plot is narrower than 2048 px. Unused slots stay 0 and stop the loops
 		// below.
-		int num = 10;
-		int num2 = 32000;
-		int num3 = 2048;
-		double[] array = new double[num3];
-		double[] freq = new double[num3];
-		int num4 = (int)GetX(num);
-		int num5 = (int)GetX(num2);
-		int y = (int)GetY(0.0);
-		for (int i = 0; i < num5 - num4; i++)
+		int lowestFreq = 10;
+		int highestFreq = 32000;
+		int bufferSize = 2048;
+		double[] response = new double[bufferSize];
+		double[] freq = new double[bufferSize];
+		int startX = (int)GetX(lowestFreq);
+		int endX = (int)GetX(highestFreq);
+		int baselineY = (int)GetY(0.0);
+		for (int i = 0; i < endX - startX; i++)
 		{
-			freq[i] = GetF(num4 + i);
+			freq[i] = GetF(startX + i);
 		}
-		double[] array2 = new double[2];
+		double[] bandParams = new double[2];
 		_ = FilterParamList[GdCurrentEqIndex].Freq.Value;
 		TransferValueToRealValue(FilterParamList[GdCurrentEqIndex].Gain.Value, LevelDecimalOffset);
-		float num6 = TransferValueToRealValue(FilterParamList[GdCurrentEqIndex].QValue.Value, QValueDecimalOffset);
+		float qValue = TransferValueToRealValue(FilterParamList[GdCurrentEqIndex].QValue.Value, QValueDecimalOffset);
 		if (_segmentNumber == 31)
 		{
 			// In this mode the integer part of Q picks a preset: 0 -> 0.2, 1 -> 0.4, 2 -> 0.6. Any
 			// other value is used unchanged.
-			num6 = (int)num6 switch
+			qValue = (int)qValue switch
 			{
 				0 => 0.2f, 
 				1 => 0.4f, 
 				2 => 0.6f, 
-				_ => num6, 
+				_ => qValue, 
 			};
 		}
 		_ = FilterParamList[GdCurrentEqIndex].ByPass.Value;
 		for (int j = 0; j < FilterParamList.Count; j++)
 		{
-			array2[0] = j;
-			array2[1] = FilterParamList[j].Freq.Value;
-			array2[1] = TransferValueToRealValue(FilterParamList[j].Gain.Value, LevelDecimalOffset);
-			float num7 = TransferValueToRealValue(FilterParamList[j].Gain.Value, LevelDecimalOffset);
-			num6 = TransferValueToRealValue(FilterParamList[j].QValue.Value, QValueDecimalOffset);
+			bandParams[0] = j;
+			bandParams[1] = FilterParamList[j].Freq.Value;
+			bandParams[1] = TransferValueToRealValue(FilterParamList[j].Gain.Value, LevelDecimalOffset);
+			float gainDb = TransferValueToRealValue(FilterParamList[j].Gain.Value, LevelDecimalOffset);
+			qValue = TransferValueToRealValue(FilterParamList[j].QValue.Value, QValueDecimalOffset);
 			if (_segmentNumber == 31)
 			{
-				num6 = (int)num6 switch
+				qValue = (int)qValue switch
 				{
 					0 => 0.2f, 
 					1 => 0.4f, 
 					2 => 0.6f, 
-					_ => num6, 
+					_ => qValue, 
 				};
 			}
-			array2[1] = 1f / num6;
-			array2[1] = (FilterParamList[j].ByPass.Value ? 0 : 1);
-			// UpdateBiquad is given 1/Q and adds this band into array, so the result is the summed
+			bandParams[1] = 1f / qValue;
+			bandParams[1] = (FilterParamList[j].ByPass.Value ? 0 : 1);
+			// UpdateBiquad is given 1/Q and adds this band into response, so the result is the summed
 			// response of all bands.
-			UpdateBiquad(FilterParamList[j].Freq.Value, num7, 1f / num6, freq, ref array);
+			UpdateBiquad(FilterParamList[j].Freq.Value, gainDb, 1f / qValue, freq, ref response);
 		}
 		ChangeAll = false;
 		BypassAll = false;
 		_pointsCur.Clear();
-		List<Point> list = new List<Point>();
-		EqLinePoint eqLinePoint = new EqLinePoint();
-		for (int k = 0; k < array.Length; k++)
+		List<Point> curvePoints = new List<Point>();
+		EqLinePoint previousPoint = new EqLinePoint();
+		for (int k = 0; k < response.Length; k++)
 		{
 			if (freq[k] == 0.0)
 			{
 				break;
 			}
-			EqLinePoint eqLinePoint2 = new EqLinePoint((int)GetX(freq[k]), (int)GetY(array[k]));
+			EqLinePoint currentPoint = new EqLinePoint((int)GetX(freq[k]), (int)GetY(response[k]));
 			// Several frequencies can land in one pixel column. The point kept is the one farthest
 			// from 0 dB: the lower Y above the baseline, the higher Y below it.
-			if (eqLinePoint2.X == eqLinePoint.X)
+			if (currentPoint.X == previousPoint.X)
 			{
-				if (eqLinePoint2.Y < y)
+				if (currentPoint.Y < baselineY)
 				{
-					if (eqLinePoint2.Y < eqLinePoint.Y)
+					if (currentPoint.Y < previousPoint.Y)
 					{
 						_pointsCur.RemoveAt(_pointsCur.Count - 1);
-						_pointsCur.Add(eqLinePoint2);
-						list.Add(new Point((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
+						_pointsCur.Add(currentPoint);
+						curvePoints.Add(new Point((int)currentPoint.X, (int)currentPoint.Y));
 					}
 				}
-				else if (eqLinePoint2.Y > eqLinePoint.Y)
+				else if (currentPoint.Y > previousPoint.Y)
 				{
 					_pointsCur.RemoveAt(_pointsCur.Count - 1);
-					_pointsCur.Add(eqLinePoint2);
-					list.Add(new Point((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
+					_pointsCur.Add(currentPoint);
+					curvePoints.Add(new Point((int)currentPoint.X, (int)currentPoint.Y));
 				}
 			}
 			else
 			{
-				_pointsCur.Add(eqLinePoint2);
-				list.Add(new Point((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
+				_pointsCur.Add(currentPoint);
+				curvePoints.Add(new Point((int)currentPoint.X, (int)currentPoint.Y));
 			}
-			eqLinePoint = eqLinePoint2;
+			previousPoint = currentPoint;
 		}
 		MergeEqLines();
 		g.Clip = new Region(new Rectangle(BgMargin.Left, BgMargin.Top, base.Width, base.Height - BgMargin.Top - BgMargin.Bottom));
@@ -825,11 +825,11 @@ public class EqDiagram : EqDiagramBase
 	private void GetXoverLines(Graphics g)
 	{
 		_pointsCur.Clear();
-		EqLinePoint eqLinePoint = new EqLinePoint();
+		EqLinePoint linePoint = new EqLinePoint();
 		for (int i = 0; i < LinePoints.Length; i++)
 		{
-			eqLinePoint = new EqLinePoint(LinePoints[i].X, LinePoints[i].Y);
-			_pointsCur.Add(eqLinePoint);
+			linePoint = new EqLinePoint(LinePoints[i].X, LinePoints[i].Y);
+			_pointsCur.Add(linePoint);
 		}
 		g.Clip = new Region(new Rectangle(BgMargin.Left, BgMargin.Top, base.Width, base.Height - BgMargin.Top - BgMargin.Bottom));
 		RefreshGraph(g);
@@ -841,32 +841,32 @@ public class EqDiagram : EqDiagramBase
 		_listSegment.Clear();
 		for (int i = 0; i < FilterParamList.Count; i++)
 		{
-			ArrayList arrayList = new ArrayList();
+			ArrayList bandPoints = new ArrayList();
 			float gain = 0f;
 			// A bypassed band contributes 0 dB. Gain is divided by 100 here, not by the
 			// LevelDecimalOffset scale.
 			gain = (FilterParamList[i].ByPass.Value ? 0f : ((float)FilterParamList[i].Gain.Value / 100f));
-			SetInitPoints(_referenceFre, gain, TransferValueToRealValue(FilterParamList[i].QValue.Value, QValueDecimalOffset), FilterParamList[i].ByPass.Value, ref arrayList);
-			MoveToTrueFre(FilterParamList[i].Freq.Value, ref arrayList, i);
-			_listSegment.Add(arrayList);
+			SetInitPoints(_referenceFre, gain, TransferValueToRealValue(FilterParamList[i].QValue.Value, QValueDecimalOffset), FilterParamList[i].ByPass.Value, ref bandPoints);
+			MoveToTrueFre(FilterParamList[i].Freq.Value, ref bandPoints, i);
+			_listSegment.Add(bandPoints);
 		}
 		ChangeAll = false;
 		BypassAll = false;
-		long y = (long)GetY(0.0);
+		long baselineY = (long)GetY(0.0);
 		// Adds up each band's pixel distance from the baseline at every column. For example, bands
 		// 10 px and 5 px above the baseline give a point 15 px above it. This needs every segment
 		// to share the X grid of segment 0.
 		for (int j = 0; j < _listSegment[0].Count; j++)
 		{
-			long num = 0L;
+			long totalOffset = 0L;
 			for (int k = 0; k < _listSegment.Count; k++)
 			{
 				if (j < _listSegment[k].Count)
 				{
-					num += y - (_listSegment[k][j] as EqLinePoint).Y;
+					totalOffset += baselineY - (_listSegment[k][j] as EqLinePoint).Y;
 				}
 			}
-			_pointsCur.Add(new EqLinePoint((_listSegment[0][j] as EqLinePoint).X, y - num));
+			_pointsCur.Add(new EqLinePoint((_listSegment[0][j] as EqLinePoint).X, baselineY - totalOffset));
 		}
 		MergeEqLines();
 		g.Clip = new Region(new Rectangle(BgMargin.Left, BgMargin.Top, base.Width, base.Height - BgMargin.Top - BgMargin.Bottom));
@@ -880,85 +880,85 @@ public class EqDiagram : EqDiagramBase
 	/// </summary>
 	private void SetInitPoints(int initFre, float initGain, float initQValue, bool byPass, ref ArrayList pts)
 	{
-		int num = 10;
-		int num2 = 32000;
-		int num3 = 2048;
-		double[] array = new double[num3];
-		double[] freq = new double[num3];
-		int num4 = (int)GetX(num);
-		int num5 = (int)GetX(num2);
-		int num6 = (int)GetY(0.0);
-		for (int i = 0; i < num5 - num4; i++)
+		int lowestFreq = 10;
+		int highestFreq = 32000;
+		int bufferSize = 2048;
+		double[] response = new double[bufferSize];
+		double[] freq = new double[bufferSize];
+		int startX = (int)GetX(lowestFreq);
+		int endX = (int)GetX(highestFreq);
+		int baselineY = (int)GetY(0.0);
+		for (int i = 0; i < endX - startX; i++)
 		{
-			freq[i] = GetF(num4 + i);
+			freq[i] = GetF(startX + i);
 		}
-		double[] array2 = new double[2];
-		int num7 = initFre;
-		float num8 = initGain;
-		float num9 = initQValue;
-		array2[0] = GdCurrentEqIndex;
-		array2[1] = num7;
-		array2[1] = num8;
-		array2[1] = 1f / num9;
-		array2[1] = (byPass ? 0 : 1);
-		UpdateBiquad(num7, num8, 1f / num9, freq, ref array);
-		EqLinePoint eqLinePoint = new EqLinePoint();
-		for (int j = 0; j < array.Length; j++)
+		double[] bandParams = new double[2];
+		int frequency = initFre;
+		float gainDb = initGain;
+		float qValue = initQValue;
+		bandParams[0] = GdCurrentEqIndex;
+		bandParams[1] = frequency;
+		bandParams[1] = gainDb;
+		bandParams[1] = 1f / qValue;
+		bandParams[1] = (byPass ? 0 : 1);
+		UpdateBiquad(frequency, gainDb, 1f / qValue, freq, ref response);
+		EqLinePoint previousPoint = new EqLinePoint();
+		for (int j = 0; j < response.Length; j++)
 		{
 			if (freq[j] == 0.0)
 			{
 				break;
 			}
-			EqLinePoint eqLinePoint2 = new EqLinePoint((int)GetX(freq[j]), (int)GetY(array[j]));
-			if (eqLinePoint2.X == eqLinePoint.X)
+			EqLinePoint currentPoint = new EqLinePoint((int)GetX(freq[j]), (int)GetY(response[j]));
+			if (currentPoint.X == previousPoint.X)
 			{
-				if (eqLinePoint2.Y < num6)
+				if (currentPoint.Y < baselineY)
 				{
-					if (eqLinePoint2.Y < eqLinePoint.Y && freq[j] >= (double)initFre)
+					if (currentPoint.Y < previousPoint.Y && freq[j] >= (double)initFre)
 					{
-						if (pts.Count > 0 && ((EqLinePoint)pts[pts.Count - 1]).X == eqLinePoint2.X)
+						if (pts.Count > 0 && ((EqLinePoint)pts[pts.Count - 1]).X == currentPoint.X)
 						{
 							pts.RemoveAt(pts.Count - 1);
 						}
-						pts.Add(new EqLinePoint((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
+						pts.Add(new EqLinePoint((int)currentPoint.X, (int)currentPoint.Y));
 					}
 				}
-				else if (eqLinePoint2.Y > eqLinePoint.Y && freq[j] >= (double)initFre)
+				else if (currentPoint.Y > previousPoint.Y && freq[j] >= (double)initFre)
 				{
-					if (pts.Count > 0 && ((EqLinePoint)pts[pts.Count - 1]).X == eqLinePoint2.X)
+					if (pts.Count > 0 && ((EqLinePoint)pts[pts.Count - 1]).X == currentPoint.X)
 					{
 						pts.RemoveAt(pts.Count - 1);
 					}
-					pts.Add(new EqLinePoint((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
+					pts.Add(new EqLinePoint((int)currentPoint.X, (int)currentPoint.Y));
 				}
 			}
 			else if (freq[j] >= (double)initFre)
 			{
-				pts.Add(new EqLinePoint((int)eqLinePoint2.X, (int)eqLinePoint2.Y));
+				pts.Add(new EqLinePoint((int)currentPoint.X, (int)currentPoint.Y));
 			}
-			eqLinePoint = eqLinePoint2;
+			previousPoint = currentPoint;
 		}
-		EqLinePoint item = new EqLinePoint((long)GetX(initFre), (long)GetY(initGain));
-		List<EqLinePoint> list = new List<EqLinePoint>();
-		bool flag = false;
+		EqLinePoint centrePoint = new EqLinePoint((long)GetX(initFre), (long)GetY(initGain));
+		List<EqLinePoint> mirroredPoints = new List<EqLinePoint>();
+		bool hasCentreColumn = false;
 		foreach (EqLinePoint pt in pts)
 		{
-			if (pt.X == item.X)
+			if (pt.X == centrePoint.X)
 			{
-				flag = true;
+				hasCentreColumn = true;
 			}
 			else
 			{
-				list.Add(new EqLinePoint(pt.X - (pt.X - item.X) * 2, pt.Y));
+				mirroredPoints.Add(new EqLinePoint(pt.X - (pt.X - centrePoint.X) * 2, pt.Y));
 			}
 		}
-		if (!flag)
+		if (!hasCentreColumn)
 		{
-			pts.Insert(0, item);
+			pts.Insert(0, centrePoint);
 		}
-		foreach (EqLinePoint item2 in list)
+		foreach (EqLinePoint mirroredPoint in mirroredPoints)
 		{
-			pts.Insert(0, item2);
+			pts.Insert(0, mirroredPoint);
 		}
 	}
 
@@ -969,32 +969,32 @@ public class EqDiagram : EqDiagramBase
 	/// </summary>
 	private void MoveToTrueFre(float fre, ref ArrayList pts, int index)
 	{
-		int num = (int)GetX(fre);
-		int num2 = (int)GetX(_referenceFre);
-		int num3 = num - num2;
-		float num4 = GetX(10.0);
-		float num5 = GetX(32000.0);
-		long num6 = (long)GetY(0.0);
-		List<EqLinePoint> list = new List<EqLinePoint>();
+		int targetX = (int)GetX(fre);
+		int referenceX = (int)GetX(_referenceFre);
+		int xShift = targetX - referenceX;
+		float minX = GetX(10.0);
+		float maxX = GetX(32000.0);
+		long baselineY = (long)GetY(0.0);
+		List<EqLinePoint> outsidePoints = new List<EqLinePoint>();
 		foreach (EqLinePoint pt in pts)
 		{
-			pt.X += num3;
-			if (pt.X < num4 || pt.X > num5)
+			pt.X += xShift;
+			if (pt.X < minX || pt.X > maxX)
 			{
-				list.Add(pt);
+				outsidePoints.Add(pt);
 			}
 		}
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < outsidePoints.Count; i++)
 		{
-			pts.Remove(list[i]);
+			pts.Remove(outsidePoints[i]);
 		}
-		for (long num7 = (pts[0] as EqLinePoint).X - 1; num7 >= (long)num4; num7--)
+		for (long leftPadX = (pts[0] as EqLinePoint).X - 1; leftPadX >= (long)minX; leftPadX--)
 		{
-			pts.Insert(0, new EqLinePoint(num7, num6));
+			pts.Insert(0, new EqLinePoint(leftPadX, baselineY));
 		}
-		for (long num8 = (pts[pts.Count - 1] as EqLinePoint).X + 1; num8 <= num5; num8++)
+		for (long rightPadX = (pts[pts.Count - 1] as EqLinePoint).X + 1; rightPadX <= maxX; rightPadX++)
 		{
-			pts.Add(new EqLinePoint(num8, num6));
+			pts.Add(new EqLinePoint(rightPadX, baselineY));
 		}
 	}
 
@@ -1008,13 +1008,13 @@ public class EqDiagram : EqDiagramBase
 		{
 			return;
 		}
-		int num = (int)GetY(0.0);
-		int num2 = 0;
+		int baselineY = (int)GetY(0.0);
+		int startIndex = 0;
 		for (int i = 0; i < _pointsCur.Count; i++)
 		{
 			if (LinePoints[0].X == (_pointsCur[i] as EqLinePoint).X)
 			{
-				num2 = i;
+				startIndex = i;
 				break;
 			}
 		}
@@ -1023,9 +1023,9 @@ public class EqDiagram : EqDiagramBase
 		{
 			count = LinePoints.Length;
 		}
-		for (int j = num2; j < count; j++)
+		for (int j = startIndex; j < count; j++)
 		{
-			(_pointsCur[j] as EqLinePoint).Y += LinePoints[j - num2].Y - num;
+			(_pointsCur[j] as EqLinePoint).Y += LinePoints[j - startIndex].Y - baselineY;
 		}
 	}
 
@@ -1038,26 +1038,26 @@ public class EqDiagram : EqDiagramBase
 			return;
 		}
 		PointToClient(Control.MousePosition);
-		bool flag = false;
-		EqCircularPointS[] eqCircularPointList = EqCircularPointList;
-		foreach (EqCircularPointS eqCircularPointS in eqCircularPointList)
+		bool isOverMarker = false;
+		EqCircularPointS[] markers = EqCircularPointList;
+		foreach (EqCircularPointS marker in markers)
 		{
-			new Rectangle(eqCircularPointS.Location, new Size(eqCircularPointS.Diameter, eqCircularPointS.Diameter));
-			if (eqCircularPointS.Location.X <= e.X && eqCircularPointS.Location.X + eqCircularPointS.Diameter >= e.X && eqCircularPointS.Location.Y <= e.Y && eqCircularPointS.Location.Y + eqCircularPointS.Diameter >= e.Y)
+			new Rectangle(marker.Location, new Size(marker.Diameter, marker.Diameter));
+			if (marker.Location.X <= e.X && marker.Location.X + marker.Diameter >= e.X && marker.Location.Y <= e.Y && marker.Location.Y + marker.Diameter >= e.Y)
 			{
-				if (Cursor != Cursors.SizeWE && eqCircularPointS.Ismidnumber == 0)
+				if (Cursor != Cursors.SizeWE && marker.Ismidnumber == 0)
 				{
 					Cursor = Cursors.SizeAll;
 				}
-				else if (Cursor != Cursors.SizeAll && eqCircularPointS.Band == GdCurrentEqIndex && IsShowSubCtrlPoint)
+				else if (Cursor != Cursors.SizeAll && marker.Band == GdCurrentEqIndex && IsShowSubCtrlPoint)
 				{
 					Cursor = Cursors.SizeWE;
 				}
-				flag = true;
+				isOverMarker = true;
 				break;
 			}
 		}
-		if (!flag && !_mouseIsDown)
+		if (!isOverMarker && !_mouseIsDown)
 		{
 			Cursor = Cursors.Default;
 		}
@@ -1099,14 +1099,14 @@ public class EqDiagram : EqDiagramBase
 		if (e.Button == MouseButtons.Left)
 		{
 			_mouseIsDown = true;
-			Point point = new Point(e.Location.X, e.Location.Y);
-			UpdateCurrentMidEqAndMouseEq(point, isOnlySetCurrentMidEq: false);
+			Point clickPoint = new Point(e.Location.X, e.Location.Y);
+			UpdateCurrentMidEqAndMouseEq(clickPoint, isOnlySetCurrentMidEq: false);
 		}
 		base.OnMouseDown(e);
 		for (int i = 0; i < EqCircularPointList.Length; i++)
 		{
-			EqCircularPointS eqCircularPointS = EqCircularPointList[i];
-			if (eqCircularPointS.Location.X <= e.X && eqCircularPointS.Location.X + eqCircularPointS.Diameter >= e.X && eqCircularPointS.Location.Y <= e.Y && eqCircularPointS.Location.Y + eqCircularPointS.Diameter >= e.Y && eqCircularPointS.Ismidnumber == 0)
+			EqCircularPointS marker = EqCircularPointList[i];
+			if (marker.Location.X <= e.X && marker.Location.X + marker.Diameter >= e.X && marker.Location.Y <= e.Y && marker.Location.Y + marker.Diameter >= e.Y && marker.Ismidnumber == 0)
 			{
 				// A centre marker sits at index band*3, so i/3 gives its band.
 				GdCurrentEqIndex = i / 3;
