@@ -651,7 +651,6 @@ public class EqDiagram : EqDiagramBase
 			return;
 		}
 		float[] secondDerivatives = new float[count];
-		float[] array4 = new float[count];
 		float[] xSteps = new float[count];
 		for (int j = 1; j <= count - 1; j++)
 		{
