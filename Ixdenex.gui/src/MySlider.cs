@@ -165,17 +165,17 @@ namespace Ixdenex.gui.UserControls
             var dd = (float)(Width - 16) / MaxNum;
             // Left edge of the thumb. With the numbers above, Value 1 puts the thumb at x 42 to
             // 58, centred on 50.
-            var num = (int)(Value * dd);
+            var thumbLeft = (int)(Value * dd);
             var y = Height / 2 - 8;
             var g = e.Graphics;
 
             var pen = new Pen(Color.FromArgb(0, 47, 64), 4);
             var pens = new Pen(Color.FromArgb(255, 255, 255), 4);
-            // The white part runs from 3 px in to the thumb centre (num + 8). The dark part runs
+            // The white part runs from 3 px in to the thumb centre (thumbLeft + 8). The dark part runs
             // from there to 3 px before the right edge.
-            g.DrawLine(pens, 3, Height / 2, num + 8, Height / 2);
-            g.DrawLine(pen, num + 8, Height / 2, Width - 3, Height / 2);
-            var rect = new Rectangle(num, y, 16, 16);
+            g.DrawLine(pens, 3, Height / 2, thumbLeft + 8, Height / 2);
+            g.DrawLine(pen, thumbLeft + 8, Height / 2, Width - 3, Height / 2);
+            var rect = new Rectangle(thumbLeft, y, 16, 16);
             g.DrawImage(ImageThum, rect);
         }
 

@@ -248,16 +248,16 @@ namespace Ixdenex.bas.Core
                         // breaks files already written.
                         proEle.Add(GetEle("InputMask", strOutput));
                         // Slices the first 32 InputGain entries into one "input" element per
-                        // output. With OutputNums 4, num is 8, giving entries 0-7, 8-15, 16-23 and
+                        // output. With OutputNums 4, sliceSize is 8, giving entries 0-7, 8-15, 16-23 and
                         // 24-31. OutputNums must be nonzero, or this division throws.
-                        int num = 32 / output.OutputNums;
+                        int sliceSize = 32 / output.OutputNums;
                         int n = 0;
                         XElement input = new XElement("InputGain");
                         int m = 0;
                         for (int i = 0; i < output.OutputNums; i++)
                         {
                             // The last slice always runs to entry 32, so any remainder from the
-                            // integer division goes to it. With OutputNums 3, num is 10, giving
+                            // integer division goes to it. With OutputNums 3, sliceSize is 10, giving
                             // entries 0-9, 10-19 and 20-31.
                             if (output.OutputNums - 1 == i)
                             {
@@ -265,7 +265,7 @@ namespace Ixdenex.bas.Core
                             }
                             else
                             {
-                                m = n + num;
+                                m = n + sliceSize;
                             }
                             // strInput is reused for each slice, so it is reset here. The full
                             // 32-entry string built above is never written out.
@@ -282,9 +282,9 @@ namespace Ixdenex.bas.Core
                                 }
                             }
                             input.Add(GetEle("input", strInput));
-                            // n always advances by num, even after the last slice, because that
-                            // slice ends at 32 rather than at n + num.
-                            n = n + num;
+                            // n always advances by sliceSize, even after the last slice, because that
+                            // slice ends at 32 rather than at n + sliceSize.
+                            n = n + sliceSize;
                         }
                         proEle.Add(input);
                         proEle.Add(GetEle("OutputGain", strInputNew));

@@ -51,9 +51,9 @@ namespace Ixdenex.app.View.SimpleView
         {
             this.limiterDiagram.Width = (int) (0.63 * base.Width);
             this.limiterDiagram.Height = (int) (0.51f * base.Height);
-            // 365 is the designer height, so num is 1 at design size and scales the panel's
+            // 365 is the designer height, so scale is 1 at design size and scales the panel's
             // offsets with height.
-            float num = ((float) base.Height) / 365f;
+            float scale = ((float) base.Height) / 365f;
             this.label_EffectsDis.Left = this.limiterDiagram.Right + 4;
             this.levelDisplay_EffectsDis.Left = this.limiterDiagram.Right + 2;
             // The meter is kept 36 px shorter than the diagram. The output meter copies this
@@ -62,14 +62,14 @@ namespace Ixdenex.app.View.SimpleView
             this.label_Output.Left = this.label_EffectsDis.Right + 1;
             this.levelDisplay_Output.Left = this.label_EffectsDis.Right + 10;
             this.levelDisplay_Output.Height = this.levelDisplay_EffectsDis.Height;
-            // Keeps panel1 pinned 6*num above the bottom edge. Example: Height 365 and panel
+            // Keeps panel1 pinned 6*scale above the bottom edge. Example: Height 365 and panel
             // height 139 give Top 365 - 139 - 6 = 220.
-            this.panel1.Top = (int) ((base.Height - this.panel1.Height) - (6f * num));
+            this.panel1.Top = (int) ((base.Height - this.panel1.Height) - (6f * scale));
             this.panel1.Width = base.Width - 8;
             // At design size this gives 95, the label's designer position. The decay controls
             // below keep their designer offsets from it: 124 = 95 + 29, 127 = 95 + 32, 119 = 95 +
             // 24.
-            this.label_Decay.Left = (int) (95f * num);
+            this.label_Decay.Left = (int) (95f * scale);
             this.label2.Left = this.label_Decay.Left + 0x1d;
             this.turnKnob_Decay.Left = this.label_Decay.Left + 0x20;
             this.myTextBox_Decay.Left = this.label_Decay.Left + 0x18;
