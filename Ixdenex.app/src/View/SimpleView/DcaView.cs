@@ -299,6 +299,7 @@ namespace Ixdenex.app.View.SimpleView
                 DViewData.DcAerParam.ChanType.PropertyChanged -= chanChecked_PropertyChanged;
                 DViewData.DcAerParam.ChanType.PropertyChanged -= ChnTypeChanged;
                 DViewData.DcAerParam.DCAName.PropertyChanged -= ChanName_PropertyChanged;
+                // Mute_PropertyChanged is added twice, by UpdateParam and by Bind, so it is removed twice.
                 DViewData.DcAerParam.Mute.PropertyChanged -= Mute_PropertyChanged;
                 DViewData.DcAerParam.Mute.PropertyChanged -= Mute_PropertyChanged;
             }
