@@ -1471,7 +1471,7 @@ namespace Ixdenex.gui.UserControls
             }
 
             // The first index is recomputed from the new position, and the linked panel follows.
-            // Its X offset is set from the negated reading, because AutoScrollPosition reads as
+            // Its offsets are set from the negated readings, because AutoScrollPosition reads as
             // negative but must be set as positive.
             GetBeginIndex();
             //左右两个列表同步滚动
