@@ -951,8 +951,8 @@ namespace Ixdenex.bas.Manager
         }
         /// <summary>
         /// Runs on DeviceLogined. A non-null CurrentPresetInfo implies a current device, so
-        /// UserParam and VoiceParam below can be read. Each call adds handlers. Only
-        /// DevManager_DeviceLogoff removes them, and only from the objects held in these fields.
+        /// UserParam and VoiceParam below can be read. The handlers go to the current device's
+        /// objects, after those held in these fields (an earlier device's) are detached.
         /// </summary>
         private static void DevManager_DeviceLogin(object sender, NetEventArgs e)
         {
@@ -961,6 +961,7 @@ namespace Ixdenex.bas.Manager
 
             if (CurrentPresetInfo == null) return;
 
+            DevManager_DeviceLogoff(sender, e);
             _presetInfo = CurrentPresetInfo;
             _presetInfo.PresetGeted += presetInfo_PresetGeted;
             _presetInfo.PresetNameSeted += presetInfo_PresetNameSeted;

@@ -212,6 +212,22 @@ namespace Ixdenex.Tests.Bas
             Assert.Equal(("admin", eUserType.管理员), (DevManager.CurrentUser.Name, DevManager.CurrentUser.UserType));
             Assert.Equal("IN1", Param<InputCtrl>(1).ChanName.Value);
 
+            // To the second device, back and to it again, with no logout between: a user list comes once.
+            var second = Find(DeviceLink.Dev2);
+            foreach (var next in new[] { second, device, second })
+                Raised<NetEventArgs>(h => DevManager.TopoAnalysised += h, h => DevManager.TopoAnalysised -= h, () => DevManager.LoginOn(next, "admin", "admin"));
+            Thread.Sleep(500);
+            var lists = 0;
+            EventHandler<NetEventArgs> listed = (s, e) => lists++;
+            DevManager.GetUsered += listed;
+            _link.Ui(() => DevManager.UserParam.GetAllUser());
+            Thread.Sleep(500);
+            DevManager.GetUsered -= listed;
+            Assert.Equal(1, lists);
+            var first = DevManager.AvableDevices.Single(d => d.Ip.Equals(DeviceLink.Dev1));
+            _link.Ui(() => DevManager.LoginOff(first));
+            Assert.True(Until(() => !first.IsConnect));
+
             Raised<NetEventArgs>(h => DevManager.DeviceLogoff += h, h => DevManager.DeviceLogoff -= h, DevManager.LoginOff);
             Assert.False(DevManager.ConnState);
         }
