@@ -406,11 +406,11 @@ namespace Ixdenex.bas.Manager {
         public void AnalysisTop(topoGraph_t topo) {
             // A different layout key rebuilds every parameter object, notification mapping and
             // filter before the vertices are applied. Objects from the old layout stop receiving
-            // updates. If no config matches the key, the old objects stay and CurTopoConfig
-            // becomes null, which makes the index lookup below throw.
+            // updates. If no config matches the key, the old layout and its objects stay.
             if (BasicConfig.CurTopoConfig != null && topo.Topokey != BasicConfig.CurTopoConfig.TopoKey) {
-                BasicConfig.CurTopoConfig = BasicConfig.TopoConfigs.Find(d => d.TopoKey == topo.Topokey);
-                if (BasicConfig.CurTopoConfig != null) {
+                var topoConfig = BasicConfig.TopoConfigs.Find(d => d.TopoKey == topo.Topokey);
+                if (topoConfig != null) {
+                    BasicConfig.CurTopoConfig = topoConfig;
                     InitParam();
                     InitNotifyValue();
                     RegeditFilter();

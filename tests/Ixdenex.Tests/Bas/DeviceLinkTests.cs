@@ -329,6 +329,11 @@ namespace Ixdenex.Tests.Bas
             _link.Ui(() => DevManager.CurrentVertex.Load(key, dat, false));
             Assert.Equal(-900, Param<InputCtrl>(2).ChanGain.Value);
             Assert.True(Param<DCA>(111).ChanValueList[31].Value);
+            // A file of a layout that no config knows leaves the current layout in place.
+            var layout = BasicConfig.CurTopoConfig;
+            File.WriteAllBytes(dat, TopoToBytes(new Topo_S.topoGraph_t(12345, 0, 0, 0, 0)));
+            _link.Ui(() => DevManager.CurrentVertex.Load(12345, dat, false));
+            Assert.Same(layout, BasicConfig.CurTopoConfig);
             File.Delete(xml);
             File.Delete(dat);
             Login(DeviceLink.Dev2);
