@@ -202,6 +202,10 @@ namespace Ixdenex.Tests.Mixers
                 F<Ixdenex.gui.UserControls.ToolBar>(view, "_inSel").ChangeSelectIndex(1);
                 Assert.Same(MixerStore.Mixer.MixerValues[0][16], ((MatrixViewData)view.ViewData).MixerValues[0][0]);
                 F<Ixdenex.gui.UserControls.ToolBar>(view, "_inSel").ChangeSelectIndex(0);
+                // Data assigned again and again: the view follows each block flag and each crosspoint past the 19 shown once.
+                int Handlers(object value) => F<Delegate>(value, "PropertyChanged").GetInvocationList().Count(d => d.Target == view);
+                var matrix = (MatrixViewData)view.ViewData;
+                Assert.Equal((1, 1), (Handlers(matrix.ExtBypass[0]), Handlers(matrix.MixMatrixValues[MixerStore.Afc, MixerStore.OutNum - 1])));
             });
         }
 

@@ -156,7 +156,7 @@ namespace Ixdenex.app.View.SimpleView
 				// covering afc, ans, aec and am.
 				for (int k = 0; _allMixerData != null && k < 4; k++)
 				{
-					for (uint outIndex = 0u; outIndex < _outNum; outIndex++)
+					for (uint outIndex = 0u; outIndex < _allMixerData.MixMatrixValues.GetLength(1); outIndex++)
 					{
 						if (_allMixerData.MixMatrixValues[afcIndex + k, (int)outIndex] != null)
 						{
@@ -214,6 +214,7 @@ namespace Ixdenex.app.View.SimpleView
 					{
 						if (extBypassFlag != null)
 						{
+							extBypassFlag.PropertyChanged -= Ext_PropertyChanged;
 							extBypassFlag.PropertyChanged += Ext_PropertyChanged;
 						}
 					}
@@ -223,6 +224,7 @@ namespace Ixdenex.app.View.SimpleView
 						{
 							if (extMixerFlag != null)
 							{
+								extMixerFlag.PropertyChanged -= Ext_PropertyChanged;
 								extMixerFlag.PropertyChanged += Ext_PropertyChanged;
 							}
 						}
@@ -543,7 +545,10 @@ namespace Ixdenex.app.View.SimpleView
 				{
 					for (int j = 0; j < _allMixerData.MixMatrixValues.GetLength(1); j++)
 					{
-						_allMixerData.MixMatrixValues[i, j].Value = false;
+						if (_allMixerData.MixMatrixValues[i, j] != null)
+						{
+							_allMixerData.MixMatrixValues[i, j].Value = false;
+						}
 					}
 				}
 			}
@@ -1146,20 +1151,32 @@ namespace Ixdenex.app.View.SimpleView
 				{
 					if (!mbt.IsChecked)
 					{
-						drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 255, 255, 255)), mbt.MixRect);
+						using (Brush hoverBrush = new SolidBrush(Color.FromArgb(120, 255, 255, 255)))
+						{
+							drawingContext.FillRectangle(hoverBrush, mbt.MixRect);
+						}
 					}
 					else
 					{
-						drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 51, 202, 111)), mbt.MixRect);
+						using (Brush checkedHoverBrush = new SolidBrush(Color.FromArgb(120, 51, 202, 111)))
+						{
+							drawingContext.FillRectangle(checkedHoverBrush, mbt.MixRect);
+						}
 					}
 				}
 				else if (!mbt.IsChecked)
 				{
-					drawingContext.FillRectangle(new SolidBrush(Color.White), mbt.MixRect);
+					using (Brush whiteBrush = new SolidBrush(Color.White))
+					{
+						drawingContext.FillRectangle(whiteBrush, mbt.MixRect);
+					}
 				}
 				else
 				{
-					drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(255, 51, 202, 111)), mbt.MixRect);
+					using (Brush checkedBrush = new SolidBrush(Color.FromArgb(255, 51, 202, 111)))
+					{
+						drawingContext.FillRectangle(checkedBrush, mbt.MixRect);
+					}
 				}
 			}
 			else if (mbt.UnEnabledColors != null)
@@ -1189,20 +1206,32 @@ namespace Ixdenex.app.View.SimpleView
 				}
 				else if (((mbt.MixRect.X < cp.X && cp.X - mbt.MixRect.X < mbt.MixRect.Width && mbt.MixRect.X + mbt.MixRect.Width > cp.X) || (mbt.MixRect.Y < cp.Y && cp.Y - mbt.MixRect.Y < mbt.MixRect.Height && mbt.MixRect.Y + mbt.MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
 				{
-					drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 169, 169, 169)), mbt.MixRect);
+					using (Brush lockedHoverBrush = new SolidBrush(Color.FromArgb(120, 169, 169, 169)))
+					{
+						drawingContext.FillRectangle(lockedHoverBrush, mbt.MixRect);
+					}
 				}
 				else
 				{
-					drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), mbt.MixRect);
+					using (Brush lockedBrush = new SolidBrush(Color.DarkGray))
+					{
+						drawingContext.FillRectangle(lockedBrush, mbt.MixRect);
+					}
 				}
 			}
 			else if (((mbt.MixRect.X < cp.X && cp.X - mbt.MixRect.X < mbt.MixRect.Width && mbt.MixRect.X + mbt.MixRect.Width > cp.X) || (mbt.MixRect.Y < cp.Y && cp.Y - mbt.MixRect.Y < mbt.MixRect.Height && mbt.MixRect.Y + mbt.MixRect.Height > cp.Y)) && disPlayRec.Contains(cp))
 			{
-				drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 169, 169, 169)), mbt.MixRect);
+				using (Brush lockedHoverBrush = new SolidBrush(Color.FromArgb(120, 169, 169, 169)))
+				{
+					drawingContext.FillRectangle(lockedHoverBrush, mbt.MixRect);
+				}
 			}
 			else
 			{
-				drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), mbt.MixRect);
+				using (Brush lockedBrush = new SolidBrush(Color.DarkGray))
+				{
+					drawingContext.FillRectangle(lockedBrush, mbt.MixRect);
+				}
 			}
 		}
 
@@ -1235,11 +1264,17 @@ namespace Ixdenex.app.View.SimpleView
 							{
 								if (!_listMixerButtons[i][j].IsChecked)
 								{
-									drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 255, 255, 255)), _listMixerButtons[i][j].MixRect);
+									using (Brush hoverBrush = new SolidBrush(Color.FromArgb(120, 255, 255, 255)))
+									{
+										drawingContext.FillRectangle(hoverBrush, _listMixerButtons[i][j].MixRect);
+									}
 								}
 								else
 								{
-									drawingContext.FillRectangle(new SolidBrush(Color.FromArgb(120, 51, 202, 111)), _listMixerButtons[i][j].MixRect);
+									using (Brush checkedHoverBrush = new SolidBrush(Color.FromArgb(120, 51, 202, 111)))
+									{
+										drawingContext.FillRectangle(checkedHoverBrush, _listMixerButtons[i][j].MixRect);
+									}
 								}
 							}
 							else if (!_listMixerButtons[i][j].IsChecked)
@@ -1281,12 +1316,18 @@ namespace Ixdenex.app.View.SimpleView
 							}
 							else
 							{
-								drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), _listMixerButtons[i][j].MixRect);
+								using (Brush lockedBrush = new SolidBrush(Color.DarkGray))
+								{
+									drawingContext.FillRectangle(lockedBrush, _listMixerButtons[i][j].MixRect);
+								}
 							}
 						}
 						else
 						{
-							drawingContext.FillRectangle(new SolidBrush(Color.DarkGray), _listMixerButtons[i][j].MixRect);
+							using (Brush lockedBrush = new SolidBrush(Color.DarkGray))
+							{
+								drawingContext.FillRectangle(lockedBrush, _listMixerButtons[i][j].MixRect);
+							}
 						}
 						if (_listMixerButtons[i][j].Content != null)
 						{
@@ -1299,12 +1340,15 @@ namespace Ixdenex.app.View.SimpleView
 
 		private void UpdateContent(Graphics g, string ct, Rectangle rec)
 		{
-			StringFormat stringFormat = new StringFormat
+			using (StringFormat stringFormat = new StringFormat
 			{
 				Alignment = StringAlignment.Center,
 				LineAlignment = StringAlignment.Center
-			};
-			g.DrawString(ct, _formattedText, new SolidBrush(Color.Black), rec, stringFormat);
+			})
+			using (Brush textBrush = new SolidBrush(Color.Black))
+			{
+				g.DrawString(ct, _formattedText, textBrush, rec, stringFormat);
+			}
 		}
 
 		private void RegistEvent()
@@ -1460,7 +1504,10 @@ namespace Ixdenex.app.View.SimpleView
 						if (_allMixerData.Gain[i][j].Equals(sender))
 						{
 							_listMixerButtons[i][j].Content = (_allMixerData.Gain[i][j].Value / 100f).ToString("F1");
-							UpdateContent(CreateGraphics(), _listMixerButtons[i][j].Content, _listMixerButtons[i][j].MixRect);
+							using (Graphics graphics = CreateGraphics())
+							{
+								UpdateContent(graphics, _listMixerButtons[i][j].Content, _listMixerButtons[i][j].MixRect);
+							}
 						}
 					}
 				}
@@ -1480,7 +1527,10 @@ namespace Ixdenex.app.View.SimpleView
 						if (_allMixerData.MixerValues[i][j].Equals(sender))
 						{
 							_listMixerButtons[i][j].IsChecked = _allMixerData.MixerValues[i][j].Value;
-							UpdateButton(CreateGraphics(), _listMixerButtons[i][j], cp);
+							using (Graphics graphics = CreateGraphics())
+							{
+								UpdateButton(graphics, _listMixerButtons[i][j], cp);
+							}
 						}
 					}
 				}
