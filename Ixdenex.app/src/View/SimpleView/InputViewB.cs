@@ -878,7 +878,10 @@ namespace Ixdenex.app.View.SimpleView
       MixButton tb = sender as MixButton;
       // This paints straight onto the control outside OnPaint so a single button refreshes right
       // away. OnPaint redraws every button again the next time the control paints.
-      UpdateBtn(tb, CreateGraphics());
+      using (Graphics graphics = CreateGraphics())
+      {
+        UpdateBtn(tb, graphics);
+      }
     }
 
     /// <summary>
